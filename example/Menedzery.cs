@@ -1,0 +1,371 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using static Budowa;
+
+/// <summary>
+/// The objects kept across loads, built with the start scene: the managers, the camera, the
+/// capital, the skill trees and the HUD, hidden by the start screen until its Go.
+/// </summary>
+public static partial class Sceny
+{
+    static GameObject Menedzery(MusicManadzer muzyka)
+    {
+        var root = Obiekt("DontDestroy");
+        root.AddComponent<DontDestroy>();
+        var r = root.transform;
+        var hud = Obiekt("HUD", r, false).transform;
+
+        var kamera = Skrypt<KameraControl>("kamera", r);
+        kamera.speed = 5f;
+        kamera.blokadaRuchu = true;
+        var oko = Obiekt("Main Camera", kamera.transform);
+        oko.AddComponent<Camera>();
+        oko.AddComponent<CameraCnap>();
+
+        // The capital registers itself with the player before the others read it.
+        var stolica = Skrypt<Stolica>("Stolica", r);
+        var movMan = Skrypt<MovementManager>("MovementManager", r);
+        var tura = Skrypt<TurnAndGame>("TurnAndGame", r);
+        var walka = Skrypt<ManadzerWalki>("ManadzerWalki", r);
+        var panel = Skrypt<PanelArmii>("PanelArmii", r);
+        var drzewka = Skrypt<Drzewka>("Drzewka", r);
+        var start = Skrypt<Rozpoczecie>("Rozpoczecie", r);
+        var wybory = Skrypt<Wybory>("Wybory", r);
+        var cele = Skrypt<Objetctives>("Objetctives", r);
+        var mgla = Skrypt<MgłaWojny>("MgłaWojny", r);
+        var bohater = Skrypt<SzkieletBohater>("SzkieletBohater", r);
+        var netural = Typy("TypyNeutralne", r, false);
+        var typyGracza = Typy("TypyGracza", r, true);
+
+        kamera.movMan = movMan;
+        kamera.start = start;
+        kamera.transform.position = new Vector3(0, 0, -10);
+
+        // The map HUD: turn, resources, movement, hotkeys, chat and the loading text.
+        movMan.speed = 3f;
+        movMan.mnoznikSpeedu = 1f;
+        movMan.manadzerTury = tura;
+        movMan.fog = mgla;
+        mgla.cegiełka = Mgla();
+        movMan.armieGracza = new Armia[6];
+        movMan.goracePrzyciski = Enumerable.Range(0, 6).Select(i => Przycisk("goracePrzyciski[" + i + "]", hud, "" + (i + 1))).ToArray();
+        movMan.homeKey = Przycisk("homeKey", hud, "Stolica");
+        movMan.wielkosc = Tablica<Text>("wielkosc", 6, hud);
+        movMan.kolor = Tablica<Image>("kolor", 6, hud);
+        movMan.portretyArmii = Tablica<Image>("portretyArmii", 5, hud);
+        movMan.przedziałyArmii = Tablica<Text>("przedziałyArmii", 5, hud);
+        var panelDoPisania = Obiekt("panelDoPisania", hud).transform;
+        movMan.wlaczanie = Przycisk("wlaczanie", panelDoPisania, "Czat");
+        movMan.czat = Obiekt("czat", panelDoPisania, false);
+        movMan.czat.AddComponent<InputField>();
+        movMan.znacznik = Znacznik();
+        movMan.kratka = Kratka();
+        movMan.UI = new GameObject[0];
+        Uzupelnij(movMan, hud);
+        movMan.UIwalki.SetActive(false);
+        movMan.statusArmii.SetActive(false);
+
+        tura.start = start;
+        tura.cele = cele;
+        tura.tpy = typyGracza;
+        tura.muzyka = muzyka;
+        tura.manadzerWalki = walka;
+        tura.wszystkieStolice = new[] { stolica };
+        tura.przypominajka = Przypominajka();
+        tura.przegrana = Color.red;
+        tura.wygrana = Color.green;
+        tura.poczatekTury = Obiekt("poczatekTury", hud, false);
+        tura.poczatekTuryTura = Napis("poczatekTuryTura", tura.poczatekTury.transform);
+        tura.poczatekTuryGracz = Napis("poczatekTuryGracz", tura.poczatekTury.transform);
+        tura.poczatekTuryPrzychod = Napis("poczatekTuryPrzychod", tura.poczatekTury.transform);
+        tura.poczatekTuryOk = Przycisk("poczatekTuryOk", tura.poczatekTury.transform, "OK");
+        tura.victoryScreen = Obiekt("victoryScreen", hud, false);
+        tura.victoryScreen.AddComponent<Image>();
+        tura.Koniec = Przycisk("Koniec", hud, "Koniec tury");
+        Uzupelnij(tura, hud);
+        tura.movementBar.wholeNumbers = false;
+
+        start.kamera = kamera;
+        start.movMan = movMan;
+        start.poczatekTury = tura.poczatekTury;
+        start.stolica = stolica;
+        start.manadzerTury = tura;
+        start.netural = netural;
+        start.wybór = wybory;
+        start.UI = new[] { hud.gameObject };
+        start.go = Przycisk("go", r, "Start");
+        start.go.gameObject.SetActive(false);
+        start.ładowanie = Obiekt("ładowanie", r, false);
+        start.ładowanie.AddComponent<Loading>().tekstowanie = Napis("tekstowanie", start.ładowanie.transform, "Ładowanie...");
+
+        // Player setup: name, colour, faction and difficulty.
+        wybory.start = start;
+        wybory.nazwaIKolor = Obiekt("nazwaIKolor", wybory.transform);
+        var nk = wybory.nazwaIKolor.transform;
+        wybory.nazwa = (InputField)Pusty(typeof(InputField), "nazwa", nk);
+        wybory.red = (Slider)Pusty(typeof(Slider), "red", nk);
+        wybory.green = (Slider)Pusty(typeof(Slider), "green", nk);
+        wybory.blue = (Slider)Pusty(typeof(Slider), "blue", nk);
+        wybory.próbnik = (Image)Pusty(typeof(Image), "próbnik", nk);
+        wybory.red.value = 1f;
+        wybory.Rasa = Obiekt("Rasa", wybory.transform);
+        wybory.poziomTrudnosci = Obiekt("poziomTrudnosci", wybory.transform);
+        wybory.wyborFrakcji = (Dropdown)Pusty(typeof(Dropdown), "wyborFrakcji", wybory.Rasa.transform);
+        wybory.wyborTrudnosci = (Dropdown)Pusty(typeof(Dropdown), "wyborTrudnosci", wybory.poziomTrudnosci.transform);
+        wybory.wyborTrudnosci.value = 1;
+
+        cele.ekranZwyciestwa = Obiekt("ekranZwyciestwa", hud, false);
+        Uzupelnij(cele, hud);
+
+        walka.movMan = movMan;
+        walka.manadzerTury = tura;
+        walka.muzyka = muzyka;
+        walka.kamerka = kamera;
+        Uzupelnij(walka, Obiekt("UIWalki", hud, false).transform);
+
+        panel.movMan = movMan;
+        panel.muzyka = muzyka;
+        panel.armiaZero = ArmiaZero(r, typyGracza);
+        panel.zaznaczonaArmia = panel.armiaZero;
+        movMan.aktualnaArmia = panel.armiaZero;
+        var oknoArmii = Obiekt("PanelArmiiUI", hud, false).transform;
+        panel.oddzial = Tablica<Button>("oddzial", 5, oknoArmii);
+        panel.przyklad = Tablica<Image>("przyklad", 5, oknoArmii);
+        panel.opisOddzialu = Tablica<Text>("opisOddzialu", 5, oknoArmii);
+        Uzupelnij(panel, oknoArmii);
+        panel.Interfays.SetActive(false);
+
+        Drzewka(drzewka, tura, panel);
+        Stolica(stolica, tura, movMan, typyGracza, panel.armiaZero, r);
+        start.strefa = stolica.strefa;
+        Uzupelnij(bohater, hud);
+        bohater.panelUmiejetnosci.SetActive(false);
+
+        // The windows that hold the map still while open.
+        movMan.interfejs = new[] { tura.poczatekTury, tura.victoryScreen, drzewka.PanelLudzie, drzewka.PanelMroczni, drzewka.PanelLas, stolica.PanelStolicy, panel.Interfays };
+        return root;
+    }
+
+    static void Drzewka(Drzewka drzewka, TurnAndGame tura, PanelArmii panel)
+    {
+        var d = drzewka.transform;
+        drzewka.manadzerTury = tura;
+        drzewka.ludzie = Przycisk("ludzie", d, "Drzewko ludzi");
+        drzewka.mroczni = Przycisk("mroczni", d, "Drzewko mrocznych");
+        drzewka.las = Przycisk("las", d, "Drzewko lasu");
+        drzewka.PanelLudzie = Obiekt("PanelLudzie", d);
+        drzewka.PanelMroczni = Obiekt("PanelMroczni", d);
+        drzewka.PanelLas = Obiekt("PanelLas", d);
+
+        drzewka.ludzieDrzewo = Skrypt<DrzewkoLudzi>("DrzewkoLudzi", d);
+        drzewka.ludzieDrzewo.manadzerTury = tura;
+        drzewka.ludzieDrzewo.umiejetnosci = Umiejetnosci(23, drzewka.PanelLudzie.transform);
+        drzewka.ludzieDrzewo.bazowo = drzewka.ludzieDrzewo.umiejetnosci[0];
+        drzewka.ludzieDrzewo.podatkowanie = Skrypt<OnePerTurn>("podatkowanie", d);
+        drzewka.ludzieDrzewo.callToArms = Skrypt<OnePerTurn>("callToArms", d);
+        drzewka.ludzieDrzewo.donation = Skrypt<OnePerTurn>("donation", d);
+        Uzupelnij(drzewka.ludzieDrzewo, drzewka.PanelLudzie.transform);
+
+        drzewka.mroczniDrzewo = Skrypt<DrzewkoMroczni>("DrzewkoMroczni", d);
+        drzewka.mroczniDrzewo.manadzerTury = tura;
+        drzewka.mroczniDrzewo.panel = panel;
+        drzewka.mroczniDrzewo.umiejetnosci = Umiejetnosci(23, drzewka.PanelMroczni.transform);
+        drzewka.mroczniDrzewo.bazowo = drzewka.mroczniDrzewo.umiejetnosci[0];
+        Uzupelnij(drzewka.mroczniDrzewo, drzewka.PanelMroczni.transform);
+
+        drzewka.lasDrzewo = Skrypt<DrzewkoLas>("DrzewkoLas", d);
+        drzewka.lasDrzewo.manadzerTury = tura;
+        drzewka.lasDrzewo.panel = panel;
+        drzewka.lasDrzewo.umiejetnosci = Umiejetnosci(24, drzewka.PanelLas.transform);
+        drzewka.lasDrzewo.bazowo = drzewka.lasDrzewo.umiejetnosci[0];
+        drzewka.lasDrzewo.bonusAdaptacyjny = new int[3];
+        drzewka.lasDrzewo.odjeteKoszty = new int[3];
+        Uzupelnij(drzewka.lasDrzewo, drzewka.PanelLas.transform);
+    }
+
+    /// <summary>The skill buttons of a tree, each a button with its Umiejetnosc, as the editor placed them.</summary>
+    static Umiejetnosc[] Umiejetnosci(int ile, Transform panel)
+    {
+        var lista = new Umiejetnosc[ile];
+        for (int i = 0; i < ile; i++)
+        {
+            var b = Przycisk("umiejetnosci[" + i + "]", panel, "Umiejetnosc " + i);
+            lista[i] = b.gameObject.AddComponent<Umiejetnosc>();
+            lista[i].ja = b;
+            lista[i].nazwa = "Umiejetnosc " + i;
+            lista[i].wymagania = i == 0 ? new int[0] : new[] { 0 };
+            lista[i].wykluczaSie = new int[0];
+            lista[i].obraz = new Sprite { name = "obraz" };
+        }
+        return lista;
+    }
+
+    static void Stolica(Stolica stolica, TurnAndGame tura, MovementManager movMan, Typy typy, Armia armiaZero, Transform rodzic)
+    {
+        var s = stolica.transform;
+        s.gameObject.AddComponent<CircleCollider2D>().radius = 0.5f;
+        stolica.manadzerTury = tura;
+        stolica.movMan = movMan;
+        stolica.mojeTypy = typy;
+        stolica.statsy = stolica.gameObject.AddComponent<StatystykiStolica>();
+        stolica.statsy.ulepszenie = new int[3];
+        stolica.statsy.jednostka = new bool[3];
+        stolica.jednostkiDoKupienia = typy.typyJednostek;
+        stolica.cenaZaJednostki = new int[3];
+        stolica.liczbaJednostki = new int[3];
+        stolica.badanie = new bool[3];
+        stolica.dzienBadania = new int[3];
+
+        var strefa = Obiekt("StrefaStolicy", s);
+        strefa.tag = "StrefaMiasta";
+        strefa.AddComponent<CircleCollider2D>().radius = 1.5f;
+        stolica.strefa = strefa.AddComponent<StrefaStolicy>();
+        stolica.strefa.manadzerTury = tura;
+        stolica.strefa.armiaZero = armiaZero;
+        stolica.strefa.armiaWStrefie = armiaZero;
+        stolica.ramka = Obiekt("ramka", s);
+        stolica.ramka.AddComponent<SpriteRenderer>();
+
+        // The capital's windows: the main panel holds its buttons; the others open from it.
+        var ui = Obiekt("StolicaUI", rodzic).transform;
+        stolica.PanelStolicy = Obiekt("PanelStolicy", ui, false);
+        var p = stolica.PanelStolicy.transform;
+        stolica.nazwaJednostki = Tablica<Text>("nazwaJednostki", 3, p);
+        stolica.przyciskMinus = Tablica<Button>("przyciskMinus", 3, p);
+        stolica.przyciskPlus = Tablica<Button>("przyciskPlus", 3, p);
+        stolica.liczbaJednostek = Tablica<Text>("liczbaJednostek", 3, p);
+        stolica.kosztJednostek = Tablica<Text>("kosztJednostek", 3, p);
+        stolica.przyciskInfo = Tablica<Button>("przyciskInfo", 3, p);
+        stolica.przyciskZatwierdz = Tablica<Button>("przyciskZatwierdz", 3, p);
+        stolica.czasBadan = Tablica<Slider>("czasBadan", 3, p);
+        foreach (var suwak in stolica.czasBadan) suwak.maxValue = 3;
+        foreach (var panel in new[] { "PanelBudowy", "PanelJednostek", "PanelWymiany", "opisBudynku", "infoOJednostkach", "panelUlepszen" })
+            typeof(Stolica).GetField(panel).SetValue(stolica, Obiekt(panel, ui, false));
+        // Update writes the research buttons' labels every frame, so they stay out in the open.
+        var badania = Obiekt("badania", ui).transform;
+        stolica.atakButton = Przycisk("atakButton", badania);
+        stolica.obronaButton = Przycisk("obronaButton", badania);
+        stolica.toTrzecieButton = Przycisk("toTrzecieButton", badania);
+        stolica.doZbudowania = Enumerable.Range(0, 9).Select(i => Budynek(i, stolica.PanelBudowy.transform)).ToArray();
+        Uzupelnij(stolica, p);
+    }
+
+    /// <summary>A capital building with plain placeholder costs per faction.</summary>
+    static BudynkiZeStolicy Budynek(int numer, Transform rodzic)
+    {
+        var b = Skrypt<BudynkiZeStolicy>("doZbudowania[" + numer + "]", rodzic);
+        b.nazwa = new[] { "Budynek " + numer, "Budynek " + numer, "Budynek " + numer };
+        b.opis = new[] { "", "", "" };
+        b.kosztZloto = new[] { 500, 500, 500 };
+        b.kosztDrewno = new[] { 2, 2, 2 };
+        b.kosztZelazo = new[] { 2, 2, 2 };
+        b.ileRazy = 1;
+        return b;
+    }
+
+    /// <summary>A unit table: three kinds for each of three factions, plain placeholder stats and costs.</summary>
+    static Typy Typy(string nazwa, Transform rodzic, bool gracza)
+    {
+        var typy = Skrypt<Typy>(nazwa, rodzic);
+        typy.gracza = gracza;
+        typy.typyJednostek = new[] { Jednostka("Piechota", 1, typy.transform), Jednostka("Jazda", 2, typy.transform), Jednostka("Elita", 3, typy.transform) };
+        typy.bohater = Jednostka("Bohater", 4, typy.transform);
+        typy.typZero = Jednostka("Brak", 0, typy.transform);
+        return typy;
+    }
+
+    static Jednostka Jednostka(string nazwa, int poziom, Transform rodzic)
+    {
+        var j = Skrypt<Jednostka>(nazwa, rodzic);
+        int[] Po(int v) => new[] { v, v, v };
+        j.nazwa = new[] { nazwa, nazwa, nazwa };
+        j.opis = new[] { "", "", "" };
+        j.atak = Po(2 * poziom);
+        j.obrona = Po(2 * poziom);
+        j.predkosc = Po(3 + poziom);
+        j.inicjatywa = Po(5 + poziom);
+        j.obrazeniaMin = Po(poziom);
+        j.obrazeniaMaks = Po(2 * poziom);
+        j.kryt = Po(5);
+        j.zycie = Po(10 * poziom);
+        j.koszt = Po(50 * poziom);
+        j.zaopatrzenie = Po(poziom == 0 ? 0 : poziom);
+        j.zasieg = Po(1);
+        j.lekka = new[] { poziom == 1, poziom == 1, poziom == 1 };
+        j.ciezka = new[] { poziom == 3, poziom == 3, poziom == 3 };
+        j.strzelec = new[] { poziom == 2, poziom == 2, poziom == 2 };
+        j.bonusPrzeciwkoLekkim = Po(0);
+        j.bonusPrzeciwkoCiezkim = Po(0);
+        j.bonusPrzeciwkoStrzelcom = Po(0);
+        j.portret = new[] { new Sprite { name = nazwa }, new Sprite { name = nazwa }, new Sprite { name = nazwa } };
+        return j;
+    }
+
+    /// <summary>The empty army that stands for "no army selected": inactive, as the editor kept it.</summary>
+    static Armia ArmiaZero(Transform rodzic, Typy typy)
+    {
+        var a = Skrypt<Armia>("armiaZero", rodzic, false);
+        a.jednostki = Oddzialy(5, a.transform, typy);
+        return a;
+    }
+
+    /// <summary>An army's unit slots, empty.</summary>
+    static OddziałJednostek[] Oddzialy(int ile, Transform armia, Typy typy)
+    {
+        var lista = new OddziałJednostek[ile];
+        for (int i = 0; i < ile; i++)
+        {
+            lista[i] = Skrypt<OddziałJednostek>("jednostki[" + i + "]", armia);
+            lista[i].typZero = typy.typZero;
+            lista[i].typ = typy.typZero;
+            lista[i].typy = typy;
+            lista[i].bonusyDoStatystyk = new int[4];
+            lista[i].modeleJednostek = new ModelJednostki[0];
+            lista[i].zasieg = Skrypt<ZasięgAtaku>("zasieg", lista[i].transform, false);
+            lista[i].zasieg.mojaJednostka = lista[i];
+        }
+        return lista;
+    }
+
+    /// <summary>The move marker prefab.</summary>
+    static GameObject Znacznik()
+    {
+        var z = UnityEngine.PlayerLoop.Loop.Prefab("Znacznik");
+        z.AddComponent<Znacznik>();
+        z.AddComponent<CircleCollider2D>().radius = 0.1f;
+        return z;
+    }
+
+    /// <summary>The terrain tile prefab: a clickable cell coloured by reach.</summary>
+    static GameObject Kratka()
+    {
+        var k = UnityEngine.PlayerLoop.Loop.Prefab("KratkaTerenu");
+        k.tag = "Teren";
+        k.AddComponent<SpriteRenderer>();
+        k.AddComponent<CircleCollider2D>().radius = 0.5f;
+        var kratka = k.AddComponent<KratkaTerenu>();
+        kratka.Znacznik = Znacznik();
+        kratka.kolorek = Color.green;
+        kratka.kolerekDwa = Color.white;
+        return k;
+    }
+
+    /// <summary>The fog tile prefab: gone where an army's sight touches it.</summary>
+    static GameObject Mgla()
+    {
+        var m = UnityEngine.PlayerLoop.Loop.Prefab("Ciegiełka");
+        m.AddComponent<CircleCollider2D>().radius = 0.5f;
+        m.AddComponent<Ciegiełka>();
+        return m;
+    }
+
+    /// <summary>The reminder prefab: a rising text.</summary>
+    static GameObject Przypominajka()
+    {
+        var p = UnityEngine.PlayerLoop.Loop.Prefab("Przypominajka");
+        var napis = Obiekt("wyswietlenie", p.transform);
+        p.AddComponent<Przypominajka>().wyswietlenie = napis.AddComponent<TMPro.TextMeshProUGUI>();
+        return p;
+    }
+}
