@@ -22,14 +22,15 @@ public class KolizjaArmii : MonoBehaviour
 
     /// <summary>
     /// Hitting a "Kolizja" collider while the current army moves undoes the step: it returns to its
-    /// start position, gets its travel points back and stops; zniszczenie signals the movement
-    /// manager.
+    /// start position, which becomes its target again, gets its travel points back and stops;
+    /// zniszczenie signals the movement manager.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.gameObject.tag == "Kolizja" && movman.aktualnaArmia.isMoving == true)
         {
             movman.aktualnaArmia.transform.position = movman.pozycjaPoczatkowa;
+            movman.target = movman.pozycjaPoczatkowa;
             movman.aktualnaArmia.movementPoints += movman.punktyNaPodroz;
             movman.aktualnaArmia.isMoving = false;
             movman.zniszczenie = true;

@@ -400,7 +400,8 @@ public class MenadzerGracza : MonoBehaviour
     /// <summary>
     /// Rolls the starting troops once, from the budget in startowe. Top tier: 0 to 2, or 0 to 1 for
     /// Mroczni. Middle tier: a random count below what remains. The rest all goes to tier 1.
-    /// Example: with budget 20, top-tier cost 4 and a roll of 2, 12 is left and pomoc = 3.
+    /// Example: with budget 20, top-tier cost 4 and a roll of 2, 12 is left, and with middle-tier
+    /// cost 3, pomoc = 4.
     /// </summary>
     public void pierwszeLosowanie() //Funkcja dokładająca jednostki na początku
     {
@@ -416,9 +417,8 @@ public class MenadzerGracza : MonoBehaviour
             armieGracza[0].jednostki[0].frakcja = sprawdzanieFrakcji();
             startowe = startowe - losowanie * stolicaGracza.mojeTypy.typyJednostek[2].zaopatrzenie[stolicaGracza.numerek];
 
-            // Divides by the top-tier cost but charges the middle-tier cost below, so leftover
-            // budget depends on both. Integer division drops remainders.
-            pomoc = startowe / stolicaGracza.mojeTypy.typyJednostek[2].zaopatrzenie[stolicaGracza.numerek];
+            // How many middle-tier units the rest would buy. Integer division drops remainders.
+            pomoc = startowe / stolicaGracza.mojeTypy.typyJednostek[1].zaopatrzenie[stolicaGracza.numerek];
             // Range(0, pomoc) excludes pomoc, and a pomoc of 0 gives 0.
             losowanie = UnityEngine.Random.Range(0, pomoc);
             armieGracza[0].jednostki[1].poziomJednostki = 2;
@@ -531,7 +531,7 @@ public class MenadzerGracza : MonoBehaviour
     /// <summary>
     /// For Mroczni only. At level 1, half the unit cost goes into future gold. Above that, level
     /// times count goes into future wood or iron, and half the cost goes straight into current
-    /// gold.
+    /// gold. What goes into the future is paid at the next turn start.
     /// </summary>
     public void zasobyZJednostki(int kosztJednostki, int poziomJednostki, int liczebnoscJednostki)
     {
@@ -555,7 +555,7 @@ public class MenadzerGracza : MonoBehaviour
                
                 złoto += kosztJednostki / 2;
             }
-            
+            oddajZasoby = true;
         }
 
     }

@@ -257,13 +257,14 @@ public class TurnAndGame : MonoBehaviour
             gracze.pierwszeLosowanie();
             gracze.sprawdzanieZaopatrzenia();
         }
-        // Deferred gold, wood and iron are added once, then oddajZasoby is cleared so they are not
-        // given again.
+        // Deferred gold, wood and iron are added once, then they and oddajZasoby are cleared so
+        // they are not given again.
         if (gracze.oddajZasoby)
         {
             gracze.złoto += gracze.przyszleZłoto;
             gracze.drewno += gracze.przyszłeDrewno;
             gracze.zelazo += gracze.przyszłeZelazo;
+            gracze.przyszleZłoto = gracze.przyszłeDrewno = gracze.przyszłeZelazo = 0;
             gracze.oddajZasoby = false;
         }
         cele.ekranZwyciestwa.SetActive(false);

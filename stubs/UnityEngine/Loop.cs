@@ -192,14 +192,15 @@ namespace UnityEngine.PlayerLoop
 
         /// <summary>
         /// The frontmost active, enabled collider at a world point: the nearest the camera (lowest
-        /// z), the last drawn among equals; colliders on layer 2, "Ignore Raycast", take no clicks.
+        /// z), the first in the hierarchy among equals; colliders on layer 2, "Ignore Raycast",
+        /// take no clicks.
         /// </summary>
         public static Collider2D ColliderAt(Vector2 point)
         {
             var hits = LiveColliders().Where(c => c.gameObject.layer != 2 && c.OverlapPoint(point)).ToList();
             if (hits.Count == 0) return null;
             float front = hits.Min(c => c.transform.position.z);
-            return hits.Last(c => c.transform.position.z == front);
+            return hits.First(c => c.transform.position.z == front);
         }
 
         /// <summary>A click on a world point: OnMouseDown on the scripts of the frontmost collider there.</summary>
