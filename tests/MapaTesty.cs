@@ -179,7 +179,7 @@ public class MapaTesty
         var gra = Tura().Wykonaj("click 4.5 3.5", "wait 40");
         var start = Armia.transform.position;
         float punkty = Armia.movementPoints;
-        gra.Wykonaj("click 8.5 5.5", "wait 40");
+        gra.Wykonaj("click 7.5 5.5", "wait 40");
         Assert.Equal(start, Armia.transform.position);
         Assert.Equal(punkty, Armia.movementPoints, 3);
 
