@@ -96,7 +96,8 @@ public static partial class Sceny
         start.UI = new[] { hud.gameObject };
         start.go = Przycisk("go", r, "Start");
         start.go.gameObject.SetActive(false);
-        start.ładowanie = Obiekt("ładowanie", r, false);
+        // The loading overlay: up when the mission opens, down once the map has started.
+        start.ładowanie = Obiekt("ładowanie", r);
         start.ładowanie.AddComponent<Loading>().tekstowanie = Napis("tekstowanie", start.ładowanie.transform, "Ładowanie...");
 
         // Player setup: name, colour, faction and difficulty.
@@ -122,6 +123,7 @@ public static partial class Sceny
         walka.manadzerTury = tura;
         walka.muzyka = muzyka;
         walka.kamerka = kamera;
+        walka.ładowanie = start.ładowanie;
         Uzupelnij(walka, Obiekt("UIWalki", hud, false).transform);
 
         panel.movMan = movMan;

@@ -223,4 +223,19 @@ public class MapaTesty
         gra.Wykonaj("click wlaczanie");
         Assert.True(czat.activeSelf);
     }
+
+    [Fact]
+    public void LadowanieKreciKropkamiDoStartuMapy()
+    {
+        var gra = new Gra().Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo");
+        Assert.Contains("tekstowanie: Ładowanie...", gra.Pokaz());
+        gra.Wykonaj("wait 14");
+        Assert.Contains("tekstowanie: Ładowanie..\n", gra.Pokaz());
+        gra.Wykonaj("wait 14");
+        Assert.Contains("tekstowanie: Ładowanie.\n", gra.Pokaz());
+        gra.Wykonaj("wait 14");
+        Assert.Contains("tekstowanie: Ładowanie...", gra.Pokaz());
+        gra.Wykonaj("click go");
+        Assert.DoesNotContain("tekstowanie", gra.Pokaz());
+    }
 }
