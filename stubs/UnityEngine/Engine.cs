@@ -93,9 +93,7 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
-
-        internal Vector2 Centre => new Vector2(transform.position.x + offset.x, transform.position.y + offset.y);
+        internal Vector2 Centre => transform.position;
 
         internal virtual float Reach => 0;
 
@@ -127,8 +125,6 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Sprite sprite;
-        public bool flipX;
-        public int sortingOrder;
     }
 
     public class Camera : Behaviour
@@ -143,11 +139,10 @@ namespace UnityEngine
     {
         public float volume = 1f;
         public bool isPlaying;
-        public bool paused;
 
-        public void Play() { isPlaying = true; paused = false; }
-        public void Pause() { isPlaying = false; paused = true; }
-        public void Stop() { isPlaying = false; paused = false; }
+        public void Play() => isPlaying = true;
+        public void Pause() => isPlaying = false;
+        public void Stop() => isPlaying = false;
     }
 
     public class Animator : Behaviour
@@ -156,7 +151,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
     }
 }
 

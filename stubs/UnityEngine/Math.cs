@@ -76,8 +76,6 @@ namespace UnityEngine
                 (float)(cx * cy * sz - sx * sy * cz),
                 (float)(cx * cy * cz + sx * sy * sz));
         }
-
-        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
     }
 
     public struct Color
@@ -116,8 +114,5 @@ namespace UnityEngine
 
         /// <summary>A whole number from min up to, but not including, max (min when max is not above it).</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-        /// <summary>A number from min to max, both included.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
         readonly List<Action> listeners = new List<Action>();
 
         public void AddListener(Action call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         /// <summary>Listeners wired in the editor: none here.</summary>
         public int GetPersistentEventCount() => 0;
@@ -38,7 +37,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public class Selectable : Behaviour
