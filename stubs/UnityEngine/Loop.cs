@@ -162,8 +162,16 @@ namespace UnityEngine.PlayerLoop
             foreach (var c in go.components) c.destroyed = true;
         }
 
+        // An object destroyed this frame is gone before the physics meets it again.
         static IEnumerable<Collider2D> LiveColliders() =>
-            AllActive().SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            AllActive().Where(go => !Leaving(go)).SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+
+        static bool Leaving(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+                if (destroyQueue.Contains(t.gameObject)) return true;
+            return false;
+        }
 
         // Two active, enabled colliders that start or stop overlapping send OnTriggerEnter2D or
         // OnTriggerExit2D to every script on both objects.
