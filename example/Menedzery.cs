@@ -62,8 +62,8 @@ public static partial class Sceny
         movMan.znacznik = Znacznik();
         movMan.kratka = Kratka();
         movMan.UI = new GameObject[0];
+        movMan.UIwalki = Obiekt("UIwalki", hud, false);
         Uzupelnij(movMan, hud);
-        movMan.UIwalki.SetActive(false);
         movMan.statusArmii.SetActive(false);
 
         tura.start = start;
@@ -124,7 +124,7 @@ public static partial class Sceny
         walka.muzyka = muzyka;
         walka.kamerka = kamera;
         walka.ładowanie = start.ładowanie;
-        Uzupelnij(walka, Obiekt("UIWalki", hud, false).transform);
+        Uzupelnij(walka, movMan.UIwalki.transform);
 
         panel.movMan = movMan;
         panel.muzyka = muzyka;
