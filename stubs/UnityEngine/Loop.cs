@@ -116,19 +116,23 @@ namespace UnityEngine.PlayerLoop
         {
             Time.frameCount++;
             foreach (var m in Scripts(AllActive()).Where(m => !m.started))
-                if (Live(m) && !m.started)
+                if (Live(m))
                 {
                     m.started = true;
                     m.Send("Start");
                 }
             inputEvent?.Invoke();
-            foreach (var m in Scripts(AllActive()).Where(m => m.started))
-                if (Live(m)) m.Send("Update");
-            foreach (var m in Scripts(AllActive()).Where(m => m.started))
-                if (Live(m)) m.Send("LateUpdate");
+            SendToStarted("Update");
+            SendToStarted("LateUpdate");
             Triggers();
             EndOfFrame();
             Input.NextFrame();
+        }
+
+        static void SendToStarted(string message)
+        {
+            foreach (var m in Scripts(AllActive()).Where(m => m.started))
+                if (Live(m)) m.Send(message);
         }
 
         static void EndOfFrame()
@@ -163,7 +167,7 @@ namespace UnityEngine.PlayerLoop
         }
 
         // An object destroyed this frame is gone before the physics meets it again.
-        static IEnumerable<Collider2D> LiveColliders() =>
+        static List<Collider2D> LiveColliders() =>
             AllActive().Where(go => !Leaving(go)).SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
 
         static bool Leaving(GameObject go)
@@ -177,7 +181,7 @@ namespace UnityEngine.PlayerLoop
         // OnTriggerExit2D to every script on both objects.
         static void Triggers()
         {
-            var live = LiveColliders().ToList();
+            var live = LiveColliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
