@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
@@ -104,14 +105,32 @@ public class Rozgrywka
         else go.GetComponent<Toggle>().isOn = wartosc == "on" || wartosc == "true" || wartosc == "1";
     }
 
-    /// <summary>The screen as text: each active object in hierarchy order, with what it shows.</summary>
+    /// <summary>
+    /// The screen as text: each active object in hierarchy order, with what it shows; then the
+    /// world objects a player can click or hover, with their positions.
+    /// </summary>
     public static string Ekran()
     {
         var sb = new StringBuilder();
         foreach (var root in Loop.Roots.ToList())
             Opisz(root.transform, 0, sb);
+        var swiat = Loop.AllActive().Where(Klikalny).ToList();
+        if (swiat.Count > 0) sb.Append("Mapa\n");
+        foreach (var go in swiat)
+            sb.Append("  ").Append(go.name).Append(": ").Append(Pozycja(go.transform.position)).Append('\n');
         return sb.ToString();
     }
+
+    /// <summary>Terrain, fog and battle-grid tiles take clicks too, but they are the ground, not things on it.</summary>
+    static readonly Type[] Podloze = { typeof(KratkaTerenu), typeof(KratkaWalki) };
+
+    /// <summary>An object with a clickable collider and a script that answers the pointer.</summary>
+    static bool Klikalny(GameObject go) =>
+        go.layer != 2 && go.GetComponent<Collider2D>() is Collider2D c && c && c.enabled
+        && go.GetComponents<MonoBehaviour>().Any(m => !Podloze.Contains(m.GetType()) && m.GetType()
+            .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.Name.StartsWith("OnMouse")));
+
+    static string Pozycja(Vector3 p) => p.x.ToString("0.##", CultureInfo.InvariantCulture) + " " + p.y.ToString("0.##", CultureInfo.InvariantCulture);
 
     /// <summary>An active object that shows something, or holds one that does, with its line and its children's.</summary>
     static void Opisz(Transform t, int glebokosc, StringBuilder sb)

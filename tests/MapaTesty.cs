@@ -150,6 +150,7 @@ public class MapaTesty
         Assert.Contains("movementBar: 10 (0..10)", ekran);
         Assert.Contains("wielkosc[0]: 20", ekran);
         Assert.DoesNotContain("wielkosc[1]", ekran);
+        Assert.Contains("Mapa\n  Stolica: 1.5 6.5\n  armieGracza[0]: 2.5 3.5\n", ekran);
     }
 
     [Fact]
