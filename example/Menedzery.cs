@@ -143,6 +143,7 @@ public static partial class Sceny
         start.strefa = stolica.strefa;
         Uzupelnij(bohater, hud);
         bohater.panelUmiejetnosci.SetActive(false);
+        DialogManadz(r, movMan);
 
         // The windows that hold the map still while open.
         movMan.interfejs = new[] { tura.poczatekTury, tura.victoryScreen, drzewka.PanelLudzie, drzewka.PanelMroczni, drzewka.PanelLas, stolica.PanelStolicy, panel.Interfays };

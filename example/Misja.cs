@@ -42,6 +42,7 @@ public static partial class Sceny
         var przeszkoda = Obiekt("Przeszkoda", PozycjaPrzeszkody);
         przeszkoda.tag = "Kolizja";
         przeszkoda.AddComponent<CircleCollider2D>().radius = 0.4f;
+        DialogiMapy();
     }
 
     static Armia Armia(int numer, Transform gracz, Typy typy, bool aktywna)

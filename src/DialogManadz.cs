@@ -82,9 +82,10 @@ public class DialogManadz : MonoBehaviour
                                 // pauses until Space is pressed.
                                 III = 0;
                                 aktualnyDialog.obecnaLinia += 1;
-                                // This read happens before the length check above, so the last
-                                // line of calyDialog is read one past its end.
-                                obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
+                                {
+                                    obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                }
                                 wyswietlanie = false;
 
                             }
@@ -110,7 +111,10 @@ public class DialogManadz : MonoBehaviour
                             {
                                 III = 0;
                                 aktualnyDialog.obecnaLinia += 1;
-                                obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
+                                {
+                                    obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                }
                                 wyswietlanie = false;
                             }
                         }
@@ -135,7 +139,10 @@ public class DialogManadz : MonoBehaviour
                             {
                                 III = 0;
                                 aktualnyDialog.obecnaLinia += 1;
-                                obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
+                                {
+                                    obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                }
                                 wyswietlanie = false;
                             }
                         }
@@ -160,7 +167,10 @@ public class DialogManadz : MonoBehaviour
                             {
                                 III = 0;
                                 aktualnyDialog.obecnaLinia += 1;
-                                obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
+                                {
+                                    obecnyText = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia].ToCharArray();
+                                }
                                 wyswietlanie = false;
                             }
                         }
@@ -205,15 +215,16 @@ public class DialogManadz : MonoBehaviour
                     else
                     {
                         // Space while paused resumes typing and hides the bubbles on the next
-                        // line's side so they can be opened again.
+                        // line's side so they can be opened again; past the last line the
+                        // dialog ends on the next frame.
                         wyswietlanie = true;
-                        if (aktualnyDialog.lewy[aktualnyDialog.obecnaLinia])
+                        if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc && aktualnyDialog.lewy[aktualnyDialog.obecnaLinia])
                         {
                             LduzyDymek.gameObject.SetActive(false);
                             LmalyDymek.gameObject.SetActive(false);
 
                         }
-                        else
+                        else if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
                         {
                             PduzyDymek.gameObject.SetActive(false);
                             PmalyDymek.gameObject.SetActive(false);
