@@ -53,8 +53,10 @@ public static partial class Sceny
         movMan.homeKey = Przycisk("homeKey", hud, "Stolica");
         movMan.wielkosc = Tablica<Text>("wielkosc", 6, hud);
         movMan.kolor = Tablica<Image>("kolor", 6, hud);
-        movMan.portretyArmii = Tablica<Image>("portretyArmii", 5, hud);
-        movMan.przedziałyArmii = Tablica<Text>("przedziałyArmii", 5, hud);
+        // The hover card of a neutral army: its units' portraits and count bands.
+        movMan.statusArmii = Obiekt("statusArmii", hud, false);
+        movMan.portretyArmii = Tablica<Image>("portretyArmii", 5, movMan.statusArmii.transform);
+        movMan.przedziałyArmii = Tablica<Text>("przedziałyArmii", 5, movMan.statusArmii.transform);
         var panelDoPisania = Obiekt("panelDoPisania", hud).transform;
         movMan.wlaczanie = Przycisk("wlaczanie", panelDoPisania, "Czat");
         movMan.czat = Obiekt("czat", panelDoPisania, false);
@@ -64,7 +66,6 @@ public static partial class Sceny
         movMan.UI = new GameObject[0];
         movMan.UIwalki = Obiekt("UIwalki", hud, false);
         Uzupelnij(movMan, hud);
-        movMan.statusArmii.SetActive(false);
 
         tura.start = start;
         tura.cele = cele;

@@ -43,6 +43,7 @@ public static partial class Sceny
         przeszkoda.tag = "Kolizja";
         przeszkoda.AddComponent<CircleCollider2D>().radius = 0.4f;
         DialogiMapy();
+        Neutralne();
     }
 
     static Armia Armia(int numer, Transform gracz, Typy typy, bool aktywna)

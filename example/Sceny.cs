@@ -105,7 +105,7 @@ public static partial class Sceny
         var muzyka = Skrypt<MusicManadzer>("MusicManadzer");
         muzyka.gameObject.AddComponent<DontDestroy>();
         muzyka.muzyka = Tablica<AudioSource>("muzyka", 4, muzyka.transform);
-        muzyka.efektyDzwiekowe = Tablica<AudioSource>("efektyDzwiekowe", 4, muzyka.transform);
+        muzyka.efektyDzwiekowe = Tablica<AudioSource>("efektyDzwiekowe", 8, muzyka.transform);
         return muzyka;
     }
 

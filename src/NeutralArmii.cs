@@ -289,6 +289,8 @@ public class NeutralArmii : MonoBehaviour
         {
 
             atakującaArmia = armiaWZasiegu;
+            // Shown first: the counts' texts are found only in an active panel.
+            panelSpotkania.gameObject.SetActive(true);
 
             // Portraits are filled per slot, so the panel needs at least as many image slots as
             // either army has units.
@@ -303,7 +305,6 @@ public class NeutralArmii : MonoBehaviour
                 jednostkaBroniacy[i].GetComponentInChildren<Text>().text = jednostkiNeutralne[i].liczebność + "";
             }
 
-            panelSpotkania.gameObject.SetActive(true);
             // The button is pointed at this army so that PrzyciskDoBoju starts the right fight.
             walka.GetComponent<PrzyciskDoBoju>().armia = gameObject.GetComponent<NeutralArmii>();
             muzyka.dzwiek(5);
