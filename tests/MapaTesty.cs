@@ -21,7 +21,8 @@ public class MapaTesty
     {
         var gra = Mapa(frakcja: 1, trudnosc: 2, kolor: "set red 0,set green 0.5,set blue 1");
         var gracz = Gra.Jeden<MenadzerGracza>();
-        Assert.Equal(80, Ile("KratkaTerenu"));
+        // Every tile, but those under the things that clear their own.
+        Assert.Equal(80, Ile("KratkaTerenu") + Loop.AllActive().Count(go => go.tag == "Znajdzka"));
         Assert.InRange(Ile("Ciegiełka"), 1, 79);
         Assert.Equal(Sceny.PozycjaStolicy, Gra.Jeden<Stolica>().transform.position);
         Assert.Equal("Anna", gracz.name);
