@@ -136,6 +136,7 @@ public static partial class Sceny
         panel.oddzial = Tablica<Button>("oddzial", 5, oknoArmii);
         panel.przyklad = Tablica<Image>("przyklad", 5, oknoArmii);
         panel.opisOddzialu = Tablica<Text>("opisOddzialu", 5, oknoArmii);
+        OknoArmii(panel, oknoArmii);
         Uzupelnij(panel, oknoArmii);
         panel.Interfays.SetActive(false);
 

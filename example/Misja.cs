@@ -33,6 +33,7 @@ public static partial class Sceny
         gracz.armieGracza = new Armia[6];
         for (int i = 0; i < gracz.armieGracza.Length; i++)
             gracz.armieGracza[i] = Armia(i, gracz.transform, typy, i == 0);
+        DrugaArmia(gracz.armieGracza[1]);
 
         var bohater = Skrypt<Bohater>("Bohater", gracz.transform);
         bohater.mojGracz = gracz;

@@ -206,7 +206,7 @@ public class Armia : MonoBehaviour
             movMan.aktualnaArmia.aktywnosc = false;
             // The merged-into army becomes the current one, and the old one is disabled at its
             // start position.
-            movMan.aktualnaArmia = gameObject.GetComponent<Armia>();
+            movMan.przyciskArmii(numerArmii);
             
         }
     }
