@@ -69,13 +69,13 @@ public class PanelArmiiTesty
         var panel = Gra.Jeden<PanelArmii>();
         Assert.True(panel.panelDzielenia.activeInHierarchy);
         Assert.Equal(ile, panel.pasek.maxValue);
-        gra.Wykonaj("set pasek 3", "click plus", "click plus", "click minus");
-        Assert.Contains("jeden: 4\n", gra.Pokaz());
+        gra.Wykonaj("set pasek 0", "click plus", "click plus", "click minus");
+        Assert.Contains("jeden: 1\n", gra.Pokaz());
         gra.Wykonaj("click potwierdzenie", "wait 1");
         Assert.False(panel.panelDzielenia.activeSelf);
-        Assert.Equal(4, j[2].liczebność);
+        Assert.Equal(1, j[2].liczebność);
         Assert.Equal(1, j[pusty].poziomJednostki);
-        Assert.Equal(ile - 4, j[pusty].liczebność);
+        Assert.Equal(ile - 1, j[pusty].liczebność);
     }
 
     [Fact]
@@ -97,16 +97,16 @@ public class PanelArmiiTesty
         var gra = Tura();
         var (pierwsza, druga) = (Armie[0], Armie[1]);
         var j = pierwsza.jednostki;
-        // Seed 1 rolls no elite: a cavalry squad and the infantry.
-        int jazda = j[1].liczebność, piechota = j[2].liczebność;
+        // The roll, made plain: an elite, cavalry and infantry squad.
+        for (int i = 0; i < 3; i++)
+            (j[i].poziomJednostki, j[i].liczebność) = (3 - i, 1 + 2 * i);
         gra.Wykonaj("click 3.5 3.5", "wait 1");
         Assert.Same(druga, Gra.Jeden<MovementManager>().aktualnaArmia);
         Assert.False(pierwsza.gameObject.activeSelf);
         Assert.Equal(new Vector3(-1, -1, 0), pierwsza.transform.position);
         Assert.Equal(0, pierwsza.wielkosc());
-        Assert.Equal(new[] { 1, 2, 0, 0, 0 }, System.Array.ConvertAll(druga.jednostki, o => o.poziomJednostki));
-        Assert.Equal(2 + piechota, druga.jednostki[0].liczebność);
-        Assert.Equal(jazda, druga.jednostki[1].liczebność);
+        Assert.Equal(new[] { 1, 3, 2, 0, 0 }, System.Array.ConvertAll(druga.jednostki, o => o.poziomJednostki));
+        Assert.Equal(new[] { 7, 1, 3, 0, 0 }, System.Array.ConvertAll(druga.jednostki, o => o.liczebność));
 
         // The merged army stays where it stands when the turn ends.
         gra.Wykonaj("click Koniec", "click Koniec", "wait 1");
