@@ -148,62 +148,8 @@ public static partial class Sceny
         DialogManadz(r, movMan);
 
         // The windows that hold the map still while open.
-        movMan.interfejs = new[] { tura.poczatekTury, tura.victoryScreen, drzewka.PanelLudzie, drzewka.PanelMroczni, drzewka.PanelLas, stolica.PanelStolicy, panel.Interfays };
+        movMan.interfejs = new[] { tura.poczatekTury, tura.victoryScreen, drzewka.PanelLudzie, drzewka.PanelMroczni, drzewka.PanelLas, stolica.PanelStolicy, panel.Interfays, drzewka.mroczniDrzewo.losWioski, drzewka.mroczniDrzewo.wskrzeszanie };
         return root;
-    }
-
-    static void Drzewka(Drzewka drzewka, TurnAndGame tura, PanelArmii panel)
-    {
-        var d = drzewka.transform;
-        drzewka.manadzerTury = tura;
-        drzewka.ludzie = Przycisk("ludzie", d, "Drzewko ludzi");
-        drzewka.mroczni = Przycisk("mroczni", d, "Drzewko mrocznych");
-        drzewka.las = Przycisk("las", d, "Drzewko lasu");
-        drzewka.PanelLudzie = Obiekt("PanelLudzie", d);
-        drzewka.PanelMroczni = Obiekt("PanelMroczni", d);
-        drzewka.PanelLas = Obiekt("PanelLas", d);
-
-        drzewka.ludzieDrzewo = Skrypt<DrzewkoLudzi>("DrzewkoLudzi", d);
-        drzewka.ludzieDrzewo.manadzerTury = tura;
-        drzewka.ludzieDrzewo.umiejetnosci = Umiejetnosci(23, drzewka.PanelLudzie.transform);
-        drzewka.ludzieDrzewo.bazowo = drzewka.ludzieDrzewo.umiejetnosci[0];
-        drzewka.ludzieDrzewo.podatkowanie = Skrypt<OnePerTurn>("podatkowanie", d);
-        drzewka.ludzieDrzewo.callToArms = Skrypt<OnePerTurn>("callToArms", d);
-        drzewka.ludzieDrzewo.donation = Skrypt<OnePerTurn>("donation", d);
-        Uzupelnij(drzewka.ludzieDrzewo, drzewka.PanelLudzie.transform);
-
-        drzewka.mroczniDrzewo = Skrypt<DrzewkoMroczni>("DrzewkoMroczni", d);
-        drzewka.mroczniDrzewo.manadzerTury = tura;
-        drzewka.mroczniDrzewo.panel = panel;
-        drzewka.mroczniDrzewo.umiejetnosci = Umiejetnosci(23, drzewka.PanelMroczni.transform);
-        drzewka.mroczniDrzewo.bazowo = drzewka.mroczniDrzewo.umiejetnosci[0];
-        Uzupelnij(drzewka.mroczniDrzewo, drzewka.PanelMroczni.transform);
-
-        drzewka.lasDrzewo = Skrypt<DrzewkoLas>("DrzewkoLas", d);
-        drzewka.lasDrzewo.manadzerTury = tura;
-        drzewka.lasDrzewo.panel = panel;
-        drzewka.lasDrzewo.umiejetnosci = Umiejetnosci(24, drzewka.PanelLas.transform);
-        drzewka.lasDrzewo.bazowo = drzewka.lasDrzewo.umiejetnosci[0];
-        drzewka.lasDrzewo.bonusAdaptacyjny = new int[3];
-        drzewka.lasDrzewo.odjeteKoszty = new int[3];
-        Uzupelnij(drzewka.lasDrzewo, drzewka.PanelLas.transform);
-    }
-
-    /// <summary>The skill buttons of a tree, each a button with its Umiejetnosc, as the editor placed them.</summary>
-    static Umiejetnosc[] Umiejetnosci(int ile, Transform panel)
-    {
-        var lista = new Umiejetnosc[ile];
-        for (int i = 0; i < ile; i++)
-        {
-            var b = Przycisk("umiejetnosci[" + i + "]", panel, "Umiejetnosc " + i);
-            lista[i] = b.gameObject.AddComponent<Umiejetnosc>();
-            lista[i].ja = b;
-            lista[i].nazwa = "Umiejetnosc " + i;
-            lista[i].wymagania = i == 0 ? new int[0] : new[] { 0 };
-            lista[i].wykluczaSie = new int[0];
-            lista[i].obraz = new Sprite { name = "obraz" };
-        }
-        return lista;
     }
 
     static void Stolica(Stolica stolica, TurnAndGame tura, MovementManager movMan, Typy typy, Armia armiaZero, Transform rodzic)

@@ -59,6 +59,7 @@ public class DrzewkoMroczni : MonoBehaviour
     public Text cenaDusze;
     public Armia cel;
     public bool raz;
+    bool przyciskiDodane;
 
     public Button poswiecenie;
     public Button przymusowo;
@@ -99,11 +100,10 @@ public class DrzewkoMroczni : MonoBehaviour
     {
         // Listeners are attached lazily here rather than in Start, once the skill buttons exist;
         // the check assumes at least 23 entries in umiejetnosci.
-        if(umiejetnosci[0] != null)
+        if(umiejetnosci[0] != null && !przyciskiDodane)
         {
             // Only persistent (inspector) listeners are counted, so runtime AddListener calls do
-            // not change this count; if no inspector listeners exist this block runs every frame
-            // and stacks duplicate handlers.
+            // not change this count; przyciskiDodane keeps them from being added again.
             if (umiejetnosci[0].ja.onClick.GetPersistentEventCount() == 0)
             {
                 umiejetnosci[0].ja.onClick.AddListener(() => przyciskUmiejetnosc(0));
@@ -129,6 +129,7 @@ public class DrzewkoMroczni : MonoBehaviour
                 umiejetnosci[20].ja.onClick.AddListener(() => przyciskUmiejetnosc(20));
                 umiejetnosci[21].ja.onClick.AddListener(() => przyciskUmiejetnosc(21));
                 umiejetnosci[22].ja.onClick.AddListener(() => przyciskUmiejetnosc(22));
+                przyciskiDodane = true;
             }
         }
         // Price shown is twice the unit type's cost entry [1] per unit, e.g. cost 30 and 4 units

@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The skill trees of the three factions and their actions.</summary>
+public class DrzewkaTesty
+{
+    static Gra Mapa(int frakcja, int ziarno = 1) =>
+        new Gra(ziarno).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
+            "type nazwa Anna", "set wyborFrakcji " + frakcja, "click go", "wait 1");
+
+    static Drzewka Drzewka => Gra.Jeden<Drzewka>();
+    static MenadzerGracza Gracz => Gra.Jeden<MenadzerGracza>();
+
+    /// <summary>Opens the tree and learns the given skills, one point each.</summary>
+    static Gra Naucz(Gra gra, string drzewko, params int[] umiejetnosci)
+    {
+        gra.Wykonaj("click " + drzewko);
+        foreach (int u in umiejetnosci) gra.Wykonaj("click umiejetnosci[" + u + "]", "click potwierdzenie");
+        return gra.Wykonaj("click " + drzewko);
+    }
+
+    static Gra KoniecTury(Gra gra)
+    {
+        Gra.Jeden<Stolica>().jedenNaTure = true;
+        return gra.Wykonaj("click Koniec", "wait 1", "click poczatekTuryOk");
+    }
+
+    [Fact]
+    public void PrzyciskFrakcjiOtwieraIZamykaDrzewko()
+    {
+        var gra = Mapa(2).Wykonaj("click poczatekTuryOk", "click las");
+        Assert.True(Drzewka.PanelLas.activeSelf);
+        Assert.True(Gra.Jeden<MovementManager>().interfejsOn);
+        Assert.Throws<ArgumentException>(() => gra.Wykonaj("click ludzie"));
+        Assert.Throws<ArgumentException>(() => gra.Wykonaj("click mroczni"));
+        gra.Wykonaj("click las");
+        Assert.False(Drzewka.PanelLas.activeSelf);
+        Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+
+        // The turn-start panel holds the map: the tree stays shut.
+        Gra.Jeden<Stolica>().jedenNaTure = true;
+        gra.Wykonaj("click Koniec", "click las");
+        Assert.False(Drzewka.PanelLas.activeSelf);
+    }
+
+    [Fact]
+    public void PoziomBohateraDajePunktUmiejetnoscSieUczy()
+    {
+        var gra = Mapa(0).Wykonaj("click poczatekTuryOk");
+        Gracz.mojBohater.xpGain(100);
+        gra.Wykonaj("wait 1");
+        var ludzie = Drzewka.ludzieDrzewo;
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { ludzie.punkty, Drzewka.mroczniDrzewo.punkty, Drzewka.lasDrzewo.punkty });
+
+        gra.Wykonaj("click ludzie", "click umiejetnosci[2]");
+        Assert.Contains("nazwa: Podatki 2\n", gra.Pokaz());
+        Assert.DoesNotContain("potwierdzenie", gra.Pokaz());
+        gra.Wykonaj("click umiejetnosci[1]");
+        var ekran = gra.Pokaz();
+        Assert.Contains("nazwa: Podatki 1\n", ekran);
+        Assert.Contains("opis: Podatki: poziom 1 z 4.\n", ekran);
+        Assert.Contains("potwierdzenie: [Potwierdz]", ekran);
+        gra.Wykonaj("click potwierdzenie", "wait 1");
+        Assert.True(ludzie.umiejetnosci[1].ukonczone);
+        Assert.Equal(0, ludzie.punkty);
+        Assert.Equal(1, ludzie.podatki);
+        Assert.False(ludzie.info.activeSelf);
+        Assert.Contains("vat: [Podatki]", gra.Pokaz());
+    }
+
+    [Fact]
+    public void LudziePodatkiRuszenieIDarowiznaRazNaTure()
+    {
+        var gra = Mapa(0).Wykonaj("click poczatekTuryOk");
+        var ludzie = Drzewka.ludzieDrzewo;
+        ludzie.punkty = 3;
+        Naucz(gra, "ludzie", 1, 5, 18).Wykonaj("click ludzie", "click vat", "click mandat", "click zus");
+        Assert.Equal(2000 + 50 * 10 - 2000, Gracz.złoto);
+        Assert.Equal(4, Gracz.stolicaGracza.freeJeden);
+        Assert.Equal(-2, ludzie.tendencja);
+        Assert.DoesNotContain("vat:", gra.Pokaz());
+        ludzie.podatkiPrzycisk();
+        Assert.Equal(500, Gracz.złoto);
+
+        KoniecTury(gra.Wykonaj("click ludzie"));
+        Assert.Equal(3, ludzie.morale);
+        Assert.Equal(12, ludzie.ludnosc);
+        int zloto = Gracz.złoto;
+        gra.Wykonaj("click ludzie", "click vat");
+        Assert.Equal(zloto + 50 * 12, Gracz.złoto);
+        Assert.Contains("moraleWartosc: 3 (0..10)", gra.Pokaz());
+    }
+
+    [Fact]
+    public void LasEkosystemZaPoziomamiIBioinzynieria()
+    {
+        var gra = Mapa(2).Wykonaj("click poczatekTuryOk", "wait 1");
+        var las = Drzewka.lasDrzewo;
+        var typy = Gracz.typy.typyJednostek;
+        var drzewce = Gracz.armieGracza[0].jednostki[1];
+        drzewce.liczebność = 4;
+        las.punkty = 3;
+        Naucz(gra, "las", 4, 21).Wykonaj("click las", "click umiejetnosci[5]");
+        Assert.Equal(1, las.adaptacja);
+        Assert.Equal(1, las.bioinzynieria);
+        Assert.DoesNotContain("potwierdzenie", gra.Pokaz());
+        KoniecTury(gra.Wykonaj("click las"));
+
+        // The second tier falls: the ecosystem drops and the tier costs double for three turns.
+        int ekosystem = las.ekosystem;
+        drzewce.liczebność = 0;
+        gra.Wykonaj("wait 1");
+        Assert.Equal(ekosystem - 1, las.ekosystem);
+        Assert.Equal(200, typy[1].koszt[2]);
+
+        // It comes back: the ecosystem rises and Bioinżynieria offers an upgrade of that tier.
+        drzewce.poziomJednostki = 2;
+        drzewce.liczebność = 3;
+        gra.Wykonaj("wait 1");
+        Assert.Equal(ekosystem, las.ekosystem);
+        int atak = typy[1].atak[2];
+        Assert.Contains("atakInż: [Atak +2]", gra.Pokaz());
+        gra.Wykonaj("click atakInż");
+        Assert.Equal(atak + 2, typy[1].atak[2]);
+        Assert.False(las.inżyniera.activeSelf);
+    }
+
+    [Fact]
+    public void MroczniDodajaSluchaczaUmiejetnosciRaz()
+    {
+        Mapa(1).Wykonaj("click poczatekTuryOk", "wait 5");
+        var zdarzenie = Drzewka.mroczniDrzewo.umiejetnosci[1].ja.onClick;
+        var sluchacze = typeof(UnityEngine.Events.UnityEvent).GetField("listeners", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.Single((System.Collections.IList)sluchacze.GetValue(zdarzenie));
+    }
+}
