@@ -10,12 +10,13 @@ using static Budowa;
 /// </summary>
 public static partial class Sceny
 {
-    public static readonly Vector3 PozycjaNeutralnej = new Vector3(5.5f, 5.5f, 0), PozycjaWedrowca = new Vector3(9.5f, 7.5f, 0), PozycjaStrzezonej = new Vector3(8.5f, 5.5f, 0);
+    public static readonly Vector3 PozycjaNeutralnej = new Vector3(5.5f, 5.5f, 0), PozycjaWedrowca = new Vector3(8.5f, 5.5f, 0), PozycjaStrzezonej = new Vector3(8.5f, 7.5f, 0);
 
+    /// <summary>The wanderer stands clear of the map's edges, so its first step, the frame the map opens, leads its target away from it.</summary>
     static void Neutralne()
     {
         SzkieletNeutral();
-        Neutralna("NeutralArmii", PozycjaNeutralnej, 10);
+        Neutralna("NeutralArmii", PozycjaNeutralnej, 20);
 
         var wedrowiec = Neutralna("PoruszająceAI", PozycjaWedrowca, 10);
         var ai = wedrowiec.gameObject.AddComponent<PoruszająceAI>();
@@ -26,7 +27,7 @@ public static partial class Sceny
         ai.target.myAi = ai;
         ai.target.kratka = Object.FindObjectOfType<MovementManager>().kratka;
 
-        var strzezona = Neutralna("StrzezonaArmii", PozycjaStrzezonej, 20);
+        var strzezona = Neutralna("StrzezonaArmii", PozycjaStrzezonej, 10);
         var strefa = Obiekt("StrefaZagrożenia", strzezona.transform);
         strefa.layer = BezKlikniec;
         strefa.AddComponent<CircleCollider2D>().radius = 1.2f;

@@ -315,15 +315,15 @@ public class MovementManager : MonoBehaviour
         return czySą;
     }
     /// <summary>
-    /// Gives the band of ten: e.g. 37 gives "31 - 40", and 0 gives "Nieokreślono". Values of 90 and
-    /// up, or negative, fall through to the default.
+    /// Gives the band of ten: e.g. 37 gives "31 - 40", 40 gives "31 - 40", and 0 gives
+    /// "Nieokreślono". Values above 90 fall through to the default.
     /// </summary>
     public string przedziałyLiczbowe(int liczba)
     {
         string zwracanaWartość = "Lol";
         for(int x = 10; x < 100; x = x + 10)
         {
-            if(liczba < x)
+            if(liczba <= x)
             {
                 zwracanaWartość = "" + (x - 10 + 1) + " - " + x;
                 break;

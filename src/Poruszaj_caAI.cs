@@ -75,13 +75,13 @@ public class PoruszająceAI : MonoBehaviour
             licznik -= Time.deltaTime;
         }
         // After the 0.75 s camera pause, the army at the capital is made the attacker and the
-        // fight starts at once through przycisk, with no panel.
+        // fight against this army starts at once through przycisk, with no panel.
         if(licznik <= 0 && odliczanie == true)
         {
             manadzerTury.movMan.interfejsOn = false;
             odliczanie = false;
             gameObject.GetComponent<NeutralArmii>().atakującaArmia = manadzerTury.gracze.stolicaGracza.strefa.armiaWStrefie;
-            gameObject.GetComponent<NeutralArmii>().doBoju();
+            gameObject.GetComponent<NeutralArmii>().walka.GetComponent<PrzyciskDoBoju>().armia = gameObject.GetComponent<NeutralArmii>();
             gameObject.GetComponent<NeutralArmii>().walka.GetComponent<PrzyciskDoBoju>().przycisk();
         }
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Trigger around a neutral army: a "Armia" tagged collider entering it starts a battle against the
-/// army standing in the player's capital zone.
+/// Trigger around a neutral army: a "Armia" tagged collider entering it starts that army's battle
+/// against the neutral army.
 /// </summary>
 public class StrefaZagrożenia : MonoBehaviour
 {
@@ -29,32 +29,25 @@ public class StrefaZagrożenia : MonoBehaviour
     {
         if(collision.gameObject.tag == "Armia")
         {
+            Armia wchodzaca = collision.GetComponent<Armia>();
             turnManadzer.movMan.Kamera.gameObject.transform.position = new Vector3(armia.transform.position.x, armia.transform.position.y, -10);
             
            
             
             armia.walki.ładowanie.gameObject.SetActive(true);
-            // Fighters are copied only when an army is in the capital zone. Attackers get slots 0
-            // to n-1 and defenders n+5 onward, so both sides must have at least as many units as
-            // that army has.
-            if (turnManadzer.gracze.stolicaGracza.strefa.armiaJest == true)
+            // Attackers get slots 0 to n-1 and defenders n+5 onward, so both sides must have at
+            // least as many units as the entering army has.
+            for (int i = 0; i < wchodzaca.jednostki.Length; i++)
             {
-                for (int i = 0; i < turnManadzer.gracze.stolicaGracza.strefa.armiaWStrefie.jednostki.Length; i++)
-                {
-                    armia.walki.armiaAtakujaca[i] = turnManadzer.gracze.stolicaGracza.strefa.armiaWStrefie.jednostki[i];
-                    armia.walki.armiaAtakujaca[i].numerWWalce = i;
+                armia.walki.armiaAtakujaca[i] = wchodzaca.jednostki[i];
+                armia.walki.armiaAtakujaca[i].numerWWalce = i;
 
-                    armia.walki.armiaBroniaca[i] = armia.jednostkiNeutralne[i];
-                    armia.walki.armiaBroniaca[i].numerWWalce = i + 5;
-                    armia.manadzerTury.walka = true;
-                }
-                
-
+                armia.walki.armiaBroniaca[i] = armia.jednostkiNeutralne[i];
+                armia.walki.armiaBroniaca[i].numerWWalce = i + 5;
+                armia.manadzerTury.walka = true;
             }
-            
-            // The attacker and defender are set, and the battle started, even when no units were
-            // copied above.
-            armia.walki.atakuje = turnManadzer.gracze.stolicaGracza.strefa.armiaWStrefie.gameObject;
+
+            armia.walki.atakuje = wchodzaca.gameObject;
             armia.walki.bruni = armia.gameObject;
             armia.muzyka.dzwiek(2);
             
