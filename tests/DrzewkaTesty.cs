@@ -95,6 +95,26 @@ public class DrzewkaTesty
     }
 
     [Fact]
+    public void MroczniPoswiecajaZaznaczonyOddzial()
+    {
+        var gra = Mapa(1).Wykonaj("click poczatekTuryOk", "wait 40");
+        var mroczni = Drzewka.mroczniDrzewo;
+        mroczni.punkty = 3;
+        Naucz(gra, "mroczni", 1, 2, 3).Wykonaj("click 2.5 3.5", "wait 1");
+        Assert.Equal(3, mroczni.siłaJednejWoli);
+        var armia = Gracz.armieGracza[0];
+        var piechota = armia.jednostki[2];
+        int ile = piechota.liczebność, zloto = Gracz.złoto, zaopatrzenie = Gracz.zaopatrzenie;
+        gra.Wykonaj("click oddzial[2]", "click poswiecenie");
+        Assert.Equal(zloto + 25, Gracz.złoto);
+        Assert.Equal(ile, Gracz.przyszłeDrewno + Gracz.przyszłeZelazo);
+        Assert.Equal(0.01f * ile, armia.mnoznikDuszy, 4);
+        Assert.Equal(0, piechota.poziomJednostki);
+        Assert.Equal(zaopatrzenie - ile, Gracz.zaopatrzenie);
+        Assert.Contains("bonusArmii: " + armia.mnoznikDuszy, gra.Pokaz());
+    }
+
+    [Fact]
     public void LasEkosystemZaPoziomamiIBioinzynieria()
     {
         var gra = Mapa(2).Wykonaj("click poczatekTuryOk", "wait 1");
