@@ -167,9 +167,14 @@ public static partial class Sceny
         stolica.liczbaJednostki = new int[3];
         stolica.badanie = new bool[3];
         stolica.dzienBadania = new int[3];
+        stolica.kolorJeden = Color.yellow;
+        stolica.kolorDwa = new Color(1, 0.5f, 0);
+        stolica.doZbudowania = Enumerable.Range(0, BudynkiStolicy.Length).Select(i => Budynek(i, s)).ToArray();
 
         var strefa = Obiekt("StrefaStolicy", s);
         strefa.tag = "StrefaMiasta";
+        // The zone only watches armies: clicks go through it to the tiles.
+        strefa.layer = BezKlikniec;
         strefa.AddComponent<CircleCollider2D>().radius = 1.5f;
         stolica.strefa = strefa.AddComponent<StrefaStolicy>();
         stolica.strefa.manadzerTury = tura;
@@ -178,42 +183,94 @@ public static partial class Sceny
         stolica.ramka = Obiekt("ramka", s);
         stolica.ramka.AddComponent<SpriteRenderer>();
 
-        // The capital's windows: the main panel holds its buttons; the others open from it.
+        // The capital's windows: the main panel holds its buttons and the windows that open from it.
         var ui = Obiekt("StolicaUI", rodzic).transform;
         stolica.PanelStolicy = Obiekt("PanelStolicy", ui, false);
         var p = stolica.PanelStolicy.transform;
-        stolica.nazwaJednostki = Tablica<Text>("nazwaJednostki", 3, p);
-        stolica.przyciskMinus = Tablica<Button>("przyciskMinus", 3, p);
-        stolica.przyciskPlus = Tablica<Button>("przyciskPlus", 3, p);
-        stolica.liczbaJednostek = Tablica<Text>("liczbaJednostek", 3, p);
-        stolica.kosztJednostek = Tablica<Text>("kosztJednostek", 3, p);
-        stolica.przyciskInfo = Tablica<Button>("przyciskInfo", 3, p);
-        stolica.przyciskZatwierdz = Tablica<Button>("przyciskZatwierdz", 3, p);
-        stolica.czasBadan = Tablica<Slider>("czasBadan", 3, p);
+        PolaStolicy(stolica, p, "przyciskBudynki:Budynki", "przyciskJednostki:Jednostki", "przyciskSurowce:Wymiana", "przyciskWUlepszenia:Badania", "przyciskWrocMain:Wroc");
+
+        stolica.PanelBudowy = Obiekt("PanelBudowy", p, false);
+        var b = stolica.PanelBudowy.transform;
+        PolaStolicy(stolica, b, "budynekWymian:Handel", "budynekUlepszen:Badania", "budynekJednostkaJeden:Jednostka I", "budynekJednostkaDwa:Jednostka II",
+            "budynekJednostkaTrzy:Jednostka III", "budynekNaZloto:Zasoby", "budynekNaZaopatrzenie:Zaopatrzenie", "budynekPrzychodu:Przychod", "przyciskWrocBudowa:Wroc");
+        stolica.opisBudynku = Obiekt("opisBudynku", b, false);
+        PolaStolicy(stolica, stolica.opisBudynku.transform, "nazwa", "opis", "kosztZloto", "kosztDrewno", "kosztZelazo", "kosztKrysztaly", "kosztJasnostal", "kupno:Buduj", "wyjscieOpis:Zamknij");
+
+        // Recruiting: a row a unit kind, with its voucher badge; research opens beside it.
+        stolica.PanelJednostek = Obiekt("PanelJednostek", p, false);
+        var j = stolica.PanelJednostek.transform;
+        stolica.nazwaJednostki = Tablica<Text>("nazwaJednostki", 3, j);
+        Button[] Przyciski(string pole, string napis) => Enumerable.Range(0, 3).Select(i => Przycisk(pole + "[" + i + "]", j, napis)).ToArray();
+        stolica.przyciskMinus = Przyciski("przyciskMinus", "-");
+        stolica.liczbaJednostek = Tablica<Text>("liczbaJednostek", 3, j);
+        stolica.przyciskPlus = Przyciski("przyciskPlus", "+");
+        stolica.kosztJednostek = Tablica<Text>("kosztJednostek", 3, j);
+        stolica.przyciskZatwierdz = Przyciski("przyciskZatwierdz", "Kup");
+        stolica.przyciskInfo = Przyciski("przyciskInfo", "Info");
+        PolaStolicy(stolica, j, "kuponJeden", "kuponDwa", "kupotTrzy", "wyjscieZJednostek:Zamknij");
+
+        stolica.panelUlepszen = Obiekt("panelUlepszen", p, false);
+        var u = stolica.panelUlepszen.transform;
+        PolaStolicy(stolica, u, "atakNapis", "obronaNapis", "toTrzecieNapis");
+        stolica.czasBadan = Tablica<Slider>("czasBadan", 3, u);
         foreach (var suwak in stolica.czasBadan) suwak.maxValue = 3;
-        foreach (var panel in new[] { "PanelBudowy", "PanelJednostek", "PanelWymiany", "opisBudynku", "infoOJednostkach", "panelUlepszen" })
-            typeof(Stolica).GetField(panel).SetValue(stolica, Obiekt(panel, ui, false));
+        PolaStolicy(stolica, u, "wyjscieUlepszenia:Zamknij");
         // Update writes the research buttons' labels every frame, so they stay out in the open.
         var badania = Obiekt("badania", ui).transform;
-        stolica.atakButton = Przycisk("atakButton", badania);
-        stolica.obronaButton = Przycisk("obronaButton", badania);
-        stolica.toTrzecieButton = Przycisk("toTrzecieButton", badania);
-        stolica.doZbudowania = Enumerable.Range(0, 9).Select(i => Budynek(i, stolica.PanelBudowy.transform)).ToArray();
+        PolaStolicy(stolica, badania, "atakButton", "obronaButton", "toTrzecieButton");
+
+        stolica.PanelWymiany = Obiekt("PanelWymiany", p, false);
+        PolaStolicy(stolica, stolica.PanelWymiany.transform, "zlotoPrzed:Daj zloto", "DrewnoPrzed:Daj drewno", "ZelazoPrzed:Daj zelazo", "KrysztalyPrzed:Daj krysztaly",
+            "JasnostalPrzed:Daj jasnostal", "zlotoPo:Wez zloto", "DrewnoPo:Wez drewno", "ZelazoPo:Wez zelazo", "KrysztalyPo:Wez krysztaly", "JasnostalPo:Wez jasnostal",
+            "minusDuzy:-", "cosPrzed", "plusDuzy:+", "zaCosPo", "potwierdzenieWymiany:Wymien", "wyjscieZWymiany:Zamknij");
+
+        // The unit card: the army window and the battle open it too, so it stands outside the capital's panel.
+        stolica.infoOJednostkach = Obiekt("infoOJednostkach", ui, false);
+        PolaStolicy(stolica, stolica.infoOJednostkach.transform, "infoNazwa", "infoAtak", "infoObrona", "infoPredkosc", "infoInicjatywa", "infoObrazenia",
+            "infoKryt", "infoZycie", "koszt", "zaopatrzenie", "opisJednostki", "wyjscie:Zamknij");
         Uzupelnij(stolica, p);
     }
 
-    /// <summary>A capital building with plain placeholder costs per faction.</summary>
+    /// <summary>The capital's named widgets under one panel: a button with the label after its name ("kupno:Buduj"), a text empty.</summary>
+    static void PolaStolicy(Stolica stolica, Transform panel, params string[] pola)
+    {
+        foreach (var opis in pola)
+        {
+            var czesci = opis.Split(':');
+            var pole = typeof(Stolica).GetField(czesci[0]);
+            pole.SetValue(stolica, pole.FieldType == typeof(Button) ? Przycisk(czesci[0], panel, czesci.Length > 1 ? czesci[1] : "") : Napis(czesci[0], panel));
+        }
+    }
+
+    /// <summary>
+    /// The capital's buildings in the order Stolica indexes them: a name, gold, wood, iron and a
+    /// description a faction (Ludzie, Mroczni, Las); the repeatable slots 6 and 7 are built up to
+    /// three times, slot 7 for the gold of each time.
+    /// </summary>
+    static readonly (string[] nazwa, int[] zloto, int[] drewno, int[] zelazo, string[] opis)[] BudynkiStolicy =
+    {
+        (new[] { "Targ", "Czarny targ", "Wymiennik" }, new[] { 600, 600, 600 }, new[] { 1, 1, 1 }, new[] { 1, 1, 1 }, Kazdej("Wymiana surowcow.")),
+        (new[] { "Akademia", "Krypta wiedzy", "Gaj medrcow" }, new[] { 800, 800, 800 }, new[] { 1, 1, 1 }, new[] { 1, 1, 1 }, Kazdej("Badania: atak, obrona i trzecie.")),
+        (new[] { "Koszary", "Jama", "Polana" }, new[] { 400, 400, 400 }, new[] { 1, 0, 1 }, new[] { 0, 1, 0 }, new[] { "Rekrutacja: Gwardzista.", "Rekrutacja: Bieseł.", "Rekrutacja: Driada." }),
+        (new[] { "Wieza magow", "Cmentarz", "Zagajnik" }, new[] { 600, 600, 600 }, new[] { 1, 0, 2 }, new[] { 1, 2, 0 }, new[] { "Rekrutacja: Adept.", "Rekrutacja: Przebity.", "Rekrutacja: Drzewiec." }),
+        (new[] { "Strzelnica", "Otchlan", "Zrodlo" }, new[] { 900, 900, 900 }, new[] { 2, 1, 2 }, new[] { 2, 2, 1 }, new[] { "Rekrutacja: Kusznik.", "Rekrutacja: Spaczona dusza.", "Rekrutacja: Młody jednorożec." }),
+        (new[] { "Skarbiec", "Kopalnia", "Tartak" }, new[] { 700, 700, 700 }, new[] { 1, 1, 1 }, new[] { 1, 1, 1 }, new[] { "+500 zlota na ture.", "+2 zelaza na ture.", "+2 drewna na ture." }),
+        (new[] { "Spichlerz", "Oboz", "Ostoja" }, new[] { 500, 500, 500 }, new[] { 1, 1, 1 }, new[] { 0, 0, 0 }, Kazdej("+10 zaopatrzenia, do trzech razy.")),
+        (new[] { "Rynek", "Danina", "Plony" }, new[] { 1000, 2000, 3000 }, new[] { 0, 0, 0 }, new[] { 0, 0, 0 }, Kazdej("Przychod zlota: +500, +1000, +2000.")),
+    };
+
+    /// <summary>The same for each faction.</summary>
+    static string[] Kazdej(string opis) => new[] { opis, opis, opis };
+
     static BudynkiZeStolicy Budynek(int numer, Transform rodzic)
     {
         var b = Skrypt<BudynkiZeStolicy>("doZbudowania[" + numer + "]", rodzic);
-        b.nazwa = new[] { "Budynek " + numer, "Budynek " + numer, "Budynek " + numer };
-        b.opis = new[] { "", "", "" };
-        b.kosztZloto = new[] { 500, 500, 500 };
-        b.kosztDrewno = new[] { 2, 2, 2 };
-        b.kosztZelazo = new[] { 2, 2, 2 };
-        b.ileRazy = 1;
+        (b.nazwa, b.kosztZloto, b.kosztDrewno, b.kosztZelazo, b.opis) = BudynkiStolicy[numer];
+        b.ileRazy = numer < 6 ? 1 : 3;
         return b;
     }
+
+    static readonly string[][] NazwyJednostek = { new[] { "Gwardzista", "Adept", "Kusznik" }, new[] { "Bieseł", "Przebity", "Spaczona dusza" }, new[] { "Driada", "Drzewiec", "Młody jednorożec" } };
 
     /// <summary>A unit table: three kinds for each of three factions, plain placeholder stats and costs.</summary>
     static Typy Typy(string nazwa, Transform rodzic, bool gracza)
@@ -221,6 +278,9 @@ public static partial class Sceny
         var typy = Skrypt<Typy>(nazwa, rodzic);
         typy.gracza = gracza;
         typy.typyJednostek = new[] { Jednostka("Piechota", 1, typy.transform), Jednostka("Jazda", 2, typy.transform), Jednostka("Elita", 3, typy.transform) };
+        // The player's kinds carry the names the capital shows a faction.
+        if (gracza)
+            for (int i = 0; i < 3; i++) typy.typyJednostek[i].nazwa = new[] { NazwyJednostek[0][i], NazwyJednostek[1][i], NazwyJednostek[2][i] };
         typy.bohater = Jednostka("Bohater", 4, typy.transform);
         typy.typZero = Jednostka("Brak", 0, typy.transform);
         return typy;

@@ -26,7 +26,8 @@ public static partial class Sceny
         gracz.drewno = 5;
         gracz.zelazo = 5;
         gracz.maksymalneZaopatrzenie = 20;
-        gracz.pozycjaArmii = new Vector3(-1, -1, 0);
+        // The muster point by the capital, in its zone: where a new army rises and a beaten one goes back.
+        gracz.pozycjaArmii = PozycjaStolicy - new Vector3(0, 1, 0);
         gracz.Budynki = new BudynkiNaMapie[0];
         gracz.ekspansje = new Ratusz[0];
         var typy = Object.FindObjectOfType<TurnAndGame>().tpy;

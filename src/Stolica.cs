@@ -571,11 +571,9 @@ public class Stolica : MonoBehaviour {
         liczbaJednostki[1] = 0;
         cenaZaJednostki[1] = 0;
         sprawdzanieDoJednostek(1);
-        // Row 2 is redrawn before its price is zeroed, so its price label can still show the old
-        // value.
         liczbaJednostki[2] = 0;
-        sprawdzanieDoJednostek(2);
         cenaZaJednostki[2] = 0;
+        sprawdzanieDoJednostek(2);
 
         // Shift: recompute the order from scratch, the largest count that fits both free supply
         // and gold.
