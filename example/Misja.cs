@@ -9,6 +9,8 @@ public static partial class Sceny
 {
     public static readonly Vector3 MinMapy = new Vector3(0, 0, 0), MaxMapy = new Vector3(10, 8, 0);
     public static readonly Vector3 PozycjaArmii = new Vector3(2.5f, 4.5f, 0), PozycjaStolicy = new Vector3(1.5f, 6.5f, 0), PozycjaPrzeszkody = new Vector3(6.5f, 4.5f, 0);
+    /// <summary>The muster point by the capital, in its zone: where a new army rises and a merged or beaten one goes back.</summary>
+    public static readonly Vector3 PunktZbiorki = PozycjaStolicy - new Vector3(0, 1, 0);
 
     /// <summary>"Ignore Raycast": colliders on it take no clicks.</summary>
     const int BezKlikniec = 2;
@@ -26,8 +28,7 @@ public static partial class Sceny
         gracz.drewno = 5;
         gracz.zelazo = 5;
         gracz.maksymalneZaopatrzenie = 20;
-        // The muster point by the capital, in its zone: where a new army rises and a beaten one goes back.
-        gracz.pozycjaArmii = PozycjaStolicy - new Vector3(0, 1, 0);
+        gracz.pozycjaArmii = PunktZbiorki;
         gracz.Budynki = new BudynkiNaMapie[0];
         gracz.ekspansje = new Ratusz[0];
         var typy = Object.FindObjectOfType<TurnAndGame>().tpy;

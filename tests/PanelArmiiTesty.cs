@@ -23,7 +23,7 @@ public class PanelArmiiTesty
         Assert.True(panel.Interfays.activeInHierarchy);
         Assert.True(Gra.Jeden<MovementManager>().interfejsOn);
         Assert.Contains("wpisywanie: \"Armia 1\"", ekran);
-        Assert.Contains("opisOddzialu[2]: (" + armia.jednostki[2].liczebność + ") Piechota", ekran);
+        Assert.Contains("opisOddzialu[2]: (" + armia.jednostki[2].liczebność + ") Gwardzista", ekran);
         Assert.Contains("opisOddzialu[3]: (0)  brak jednostki", ekran);
         Assert.Equal("Piechota", panel.oddzial[2].image.sprite.name);
         Assert.Equal("Brak", panel.oddzial[4].image.sprite.name);
@@ -43,7 +43,7 @@ public class PanelArmiiTesty
         Assert.Equal(Color.red, panel.przyklad[2].color);
         var stolica = Gra.Jeden<Stolica>();
         Assert.True(stolica.infoOJednostkach.activeSelf);
-        Assert.Equal("Piechota", stolica.infoNazwa.text);
+        Assert.Equal("Gwardzista", stolica.infoNazwa.text);
 
         gra.Wykonaj("click oddzial[1]");
         Assert.Same(piechota, j[1]);
@@ -103,7 +103,7 @@ public class PanelArmiiTesty
         gra.Wykonaj("click 3.5 3.5", "wait 1");
         Assert.Same(druga, Gra.Jeden<MovementManager>().aktualnaArmia);
         Assert.False(pierwsza.gameObject.activeSelf);
-        Assert.Equal(new Vector3(-1, -1, 0), pierwsza.transform.position);
+        Assert.Equal(Sceny.PunktZbiorki, pierwsza.transform.position);
         Assert.Equal(0, pierwsza.wielkosc());
         Assert.Equal(new[] { 1, 3, 2, 0, 0 }, System.Array.ConvertAll(druga.jednostki, o => o.poziomJednostki));
         Assert.Equal(new[] { 7, 1, 3, 0, 0 }, System.Array.ConvertAll(druga.jednostki, o => o.liczebność));

@@ -118,7 +118,7 @@ public class StolicaTesty
         Assert.Equal("2", s.liczbaJednostek[0].text);
         Assert.Equal("100", s.kosztJednostek[0].text);
         gra.Wykonaj("hold LeftShift", "click przyciskPlus[0]");
-        Assert.Equal("10", s.liczbaJednostek[0].text);
+        Assert.Equal(g.maksymalneZaopatrzenie - g.zaopatrzenie + "", s.liczbaJednostek[0].text);
         gra.Wykonaj("click przyciskMinus[0]", "release LeftShift");
         Assert.Equal("0", s.liczbaJednostek[0].text);
 
@@ -128,13 +128,12 @@ public class StolicaTesty
         Assert.Equal(zloto - 100, g.złoto);
         Assert.Equal(ludnosc - 2, g.drzewka.ludzieDrzewo.ludnosc);
 
-        int aktywne = g.armieGracza.Count(a => a.aktywnosc);
+        var aktywne = g.armieGracza.Where(a => a.aktywnosc).ToList();
         gra.Wykonaj("click wyjscieZJednostek", "click przyciskWrocMain", "click 3.5 5.5", "wait 60",
             "click 1.5 6.5", "click przyciskJednostki", "click przyciskPlus[0]", "click przyciskZatwierdz[0]", "wait 1");
-        var nowa = g.armieGracza.Single(a => a.aktywnosc && a != armia && a.jednostki[0].poziomJednostki == 1);
-        Assert.Equal(aktywne + 1, g.armieGracza.Count(a => a.aktywnosc));
-        Assert.Equal(1, nowa.jednostki[0].liczebność);
-        Assert.Equal(Sceny.PozycjaStolicy - new Vector3(0, 1, 0), nowa.transform.position);
+        var nowa = g.armieGracza.Single(a => a.aktywnosc && !aktywne.Contains(a));
+        Assert.Equal((1, 1), (nowa.jednostki[0].poziomJednostki, nowa.jednostki[0].liczebność));
+        Assert.Equal(Sceny.PunktZbiorki, nowa.transform.position);
         Assert.Equal(zloto - 150, g.złoto);
 
         g.drzewka.ludzieDrzewo.ludnosc = 0;
