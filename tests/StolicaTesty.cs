@@ -157,6 +157,27 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void KuponyPospolitegoRuszeniaSaWydawanePrzedZlotem()
+    {
+        var gra = Buduj(Mapa(), "budynekJednostkaJeden");
+        var g = Gracz;
+        var s = S;
+        g.drzewka.ludzieDrzewo.punkty = 1;
+        gra.Wykonaj("click ludzie", "click umiejetnosci[5]", "click potwierdzenie", "click mandat", "click ludzie");
+        // Room for the recruits: the supply cap is counted again at the end of the turn.
+        g.maksymalneZaopatrzenie = g.zaopatrzenie + 10;
+        int zloto = g.złoto;
+        gra.Wykonaj("click 1.5 6.5", "click przyciskJednostki");
+        Assert.Contains("kuponJeden: 4\n", gra.Pokaz());
+        gra.Wykonaj("click przyciskPlus[0]", "click przyciskPlus[0]");
+        Assert.Equal(("2", "0", "2"), (s.liczbaJednostek[0].text, s.kosztJednostek[0].text, s.kuponJeden.text));
+        gra.Wykonaj("click przyciskZatwierdz[0]", "click przyciskPlus[0]", "click przyciskPlus[0]", "click przyciskPlus[0]");
+        Assert.Equal(zloto, g.złoto);
+        Assert.Equal(("3", "50"), (s.liczbaJednostek[0].text, s.kosztJednostek[0].text));
+        Assert.DoesNotContain("kuponJeden", gra.Pokaz());
+    }
+
+    [Fact]
     public void BadanieKosztujeTrwaTrzyTuryIPodnosiStatystykiWTabeliBitew()
     {
         var gra = Mapa();
