@@ -28,17 +28,12 @@ public static partial class Sceny
         return (dymek, Napis(rodzaj + "Imie", dymek.transform), Napis(rodzaj + "Text", dymek.transform));
     }
 
-    /// <summary>The shared map's dialogs: a plain one and one that counts toward the mission counter.</summary>
+    /// <summary>The shared map's plain dialog; the first hunt's scene adds its goal dialog (example/Cele.cs).</summary>
     static void DialogiMapy()
     {
-        // The first hunt's end value; the goal dialog raises the counter by one.
-        Skrypt<LicznikDlaCelów>("LicznikDlaCelów").koniec = 9;
         DialogBox("DialogBox", PozycjaDialogu, new Vector3(1.5f, 1.5f, 0), false, Dialog("Dialog",
             ("Zwiadowca", false, false, "Droga wolna."),
             ("Wodz", true, false, "Ruszamy dalej.")));
-        DialogBox("DialogBoxCel", PozycjaDialoguCelu, new Vector3(2.5f, 1.5f, 0), true, Dialog("DialogCel",
-            ("Sabrina", false, true, "Jestes wreszcie!"),
-            ("Wodz", true, true, "Prowadz na polowanie.")));
     }
 
     /// <summary>A conversation: per line the speaker, the side (left or right), the bubble (large or small) and the text.</summary>

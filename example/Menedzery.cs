@@ -84,6 +84,7 @@ public static partial class Sceny
         tura.victoryScreen = Obiekt("victoryScreen", hud, false);
         tura.victoryScreen.AddComponent<Image>();
         tura.Koniec = Przycisk("Koniec", hud, "Koniec tury");
+        EkranWyniku(tura);
         Uzupelnij(tura, hud);
         tura.movementBar.wholeNumbers = false;
 

@@ -47,6 +47,7 @@ public static partial class Sceny
         przeszkoda.AddComponent<CircleCollider2D>().radius = 0.4f;
         DialogiMapy();
         Neutralne();
+        Cele(gracz);
     }
 
     static Armia Armia(int numer, Transform gracz, Typy typy, bool aktywna)

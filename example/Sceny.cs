@@ -79,7 +79,7 @@ public static partial class Sceny
         };
         ekran.opowiescPierwsza = new Misja[Rozdzialy.Length];
         for (int i = 0; i < Rozdzialy.Length; i++)
-            ekran.opowiescPierwsza[i] = Misja(Rozdzialy[i], misje, "Rozdzial " + (i + 1) + " opowiesci.", i + 1);
+            ekran.opowiescPierwsza[i] = Misja(Rozdzialy[i], misje, "Rozdzial " + (i + 1) + " opowiesci. " + OpisyRozdzialow[i], i + 1);
 
         ekran.doWłączenia = dontDestroy;
         ekran.kamera = kept.GetComponentInChildren<KameraControl>();

@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.PlayerLoop;
 using Xunit;
 
-/// <summary>The dialogs: an army entering a dialog trigger plays its conversation in the bubbles.</summary>
+/// <summary>The dialogs, in the first hunt, whose goal dialog is the meeting place: an army entering a dialog trigger plays its conversation in the bubbles.</summary>
 public class DialogTesty
 {
     static Gra Tura() =>
-        new Gra().Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
+        new Gra().Wykonaj("click graj", "click trening", "click misjeTreningowe[2]", "click przyciskGo",
             "type nazwa Anna", "click go", "click poczatekTuryOk", "wait 40");
 
     static Transform Kamera => Gra.Jeden<KameraControl>().transform;
