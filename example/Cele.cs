@@ -24,7 +24,7 @@ public static partial class Sceny
     public static readonly Vector3[] PozycjeJelonkow =
     {
         new Vector3(4.5f, 2.5f, 0), new Vector3(5.5f, 3.5f, 0), new Vector3(4.5f, 4.5f, 0),
-        new Vector3(7.5f, 3.5f, 0), new Vector3(9.5f, 3.5f, 0), new Vector3(8.5f, 4.5f, 0),
+        new Vector3(6.5f, 3.5f, 0), new Vector3(8.5f, 3.5f, 0), new Vector3(7.5f, 4.5f, 0),
     };
     /// <summary>East of the capital: the hunt's last army, the siege's main army, the relief's main zone.</summary>
     public static readonly Vector3 PozycjaGlownejArmii = new Vector3(3.5f, 6.5f, 0);

@@ -70,7 +70,7 @@ public class MisjeTesty
         Assert.Equal((12, 3), (sabrina.jednostki[1].liczebność, sabrina.jednostki[2].liczebność));
         gra.Wykonaj("click 4.5 3.5", "wait 40", "click 4.5 2.5", "click 5.5 3.5", "click 4.5 4.5");
         Assert.Equal("Upoluj zwierzyne: 3/6", Cel);
-        gra.Wykonaj("click 8.5 3.5", "wait 60", "click 7.5 3.5", "click 9.5 3.5", "click 8.5 4.5", "wait 2");
+        gra.Wykonaj("click 7.5 3.5", "wait 60", "click 6.5 3.5", "click 8.5 3.5", "click 7.5 4.5", "wait 2");
         Assert.Equal("Upoluj zwierzyne: 6/6", Cel);
         Assert.Contains("PduzyImie: Sabrina", gra.Pokaz());
         Assert.False(Gra.Jeden<TurnAndGame>().victoryScreen.activeSelf);
