@@ -29,8 +29,6 @@ public static partial class Sceny
         gracz.zelazo = 5;
         gracz.maksymalneZaopatrzenie = 20;
         gracz.pozycjaArmii = PunktZbiorki;
-        gracz.Budynki = new BudynkiNaMapie[0];
-        gracz.ekspansje = new Ratusz[0];
         var typy = Object.FindObjectOfType<TurnAndGame>().tpy;
         gracz.armieGracza = new Armia[6];
         for (int i = 0; i < gracz.armieGracza.Length; i++)
@@ -48,6 +46,7 @@ public static partial class Sceny
         DialogiMapy();
         Neutralne();
         Cele(gracz);
+        BudynkiMapy(gracz);
     }
 
     static Armia Armia(int numer, Transform gracz, Typy typy, bool aktywna)

@@ -103,11 +103,11 @@ public class BudynkiNaMapie : MonoBehaviour
                 }
                 else if (nazwa == "Krysztaly")
                 {
-                    manadzerTury.gracze.zelazo += przychod;
+                    manadzerTury.gracze.krysztaly += przychod;
                 }
                 else if (nazwa == "Jasnostal")
                 {
-                    manadzerTury.gracze.zelazo += przychod;
+                    manadzerTury.gracze.jasnostal += przychod;
                 }
                 else
                 {
