@@ -35,7 +35,7 @@ public static partial class Sceny
         kapliczka.wizjaDookola = Obiekt("wizjaDookola", kapliczka.transform);
         kapliczka.wizjaDookola.tag = "Wizja";
         kapliczka.wizjaDookola.layer = BezKlikniec;
-        kapliczka.wizjaDookola.AddComponent<CircleCollider2D>().radius = 3f;
+        kapliczka.wizjaDookola.AddComponent<CircleCollider2D>().radius = 4f;
         kapliczka.wizjaDookola.SetActive(false);
 
         var szkielet = Skrypt<SzkieletEkspansja>("SzkieletEkspansja");

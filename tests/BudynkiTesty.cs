@@ -119,4 +119,75 @@ public class BudynkiTesty
         gra.Wykonaj("click 5.5 0.5");
         Assert.Equal(punkty + 3, armia.movementPoints, 3);
     }
+
+    static int Mgla => Loop.AllActive().Count(go => go.name == "Ciegiełka");
+
+    [Fact]
+    public void KapliczkaOdslaniaMgleNaSekunde()
+    {
+        var gra = Tura().Wykonaj("click 5.5 3.5", "wait 40", "click 7.5 1.5", "wait 30");
+        var wizja = Gra.Jeden<Kapliczka>().wizjaDookola;
+        int mgla = Mgla;
+        gra.Wykonaj("click 8.5 1.5");
+        Assert.True(wizja.activeSelf);
+        Assert.True(Mgla < mgla);
+        gra.Wykonaj("wait 30");
+        Assert.False(wizja.activeSelf);
+    }
+
+    [Fact]
+    public void LudzieZdobywajaRatuszZPrzesiedleniemRaz()
+    {
+        var gra = Tura().Wykonaj("click 5.5 3.5", "wait 40", "click 9.5 3.5", "wait 40");
+        var ratusz = Gracz.ekspansje[0];
+        var ludzie = Gracz.drzewka.ludzieDrzewo;
+        ludzie.przesiedlenia = 1;
+        int ludnosc = ludzie.ludnosc, morale = ludzie.morale;
+        Pokonaj(ratusz.mojStraznik);
+        gra.Wykonaj("click 9.5 2.5");
+        Assert.Equal(Gracz.numerGracza, ratusz.numerPosiadacza);
+        Assert.Equal(Gracz.kolorGracza, ratusz.ramka.GetComponent<SpriteRenderer>().color);
+        Assert.Equal(ludnosc + 8, ludzie.ludnosc);
+        Assert.Equal(morale - 1, ludzie.morale);
+        gra.Wykonaj("click 9.5 2.5");
+        Assert.Equal(ludnosc + 8, ludzie.ludnosc);
+    }
+
+    [Fact]
+    public void MroczniZdobywajaRatuszIWybierajaWioske()
+    {
+        var gra = Tura(frakcja: 1).Wykonaj("click 5.5 3.5", "wait 40", "click 9.5 3.5", "wait 40");
+        var mroczni = Gracz.drzewka.mroczniDrzewo;
+        mroczni.NowiRekruci = 1;
+        Pokonaj(Gracz.ekspansje[0].mojStraznik);
+        gra.Wykonaj("click 9.5 2.5");
+        Assert.True(mroczni.losWioski.activeSelf);
+        Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+    }
+
+    [Fact]
+    public void RatuszBudujeRazNaTureIPlaciZAsymilacjaLasu()
+    {
+        var gra = Tura(frakcja: 2).Wykonaj("click 5.5 3.5", "wait 40", "click 9.5 3.5", "wait 40");
+        var ratusz = Gracz.ekspansje[0];
+        Pokonaj(ratusz.mojStraznik);
+        Gracz.drzewka.lasDrzewo.asymilacja = 2;
+        gra.Wykonaj("click 9.5 2.5", "click 9.5 2.5");
+        Assert.True(Gra.Jeden<SzkieletEkspansja>().panelBudowy.activeSelf);
+        int zloto = Gracz.złoto;
+        gra.Wykonaj("click zlotoPoziomJeden", "click zaopatrzeniePoziomDwa");
+        Assert.Equal(zloto - Gracz.kosztyUlepszenia, Gracz.złoto);
+        Assert.Equal("Brak", ratusz.dwaTag);
+        Assert.True(ratusz.DomekJeden.activeSelf);
+        Assert.True(ratusz.zlotoSymbolJeden.activeSelf);
+        Assert.False(ratusz.zasobySymbolJeden.activeSelf);
+
+        Gracz.mojBohater.zarzadzanie = 0;
+        gra.Wykonaj("click wyjscie", "click Koniec", "click Koniec", "wait 1");
+        Assert.Contains("poczatekTuryPrzychod: Przychód: 0/0/0/0/1000", gra.Pokaz());
+        gra.Wykonaj("click poczatekTuryOk", "click 9.5 2.5", "click zaopatrzeniePoziomDwa", "click wyjscie");
+        Assert.Equal("Zaopatrzenie", ratusz.dwaTag);
+        KoniecTury(gra);
+        Assert.Equal(20 + 5 + 2, Gracz.maksymalneZaopatrzenie);
+    }
 }
