@@ -91,11 +91,7 @@ public static partial class Sceny
         return ramka;
     }
 
-    /// <summary>The guard standing on a building, in front of it.</summary>
-    static NeutralArmii Straznik(Transform budynek)
-    {
-        var s = Skrypt<NeutralArmii>("mojStraznik", budynek, false);
-        s.transform.position = budynek.position + new Vector3(0, 0, -0.5f);
-        return s;
-    }
+    /// <summary>The guard standing on a building, in front of it: a neutral army.</summary>
+    static NeutralArmii Straznik(Transform budynek) =>
+        Neutralna("mojStraznik", budynek.position + new Vector3(0, 0, -0.5f), 10, rodzic: budynek);
 }

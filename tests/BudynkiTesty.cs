@@ -37,6 +37,11 @@ public class BudynkiTesty
     {
         var gra = Tura().Wykonaj("click 5.5 3.5", "wait 40");
         var kopalnia = Gracz.Budynki[0];
+        // The guard stands in front: the click meets it, not the mine.
+        gra.Wykonaj("click 5.5 2.5");
+        Assert.False(kopalnia.aktywnyDlaGracza[0]);
+        Assert.True(kopalnia.mojStraznik.panelSpotkania.activeSelf);
+        gra.Wykonaj("click anulujWalki");
         Pokonaj(kopalnia.mojStraznik);
         gra.Wykonaj("click 5.5 2.5");
         Assert.True(kopalnia.aktywnyDlaGracza[0]);

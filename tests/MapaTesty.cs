@@ -22,12 +22,14 @@ public class MapaTesty
         var gra = Mapa(frakcja: 1, trudnosc: 2, kolor: "set red 0,set green 0.5,set blue 1");
         var gracz = Gra.Jeden<MenadzerGracza>();
         // Every tile, but those under the things that clear their own.
-        Assert.Equal(80, Ile("KratkaTerenu") + Loop.AllActive().Count(go => go.tag == "Znajdzka"));
+        Assert.Equal(80, Ile("KratkaTerenu") + Loop.AllActive().Where(go => go.tag == "Znajdzka" || go.GetComponent<BudynkiNaMapie>() || go.GetComponent<Ratusz>() || go.GetComponent<Kapliczka>())
+            .Select(go => (go.transform.position.x, go.transform.position.y)).Distinct().Count());
         Assert.InRange(Ile("Ciegiełka"), 1, 79);
         Assert.Equal(Sceny.PozycjaStolicy, Gra.Jeden<Stolica>().transform.position);
         Assert.Equal("Anna", gracz.name);
         Assert.True(Gra.Jeden<TurnAndGame>().poczatekTury.activeInHierarchy);
-        Assert.Equal(4, Gra.Jeden<Rozpoczecie>().netural.typyJednostek[0].atak[0]);
+        // 2, +2 from the attack armoury on the map at load, +2 hard.
+        Assert.Equal(6, Gra.Jeden<Rozpoczecie>().netural.typyJednostek[0].atak[0]);
         gra.Wykonaj("wait 1");
         Assert.Equal("Mroczni", gracz.frakcja);
         Assert.Equal(new Color(0, 0.5f, 1), gracz.kolorGracza);
@@ -40,7 +42,7 @@ public class MapaTesty
         Mapa(nazwa: "", trudnosc: 0);
         Assert.Equal("Gracz", Gra.Jeden<MenadzerGracza>().name);
         var neutralne = Gra.Jeden<Rozpoczecie>().netural.typyJednostek;
-        Assert.Equal(0, neutralne[0].atak[0]);
+        Assert.Equal(2, neutralne[0].atak[0]);
         Assert.Equal(2, neutralne[1].obrona[2]);
     }
 
