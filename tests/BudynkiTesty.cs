@@ -166,7 +166,10 @@ public class BudynkiTesty
         mroczni.NowiRekruci = 1;
         Pokonaj(Gracz.ekspansje[0].mojStraznik);
         gra.Wykonaj("click 9.5 2.5");
-        Assert.True(mroczni.losWioski.activeSelf);
+        Assert.True(mroczni.losWioski.activeInHierarchy);
+        gra.Wykonaj("click nie");
+        // 200 experience: a level (100) and 100 over.
+        Assert.Equal((1, 100), (Gracz.mojBohater.poziom, Gracz.mojBohater.doswiadczenie));
         Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
     }
 
