@@ -22,6 +22,14 @@ public class DrzewkaTesty
         return gra.Wykonaj("click " + drzewko);
     }
 
+    /// <summary>The guard as a won battle leaves it.</summary>
+    static void Pokonaj(NeutralArmii straznik)
+    {
+        straznik.gameObject.SetActive(false);
+        straznik.zyje = false;
+        straznik.wZasiegu = false;
+    }
+
     static Gra KoniecTury(Gra gra)
     {
         Gra.Jeden<Stolica>().jedenNaTure = true;
@@ -112,6 +120,37 @@ public class DrzewkaTesty
         Assert.Equal(0, piechota.poziomJednostki);
         Assert.Equal(zaopatrzenie - ile, Gracz.zaopatrzenie);
         Assert.Contains("bonusArmii: " + armia.mnoznikDuszy, gra.Pokaz());
+    }
+
+    [Fact]
+    public void MroczniPracePrzymusoweIWybórWioski()
+    {
+        var gra = Mapa(1).Wykonaj("click poczatekTuryOk", "wait 40", "click 5.5 3.5", "wait 40");
+        var mroczni = Drzewka.mroczniDrzewo;
+        var kopalnia = Gracz.Budynki[0];
+        Pokonaj(kopalnia.mojStraznik);
+        mroczni.punkty = 2;
+        Naucz(gra, "mroczni", 18, 7).Wykonaj("click 5.5 2.5", "click mroczni", "click przymusowo", "click mroczni");
+        Assert.Equal(2, kopalnia.output);
+        Assert.Equal(40 - 5, mroczni.wartoscDuszy);
+        int drewno = Gracz.drewno;
+        Gracz.mojBohater.zarzadzanie = 0;
+        KoniecTury(gra);
+        Assert.Equal(drewno + 2 * kopalnia.przychod, Gracz.drewno);
+        Assert.Equal(1, kopalnia.output);
+
+        // A captured town hall offers recruits and soul value, or experience.
+        Pokonaj(Gracz.ekspansje[0].mojStraznik);
+        gra.Wykonaj("click 9.5 3.5", "wait 40", "click 9.5 2.5");
+        var ekran = gra.Pokaz();
+        Assert.Contains("alternatywa: +3 przebici+ 10% duszy\n", ekran);
+        Assert.Contains("xpGain: + 200 PD\n", ekran);
+        gra.Wykonaj("click tak");
+        Assert.Equal(3, Gracz.stolicaGracza.freeDwa);
+        Assert.Equal((int)(35 * 1.1f), mroczni.wartoscDuszy);
+        Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+        KoniecTury(gra);
+        Assert.Equal((int)(35 * 1.1f) + 5, mroczni.wartoscDuszy);
     }
 
     [Fact]
