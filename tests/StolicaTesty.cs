@@ -178,6 +178,24 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void KuponyNowychRekrutowZRatuszaSaWydawanePrzedZlotem()
+    {
+        var gra = Buduj(Mapa(frakcja: 1), "budynekJednostkaDwa");
+        var g = Gracz;
+        g.drzewka.mroczniDrzewo.punkty = 1;
+        var straznik = g.ekspansje[0].mojStraznik;
+        straznik.gameObject.SetActive(false);
+        straznik.zyje = false;
+        gra.Wykonaj("click mroczni", "click umiejetnosci[7]", "click potwierdzenie", "click mroczni",
+            "click 5.5 3.5", "wait 40", "click 9.5 3.5", "wait 40", "click 9.5 2.5", "click tak");
+        g.maksymalneZaopatrzenie = g.zaopatrzenie + 10;
+        gra.Wykonaj("click 1.5 6.5", "click przyciskJednostki");
+        Assert.Contains("kuponDwa: 3\n", gra.Pokaz());
+        gra.Wykonaj("click przyciskPlus[1]");
+        Assert.Equal(("1", "0", "2"), (S.liczbaJednostek[1].text, S.kosztJednostek[1].text, S.kuponDwa.text));
+    }
+
+    [Fact]
     public void BadanieKosztujeTrwaTrzyTuryIPodnosiStatystykiWTabeliBitew()
     {
         var gra = Mapa();
