@@ -97,13 +97,6 @@ namespace UnityEngine
 
         internal virtual float Reach => 0;
 
-        internal bool Overlaps(Collider2D other)
-        {
-            float dx = Centre.x - other.Centre.x, dy = Centre.y - other.Centre.y;
-            float r = Reach + other.Reach;
-            return dx * dx + dy * dy < r * r;
-        }
-
         public bool OverlapPoint(Vector2 point)
         {
             float dx = Centre.x - point.x, dy = Centre.y - point.y;

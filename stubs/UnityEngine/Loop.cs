@@ -63,23 +63,25 @@ namespace UnityEngine.PlayerLoop
 
         public static IReadOnlyList<GameObject> Roots => roots;
 
-        /// <summary>Every object in the scene, in hierarchy order.</summary>
-        public static IEnumerable<GameObject> All()
+        /// <summary>Every object in the scene, in hierarchy order; with active, only those active in the hierarchy.</summary>
+        public static IEnumerable<GameObject> All(bool active = false)
         {
             foreach (var root in roots.ToList())
-                foreach (var go in Walk(root.transform))
+                foreach (var go in Walk(root.transform, active))
                     yield return go;
         }
 
-        static IEnumerable<GameObject> Walk(Transform t)
+        // An inactive or destroyed object's children are so too: the walk for active ones skips them.
+        static IEnumerable<GameObject> Walk(Transform t, bool active = false)
         {
+            if (active && (t.gameObject.destroyed || !t.gameObject.activeSelf)) yield break;
             yield return t.gameObject;
             foreach (var child in t.children.ToList())
-                foreach (var go in Walk(child))
+                foreach (var go in Walk(child, active))
                     yield return go;
         }
 
-        public static IEnumerable<GameObject> AllActive() => All().Where(go => !go.destroyed && go.activeInHierarchy);
+        public static IEnumerable<GameObject> AllActive() => All(true);
 
         /// <summary>Loads a scene now: everything not kept goes, the scene is built.</summary>
         public static void Load(object scene)
@@ -110,23 +112,31 @@ namespace UnityEngine.PlayerLoop
         /// <summary>
         /// One frame: Start for every active script that has not started, the input event the
         /// start program hands in (a click, as the event system sends it), Update, LateUpdate,
-        /// trigger messages, then the end of destroyed objects and a pending scene load.
+        /// trigger messages (after the Start of scripts that came alive this frame, as Unity runs
+        /// a new script's Start before its first physics message), then the end of destroyed
+        /// objects and a pending scene load.
         /// </summary>
         public static void Frame(Action inputEvent = null)
         {
             Time.frameCount++;
+            StartNew();
+            inputEvent?.Invoke();
+            SendToStarted("Update");
+            SendToStarted("LateUpdate");
+            StartNew();
+            Triggers();
+            EndOfFrame();
+            Input.NextFrame();
+        }
+
+        static void StartNew()
+        {
             foreach (var m in Scripts(AllActive()).Where(m => !m.started))
                 if (Live(m))
                 {
                     m.started = true;
                     m.Send("Start");
                 }
-            inputEvent?.Invoke();
-            SendToStarted("Update");
-            SendToStarted("LateUpdate");
-            Triggers();
-            EndOfFrame();
-            Input.NextFrame();
         }
 
         static void SendToStarted(string message)
@@ -182,11 +192,15 @@ namespace UnityEngine.PlayerLoop
         static void Triggers()
         {
             var live = LiveColliders();
+            var circles = live.Select(c => (c.Centre, c.Reach)).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
-                    if (live[i].gameObject != live[j].gameObject && live[i].Overlaps(live[j]))
+                {
+                    float dx = circles[i].Centre.x - circles[j].Centre.x, dy = circles[i].Centre.y - circles[j].Centre.y, r = circles[i].Reach + circles[j].Reach;
+                    if (dx * dx + dy * dy < r * r && live[i].gameObject != live[j].gameObject)
                         now.Add((live[i], live[j]));
+                }
             foreach (var pair in now.Where(p => !touching.Contains(p)).ToList())
                 Tell(pair, "OnTriggerEnter2D");
             foreach (var pair in touching.Where(p => !now.Contains(p)).ToList())
