@@ -126,7 +126,7 @@ public static partial class Sceny
         walka.muzyka = muzyka;
         walka.kamerka = kamera;
         walka.ładowanie = start.ładowanie;
-        Uzupelnij(walka, movMan.UIwalki.transform);
+        Walka(walka, movMan, hud, netural, typyGracza);
 
         panel.movMan = movMan;
         panel.muzyka = muzyka;
@@ -303,7 +303,7 @@ public static partial class Sceny
         j.zycie = Po(10 * poziom);
         j.koszt = Po(50 * poziom);
         j.zaopatrzenie = Po(poziom == 0 ? 0 : poziom);
-        j.zasieg = Po(1);
+        j.zasieg = Po(poziom == 2 ? 3 : 1);
         j.lekka = new[] { poziom == 1, poziom == 1, poziom == 1 };
         j.ciezka = new[] { poziom == 3, poziom == 3, poziom == 3 };
         j.strzelec = new[] { poziom == 2, poziom == 2, poziom == 2 };
@@ -333,9 +333,7 @@ public static partial class Sceny
             lista[i].typ = typy.typZero;
             lista[i].typy = typy;
             lista[i].bonusyDoStatystyk = new int[4];
-            lista[i].modeleJednostek = new ModelJednostki[0];
-            lista[i].zasieg = Skrypt<ZasięgAtaku>("zasieg", lista[i].transform, false);
-            lista[i].zasieg.mojaJednostka = lista[i];
+            Walczacy(lista[i]);
         }
         return lista;
     }

@@ -47,6 +47,7 @@ public static partial class Sceny
         Neutralne();
         Cele(gracz);
         BudynkiMapy(gracz);
+        PoleWalki();
     }
 
     static Armia Armia(int numer, Transform gracz, Typy typy, bool aktywna)

@@ -124,8 +124,9 @@ public class Rozgrywka
     /// <summary>Terrain, fog and battle-grid tiles take clicks too, but they are the ground, not things on it.</summary>
     static readonly Type[] Podloze = { typeof(KratkaTerenu), typeof(KratkaWalki) };
 
-    /// <summary>An object with a clickable collider and a script that answers the pointer.</summary>
+    /// <summary>An object with a clickable collider and a script that answers the pointer, or a squad standing on a battle tile (a click there reaches the tile).</summary>
     static bool Klikalny(GameObject go) =>
+        go.GetComponent<OddziałJednostek>() is OddziałJednostek j && j && j.obecnaKratka && j.poziomJednostki != 0 ||
         go.layer != 2 && go.GetComponent<Collider2D>() is Collider2D c && c && c.enabled
         && go.GetComponents<MonoBehaviour>().Any(m => !Podloze.Contains(m.GetType()) && m.GetType()
             .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.Name.StartsWith("OnMouse")));

@@ -392,6 +392,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
     public void rozpoczecieWalki(int numerPola)
     {
         kamerka.blokadaRuchu = true;
+        numerPolaWalki = numerPola;
         zniszczenie = false;
         walka = true;
         //Ustawienie kolejnosci po inicjatywie
@@ -1045,9 +1046,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
         }
         if (!broniacy.AIkontrolled)
         {
-            // Multiplies bonus, not bonus2, so the defender's soul bonus is derived from the
-            // attacker-side value computed above.
-            bonus2 = bonus2 + (int)(bonus * atakuje.GetComponent<Armia>().mnoznikDuszy);
+            bonus2 = bonus2 + (int)(bonus2 * atakuje.GetComponent<Armia>().mnoznikDuszy);
         }
 
         //Jak atakujący wygra:
