@@ -6,15 +6,16 @@ using Xunit;
 
 /// <summary>
 /// The battle, started as the game starts it: from the start screen, a step next to the neutral
-/// army, its encounter and the fight button. With seed 1 the player's army is a level-3 squad of 1,
-/// a level-2 shooter squad of 3 and a level-1 squad of 11, in initiative order; the neutral army
-/// five level-1 squads (1, 1, 5, 1, 1) on the other side.
+/// army, its encounter and the fight button. With seed 4 the player's side is a level-3 squad of 2,
+/// a level-2 shooter squad of 3 and a level-1 squad of 8; the neutral side (Las) a level-1 squad
+/// of 10 and four level-2 shooters of 1. Initiative order: the player's first two, the four shooters,
+/// the player's third, the neutral level 1.
 /// </summary>
 public class WalkaTesty
 {
     static Gra Walka(int frakcja = 0, Action przed = null)
     {
-        var gra = new Gra().Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
+        var gra = new Gra(4).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
             "type nazwa Anna", "set wyborFrakcji " + frakcja, "click go", "wait 1", "click poczatekTuryOk", "wait 40", "click 4.5 4.5", "wait 40");
         przed?.Invoke();
         return gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
@@ -24,7 +25,9 @@ public class WalkaTesty
     static OddziałJednostek A(int i) => W.armiaAtakujaca[i];
     static OddziałJednostek B(int i) => W.armiaBroniaca[i];
     static Armia Armia => Gra.Jeden<MovementManager>().armieGracza[0];
-    static Jednostka[] Neutralne => Gra.Jeden<Rozpoczecie>().netural.typyJednostek;
+
+    /// <summary>All the life a squad has left.</summary>
+    static int Zycie(OddziałJednostek j) => (j.liczebność - 1) * j.typ.zycie[j.frakcja] + j.zycko;
 
     /// <summary>Runs frames while the AI side moves, until a player's unit has its turn or the battle ends.</summary>
     static void Runda(Gra gra)
@@ -37,17 +40,21 @@ public class WalkaTesty
     {
         var gra = Walka();
         var ekran = gra.Pokaz();
-        for (int i = 0; i < 3; i++) Assert.Contains("  jednostki[" + i + "]: 20.5 " + (i + 0.5) + "\n", ekran);
-        for (int i = 0; i < 5; i++) Assert.Contains("  jednostkiNeutralne[" + i + "]: 27.5 " + (i + 0.5) + "\n", ekran);
+        for (int i = 0; i < 3; i++) Assert.Contains("  jednostki[" + i + "]: 20.5 " + i + ".5\n", ekran);
+        for (int i = 0; i < 5; i++) Assert.Contains("  jednostkiNeutralne[" + i + "]: 27.5 " + i + ".5\n", ekran);
         Assert.DoesNotContain("jednostki[3]", ekran);
         Assert.Equal(48, Loop.AllActive().Count(go => go.GetComponent<KratkaWalki>()));
         Assert.Equal(new Vector3(24, 3, -10), Gra.Jeden<KameraControl>().transform.position);
-        Assert.Equal(new[] { 0, 1, 2, 5, 6, 7, 8, 9, 3, 4 }, W.kolejnoscWInicjatywie);
+        Assert.Equal(new[] { 0, 1, 6, 7, 8, 9, 2, 5, 3, 4 }, W.kolejnoscWInicjatywie);
         Assert.Same(A(0), W.obecnaJednostka);
 
         // Each unit acts once; then the order starts again from the top, the defend bonuses gone.
-        gra.Wykonaj("click def", "click def", "click def");
+        gra.Wykonaj("click def", "click def");
         Assert.Equal(A(0).typ.obrona[0], A(0).defence);
+        Assert.Same(B(1), W.obecnaJednostka);
+        Runda(gra);
+        Assert.Same(A(2), W.obecnaJednostka);
+        gra.Wykonaj("click def");
         Assert.Same(B(0), W.obecnaJednostka);
         Runda(gra);
         Assert.Same(A(0), W.obecnaJednostka);
@@ -68,41 +75,41 @@ public class WalkaTesty
         Assert.Same(A(1), W.obecnaJednostka);
         Assert.Contains("  jednostki[0]: 24.5 2.5\n", gra.Pokaz());
 
-        // The neutrals close in and strike; next round the unit walks away from the one holding it.
-        gra.Wykonaj("click def", "click def");
+        // The neutral level 1 closes in and strikes; next round the unit walks away from it.
+        gra.Wykonaj("click def");
         Runda(gra);
-        Assert.True(A(0).zwiazanieWalka);
+        gra.Wykonaj("click def");
+        Runda(gra);
         var wiazaca = A(0).wiazacaJednostka;
-        int zycie = A(0).zycko;
+        Assert.Same(B(0), wiazaca);
+        Assert.True(A(0).zwiazanieWalka);
+        int zycie = Zycie(A(0));
         gra.Wykonaj("click 22.5 2.5", "wait 20");
         Assert.Equal(new Vector3(22.5f, 2.5f, 0), A(0).transform.position);
-        Assert.Equal(zycie - (int)(1.5 * wiazaca.typ.obrazeniaMin[wiazaca.frakcja] * wiazaca.liczebność), A(0).zycko);
+        // 1.5 times its least damage for each of its ten.
+        Assert.Equal(zycie - (int)(1.5 * wiazaca.typ.obrazeniaMin[wiazaca.frakcja] * 10), Zycie(A(0)));
     }
 
     [Fact]
     public void AtakWrecznyZadajeObrazeniaDostajeOdpowiedzIWiaze()
     {
-        var gra = Walka(przed: () =>
-        {
-            Armia.jednostki[0].liczebność = 4;
-            Gra.Jeden<TurnAndGame>().tpy.typyJednostek[2].bonusPrzeciwkoLekkim[0] = 5;
-        });
-        gra.Wykonaj("click 26.5 1.5", "wait 40");
+        var gra = Walka(przed: () => Gra.Jeden<TurnAndGame>().tpy.typyJednostek[2].bonusPrzeciwkoLekkim[0] = 5);
+        gra.Wykonaj("click 26.5 0.5", "wait 40");
         Assert.True(W.fazaAtaku);
-        gra.Wykonaj("click 27.5 2.5");
-        // Attack 6 against defence 2: +20%; 12-23 rolled for four, doubled on a crit; +5 a head against a light unit.
+        gra.Wykonaj("click 27.5 0.5");
+        // Attack 6 against defence 2: +20% on 6-11 rolled for two, doubled on a crit; +5 a head against a light unit.
         int zadane = W.zaokrąglanie(W.obrazeniaAtak), oddane = W.zaokrąglanie(W.obrazeniaObrona);
-        Assert.InRange(zadane, 14 + 20, (W.kryt ? 56 : 28) + 20);
-        Assert.Equal(30 - oddane, A(0).zycko);
-        Assert.True(B(2).zwiazanieWalka);
-        Assert.Same(A(0), B(2).wiazacaJednostka);
+        Assert.InRange(zadane, 17, W.kryt ? 36 : 23);
+        Assert.Equal(60 - oddane, Zycie(A(0)));
+        Assert.True(B(0).zwiazanieWalka);
+        Assert.Same(A(0), B(0).wiazacaJednostka);
         Assert.Same(A(1), W.obecnaJednostka);
 
-        // The overkill takes whole creatures: five of 10 life held 50 in all.
+        // The overkill takes whole creatures.
         gra.Wykonaj("wait 1");
-        Assert.Equal(50 - zadane, (B(2).liczebność - 1) * 10 + B(2).zycko);
-        Assert.InRange(B(2).zycko, 1, 10);
-        Assert.Contains("    obrona[2]: " + new Color(1, 0, 0) + "\n      liczba: " + B(2).liczebność + "\n", gra.Pokaz());
+        Assert.Equal(100 - zadane, Zycie(B(0)));
+        Assert.InRange(B(0).zycko, 1, 10);
+        Assert.Contains("    obrona[0]: " + new Color(1, 0, 0) + "\n      liczba: " + B(0).liczebność + "\n", gra.Pokaz());
     }
 
     [Fact]
@@ -123,24 +130,25 @@ public class WalkaTesty
     [Fact]
     public void ObronaPrzyciskiemKlawiszemIPoCzasieOrazPominiecie()
     {
-        // Neutrals that cannot step off their tile use up their 5 s and defend.
-        var gra = Walka(przed: () => { foreach (var t in Neutralne) t.predkosc = new[] { 1, 1, 1 }; });
+        // Neutrals whose probes cannot move use up their 5 s and defend.
+        var gra = Walka(przed: () => { foreach (var j in Gra.Jeden<NeutralArmii>().jednostkiNeutralne) j.probiusz.speed = 0; });
         gra.Wykonaj("click 22.5 0.5", "click def", "wait 20");
         Assert.Equal(new Vector3(20.5f, 0.5f, 0), A(0).transform.position);
         Assert.Equal(6, A(0).defence);
         Assert.NotNull(Gra.Jeden<ZnikajacaTarcza>());
         gra.Wykonaj("key D");
         Assert.Equal(4, A(1).defence);
-        Assert.Same(A(2), W.obecnaJednostka);
+        Assert.Same(B(1), W.obecnaJednostka);
+        gra.Wykonaj("wait 145");
+        Assert.Same(B(1), W.obecnaJednostka);
+        gra.Wykonaj("wait 10");
+        Assert.Equal(4, B(1).defence);
+        Assert.Same(B(2), W.obecnaJednostka);
+
+        Runda(gra);
         gra.Wykonaj("click 20.5 2.5");
         Assert.Equal(0, A(2).defence);
         Assert.Same(B(0), W.obecnaJednostka);
-        gra.Wykonaj("wait 140");
-        Assert.Same(B(0), W.obecnaJednostka);
-        gra.Wykonaj("wait 10");
-        Assert.Equal(2, B(0).defence);
-        Assert.Same(B(1), W.obecnaJednostka);
-
         Runda(gra);
         gra.Wykonaj("click skip");
         Assert.Same(A(1), W.obecnaJednostka);
@@ -149,7 +157,9 @@ public class WalkaTesty
     [Fact]
     public void LeczenieRannegoSojusznika()
     {
-        var gra = Walka().Wykonaj("click 24.5 2.5", "wait 30", "click def", "click def");
+        var gra = Walka().Wykonaj("click 24.5 2.5", "wait 30", "click def");
+        Runda(gra);
+        gra.Wykonaj("click def");
         Runda(gra);
         Assert.False(W.umiejetnosc.gameObject.activeSelf);
         gra.Wykonaj("click def");
@@ -162,7 +172,7 @@ public class WalkaTesty
         // 6 a head of the three healers; what goes over the top counts half.
         int leczone = zycie + 18;
         Assert.Equal(Math.Min(leczone, 30 + (leczone - 30) / 2), A(0).zycko);
-        Assert.Same(A(2), W.obecnaJednostka);
+        Assert.Same(B(1), W.obecnaJednostka);
         Assert.NotNull(Gra.Jeden<DestroyOverTime>());
     }
 
@@ -171,9 +181,9 @@ public class WalkaTesty
     {
         var gra = Walka();
         var ekran = gra.Pokaz();
-        Assert.Contains("    UIwalki\n      liczbaObecna: 1\n      def: [Obrona]\n      skip: [Dalej]\n", ekran);
-        Assert.Contains("    atak[2]: " + new Color(0, 0, 1) + "\n      liczba: 11\n      pasekZycia: 10 (0..10)\n", ekran);
-        Assert.Contains("    obrona[2]: " + new Color(1, 0, 0) + "\n      liczba: 5\n", ekran);
+        Assert.Contains("    UIwalki\n      liczbaObecna: 2\n      def: [Obrona]\n      skip: [Dalej]\n", ekran);
+        Assert.Contains("    atak[2]: " + new Color(0, 0, 1) + "\n      liczba: 8\n      pasekZycia: 10 (0..10)\n", ekran);
+        Assert.Contains("    obrona[0]: " + new Color(1, 0, 0) + "\n      liczba: 10\n", ekran);
         Assert.Same(A(0).typ.portret[0], W.current.sprite);
 
         gra.Wykonaj("hold Tab");
@@ -183,15 +193,15 @@ public class WalkaTesty
         gra.Wykonaj("release Tab");
         Assert.Contains("atak[0]", gra.Pokaz());
 
-        gra.Wykonaj("hover 27.5 2.5");
-        Assert.Contains("    statusGraf\n      iloscNaStatusie: 10/10\n", gra.Pokaz());
+        gra.Wykonaj("hover 27.5 1.5");
+        Assert.Contains("    statusGraf\n      iloscNaStatusie: 20/20\n", gra.Pokaz());
         gra.Wykonaj("hover 24.5 2.5");
         Assert.DoesNotContain("statusGraf", gra.Pokaz());
 
         gra.Wykonaj("hold LeftShift", "click 20.5 1.5", "release LeftShift");
         var stolica = Gra.Jeden<Stolica>();
         Assert.True(stolica.infoOJednostkach.activeSelf);
-        Assert.Equal("Jazda", stolica.infoNazwa.text);
+        Assert.Equal(A(1).typ.nazwa[0], stolica.infoNazwa.text);
         Assert.Equal("4", stolica.infoAtak.text);
         Assert.Equal("2-4", stolica.infoObrazenia.text);
         Assert.Same(A(0), W.obecnaJednostka);
@@ -202,22 +212,23 @@ public class WalkaTesty
     {
         var gra = Walka(przed: () =>
         {
-            Armia.jednostki[0].liczebność = 4;
+            Armia.jednostki[0].liczebność = 20;
             Gra.Jeden<TurnAndGame>().gracze.drzewka.ludzieDrzewo.opiekaPubliczna = 3;
             var neutralna = Gra.Jeden<NeutralArmii>();
+            neutralna.jednostkiNeutralne[0].liczebność = 5;
             for (int i = 1; i < 5; i++) neutralna.jednostkiNeutralne[i].poziomJednostki = 0;
         });
         gra.Wykonaj("click 26.5 0.5", "wait 40", "click 27.5 0.5", "wait 2");
         Assert.False(W.walka);
         var ekran = gra.Pokaz();
         Assert.Contains("zwyciestwoPorazka: Zwyciestwo!!\n", ekran);
-        Assert.Contains("walczyloAtak: 29\n", ekran);
-        Assert.Contains("stratyObrony: 1\n", ekran);
+        Assert.Contains("walczyloAtak: 74\n", ekran);
+        Assert.Contains("stratyObrony: 5\n", ekran);
         Assert.Contains("pozostaloObrona: 0\n", ekran);
-        Assert.Contains("doswiadczenieAtak: 10(xp)\n", ekran);
+        Assert.Contains("doswiadczenieAtak: 50(xp)\n", ekran);
         Assert.DoesNotContain("UIwalki", ekran);
         var gracz = Gra.Jeden<TurnAndGame>().gracze;
-        Assert.Equal(10, gracz.mojBohater.doswiadczenie);
+        Assert.Equal(50, gracz.mojBohater.doswiadczenie);
         Assert.Equal(6, gracz.drzewka.ludzieDrzewo.morale);
 
         gra.Wykonaj("click przyciskOk", "wait 5");
@@ -227,17 +238,16 @@ public class WalkaTesty
         Assert.DoesNotContain("jednostki[0]", ekran);
         Assert.Single(Loop.AllActive(), go => go.GetComponent<KratkaTerenu>() && go.transform.position == new Vector3(5.5f, 5.5f, 0));
         Assert.True(A(0).transform.position == Armia.transform.position);
-        Assert.Equal(new[] { 4, 3, 11 }, Armia.jednostki.Take(3).Select(j => j.liczebność));
-        gra.Wykonaj("click 4.5 2.5", "wait 40");
-        Assert.Equal(2.5f, Armia.transform.position.y, 3);
+        Assert.Equal(new[] { 20, 3, 8 }, Armia.jednostki.Take(3).Select(j => j.liczebność));
+        gra.Wykonaj("click 4.5 3.5", "wait 40");
+        Assert.Equal(3.5f, Armia.transform.position.y, 3);
     }
 
     [Fact]
     public void PorazkaOdstawiaIChowaArmie()
     {
         var gra = Walka(przed: () => { Armia.jednostki[0].liczebność = 0; Armia.jednostki[1].liczebność = 0; Armia.jednostki[2].liczebność = 1; });
-        gra.Wykonaj("click 24.5 2.5", "wait 30");
-        for (int i = 0; i < 10 && W.walka; i++)
+        for (int i = 0; i < 5 && W.walka; i++)
         {
             Runda(gra);
             if (W.walka) gra.Wykonaj("click def");
@@ -269,10 +279,14 @@ public class WalkaTesty
     public void PremiaDuszyObroncyZJegoWlasnejPremii()
     {
         // A Las unit's adaptive bonus of 10, doubled by the soul multiplier, puts its defence 20
-        // over the attack: the hit deals the least, 1.
+        // over the attack: the neutral level 1's hit deals the least, 1.
         var gra = Walka(frakcja: 2, przed: () => Gra.Jeden<TurnAndGame>().gracze.drzewka.lasDrzewo.bonusAdaptacyjny[2] = 10);
-        gra.Wykonaj("click 24.5 2.5", "wait 30", "click def", "click def");
-        for (int i = 0; i < 300 && !A(0).zwiazanieWalka; i++) gra.Wykonaj("wait 1");
-        Assert.Equal(29, A(0).zycko);
+        gra.Wykonaj("click 24.5 2.5", "wait 30", "click def");
+        Runda(gra);
+        gra.Wykonaj("click def");
+        Assert.Equal(60, Zycie(A(0)));
+        Runda(gra);
+        Assert.Same(B(0), A(0).wiazacaJednostka);
+        Assert.Equal(59, Zycie(A(0)));
     }
 }
