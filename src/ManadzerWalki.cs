@@ -381,7 +381,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             }
             movMan.UIwalki.gameObject.SetActive(true);
     }
-        if (Input.GetKeyDown(KeyCode.D) && !obecnaJednostka.AIkontrolled && walka){
+        if (walka && Input.GetKeyDown(KeyCode.D) && !obecnaJednostka.AIkontrolled){
             akcjaObrony();
         }
     }//Koniec Update

@@ -13,10 +13,12 @@ using Xunit;
 /// </summary>
 public class WalkaTesty
 {
+    static Gra Mapa(int frakcja = 0) => new Gra(4).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
+        "type nazwa Anna", "set wyborFrakcji " + frakcja, "click go", "wait 1", "click poczatekTuryOk", "wait 40");
+
     static Gra Walka(int frakcja = 0, Action przed = null)
     {
-        var gra = new Gra(4).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
-            "type nazwa Anna", "set wyborFrakcji " + frakcja, "click go", "wait 1", "click poczatekTuryOk", "wait 40", "click 4.5 4.5", "wait 40");
+        var gra = Mapa(frakcja).Wykonaj("click 4.5 4.5", "wait 40");
         przed?.Invoke();
         return gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
     }
@@ -288,5 +290,15 @@ public class WalkaTesty
         Runda(gra);
         Assert.Same(B(0), A(0).wiazacaJednostka);
         Assert.Equal(59, Zycie(A(0)));
+    }
+
+    [Fact]
+    public void KlawiszObronyNaMapiePrzesuwaTylkoKamere()
+    {
+        var gra = Mapa();
+        var kamera = Gra.Jeden<KameraControl>().transform;
+        float x = kamera.position.x;
+        gra.Wykonaj("key D");
+        Assert.True(kamera.position.x > x);
     }
 }
