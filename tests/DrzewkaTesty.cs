@@ -154,6 +154,35 @@ public class DrzewkaTesty
     }
 
     [Fact]
+    public void MroczniPoWygranejWskrzeszajaPoleglych()
+    {
+        var gra = Mapa(1, 4).Wykonaj("click poczatekTuryOk", "wait 40");
+        var mroczni = Drzewka.mroczniDrzewo;
+        mroczni.punkty = 1;
+        Naucz(gra, "mroczni", 5).Wykonaj("click 4.5 4.5", "wait 40");
+        var j = Gracz.armieGracza[0].jednostki;
+        (j[0].poziomJednostki, j[0].liczebność, j[1].poziomJednostki, j[1].liczebność) = (3, 20, 2, 3);
+        var neutralna = Gra.Jeden<NeutralArmii>();
+        neutralna.jednostkiNeutralne[0].liczebność = 5;
+        for (int i = 1; i < 5; i++) neutralna.jednostkiNeutralne[i].poziomJednostki = 0;
+        gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
+        // A lethal hit on the second tier, then the first squad wins.
+        j[1].zycko = 0;
+        gra.Wykonaj("wait 1", "click 26.5 0.5", "wait 40", "click 27.5 0.5", "wait 2", "click przyciskOk", "wait 5");
+        Assert.Equal(2, j[1].liczebność);
+        Assert.True(mroczni.wskrzeszanie.activeSelf);
+        Assert.True(Gra.Jeden<MovementManager>().interfejsOn);
+
+        int zloto = Gracz.złoto, zelazo = Gracz.zelazo;
+        gra.Wykonaj("click plusPrzebici", "click plusPrzebici");
+        Assert.Contains("cenaPrzebici: Koszt: 1 , 200\n", gra.Pokaz());
+        gra.Wykonaj("click ZaplacPrzebici", "click zamknijWskrzeszanie");
+        Assert.Equal(3, j[1].liczebność);
+        Assert.Equal((zloto - 200, zelazo - 1), (Gracz.złoto, Gracz.zelazo));
+        Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+    }
+
+    [Fact]
     public void LasEkosystemZaPoziomamiIBioinzynieria()
     {
         var gra = Mapa(2).Wykonaj("click poczatekTuryOk", "wait 1");
