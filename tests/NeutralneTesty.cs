@@ -113,4 +113,39 @@ public class NeutralneTesty
         Assert.True(tura.victoryScreen.activeSelf);
         Assert.Equal("Przegrana :(", tura.victorytext.text);
     }
+
+    [Fact]
+    public void SpotkanieWZasieguAnulujIWalka()
+    {
+        var gra = Tura().Wykonaj("click 5.5 5.5");
+        Assert.DoesNotContain("panelSpotkania", gra.Pokaz());
+        gra.Wykonaj("click 4.5 5.5", "wait 40", "click 5.5 5.5");
+        var ekran = gra.Pokaz();
+        Assert.Contains("jednostkaBroniacy[0]\n      liczba: 10\n", ekran);
+        Assert.Contains("jednostkaAtakujacy[0]\n      liczba: " + Armia.jednostki[0].liczebność + "\n", ekran);
+        gra.Wykonaj("click anulujWalki");
+        Assert.DoesNotContain("panelSpotkania", gra.Pokaz());
+        Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+        Assert.False(Gra.Jeden<TurnAndGame>().walka);
+
+        gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
+        WalkaMiedzy(Armia, Neutralna("NeutralArmii"));
+    }
+
+    [Fact]
+    public void WedrowiecWStolicyZArmiaWalczyZNia()
+    {
+        var gra = KoniecTury(Tura(), 2).Wykonaj("click 2.5 5.5", "wait 40");
+        var armia = Armia;
+        Wejdz(gra, new Vector3(2.5f, 7.5f, 0));
+        Assert.False(Gra.Jeden<TurnAndGame>().victoryScreen.activeSelf);
+        WalkaMiedzy(armia, Gra.Jeden<PoruszająceAI>().GetComponent<NeutralArmii>());
+    }
+
+    [Fact]
+    public void ArmiaWStrefieZagrozeniaZaczynaWalke()
+    {
+        var gra = Tura().Wykonaj("click 4.5 5.5", "wait 40", "click 7.5 6.5", "wait 60");
+        WalkaMiedzy(Gra.Jeden<MenadzerGracza>().armieGracza[0], Neutralna("StrzezonaArmii"));
+    }
 }
