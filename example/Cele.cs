@@ -44,10 +44,10 @@ public static partial class Sceny
         CeleMisji[trening >= 0 ? trening : int.Parse(Loop.sceneName) - 1](gracz);
     }
 
-    /// <summary>The neutral armies out on the map.</summary>
-    static NeutralArmii[] NaMapie() => Loop.AllActive().Select(go => go.GetComponent<NeutralArmii>()).Where(n => n).ToArray();
+    /// <summary>The neutral armies standing free on the map; a building's guard stands under its building.</summary>
+    static NeutralArmii[] NaMapie() => Loop.Roots.Select(go => go.GetComponent<NeutralArmii>()).Where(n => n).ToArray();
 
-    /// <summary>Elimination: the enemies are all the neutral armies on the map.</summary>
+    /// <summary>Elimination: the enemies are the neutral armies standing free on the map.</summary>
     static void Eliminacja(MenadzerGracza gracz)
     {
         Skrypt<Wygrana>("Wygrana").przeciwnicy = NaMapie();
@@ -59,8 +59,8 @@ public static partial class Sceny
         Licznik(3);
         for (int i = 0; i < 2; i++)
             CelZnajdzka("Skarb" + i, PozycjeZnajdzek[i]).brakStrażnika = true;
-        var pozycja = PozycjeZnajdzek[2];
-        CelZnajdzka("Skarb2", pozycja).mojStraznik = Neutralna("mojStraznik", new Vector3(pozycja.x, pozycja.y, -0.5f), 2, 2);
+        var skarb = CelZnajdzka("Skarb2", PozycjeZnajdzek[2]);
+        skarb.mojStraznik = Neutralna("mojStraznik", PozycjeZnajdzek[2] + new Vector3(0, 0, -0.5f), 2, 2, 0, skarb.transform);
     }
 
     /// <summary>
