@@ -80,7 +80,6 @@ public static partial class Sceny
         p.jednostkaSabi = p.Sabrina.jednostki[3];
         p.jednostkaSabi.poziomJednostki = 3;
         p.jednostkaSabi.liczebność = 1;
-        p.jednostkaSabi.zycko = 30;
         p.Jeziorko = Obiekt("Jeziorko", new Vector3(6.5f, 3.5f, 0));
         p.jelonki = PozycjeJelonkow.Select((pozycja, i) => CelZnajdzka("jelonki[" + i + "]", pozycja, p.Jeziorko.transform)).ToArray();
         foreach (var jelonek in p.jelonki) jelonek.brakStrażnika = true;
@@ -110,8 +109,8 @@ public static partial class Sceny
         // The zones before the goal script, so that a zone checks its armies before it reads them.
         var wioski = new[]
         {
-            Strefa("objectives[0]", 2, new Vector3(4.5f, 4.5f, 0), new Vector3(5.5f, 3.5f, 0), new Vector3(4.5f, 2.5f, 0), new Vector3(5.5f, 4.5f, 0)),
-            Strefa("objectives[1]", 2, new Vector3(7.5f, 3.5f, 0), new Vector3(9.5f, 3.5f, 0), new Vector3(8.5f, 4.5f, 0), new Vector3(9.5f, 4.5f, 0)),
+            Strefa("objectives[0]", 2, new Vector3(4.5f, 4.5f, 0), new Vector3(5.5f, 3.5f, 0), new Vector3(4.5f, 2.5f, 0), new Vector3(3.5f, 4.5f, 0)),
+            Strefa("objectives[1]", 2, new Vector3(7.5f, 3.5f, 0), new Vector3(9.5f, 3.5f, 0), new Vector3(6.5f, 3.5f, 0), new Vector3(8.5f, 3.5f, 0)),
         };
         var o = Skrypt<Odsiecz>("Odsiecz");
         o.objectives = wioski;

@@ -127,8 +127,8 @@ public class PierwszePolowanie : MonoBehaviour
             cele.objectiveText.text = "Upoluj zwierzyne: " + (obj.licznik - 1) + "/6";
         }
 
-        // The mission is lost as soon as the escort unit reaches zero health.
-        if (jednostkaSabi.zycko > 0)
+        // The mission is lost as soon as the escort's squad is empty.
+        if (jednostkaSabi.liczebność > 0)
         {
             zyje = true;
         }
