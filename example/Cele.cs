@@ -7,7 +7,8 @@ using static Budowa;
 /// <summary>
 /// The missions' goals: the win and loss screen, and each mission scene's own goal scripts, picked
 /// by the scene being built: a training mission by its name, a chapter by its build index. Their
-/// things keep to x 3..10, y 3..5 and the tile east of the capital, clear of the shared map's.
+/// things keep to x 3..10, y 2..5 (off the buildings) and the tile east of the capital, clear of
+/// the shared map's.
 /// </summary>
 public static partial class Sceny
 {
@@ -20,14 +21,14 @@ public static partial class Sceny
 
     static readonly Action<MenadzerGracza>[] CeleMisji = { Eliminacja, Znajdzki, Polowanie, Oblezenie, Odsiecz };
 
-    public static readonly Vector3[] PozycjeZnajdzek = { new Vector3(5.5f, 3.5f, 0), new Vector3(7.5f, 3.5f, 0), new Vector3(9.5f, 3.5f, 0) };
-    public static readonly Vector3[] PozycjeJelonkow =
+    static readonly Vector3[] PozycjeZnajdzek = { new Vector3(5.5f, 3.5f, 0), new Vector3(7.5f, 3.5f, 0), new Vector3(9.5f, 3.5f, 0) };
+    static readonly Vector3[] PozycjeJelonkow =
     {
         new Vector3(4.5f, 2.5f, 0), new Vector3(5.5f, 3.5f, 0), new Vector3(4.5f, 4.5f, 0),
         new Vector3(6.5f, 3.5f, 0), new Vector3(8.5f, 3.5f, 0), new Vector3(7.5f, 4.5f, 0),
     };
     /// <summary>East of the capital: the hunt's last army, the siege's main army, the relief's main zone.</summary>
-    public static readonly Vector3 PozycjaGlownejArmii = new Vector3(3.5f, 6.5f, 0);
+    static readonly Vector3 PozycjaGlownejArmii = new Vector3(3.5f, 6.5f, 0);
 
     /// <summary>The win and loss screen: its text, the score and the OK that hides it.</summary>
     static void EkranWyniku(TurnAndGame tura)
