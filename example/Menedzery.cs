@@ -144,8 +144,7 @@ public static partial class Sceny
         Drzewka(drzewka, tura, panel);
         Stolica(stolica, tura, movMan, typyGracza, panel.armiaZero, r);
         start.strefa = stolica.strefa;
-        Uzupelnij(bohater, hud);
-        bohater.panelUmiejetnosci.SetActive(false);
+        PanelBohatera(bohater, hud, typyGracza);
         DialogManadz(r, movMan);
 
         // The windows that hold the map still while open.

@@ -773,8 +773,16 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             obecnaJednostka.tymczasoweSzczescie = false;
             obecnaJednostka.tymczasoweSzczescieWartosc = 0;
         }
+        // A squad whose life was all struck off in this frame, its deaths not yet counted, acts no
+        // more: Update counts them and passes its turn on.
+        if ((obecnaJednostka.liczebność - 1) * obecnaJednostka.typ.zycie[obecnaJednostka.frakcja] + obecnaJednostka.zycko <= 0)
+        {
+            return;
+        }
         // An AI unit with level 2 and faction 0 heals first: it scans its own side (0-4, or 5-9
-        // when numerWWalce > 4) and heals the first unit below its base life.
+        // when numerWWalce > 4) and heals the first unit below its base life whose deaths are
+        // counted (life above 0). The heal ends its turn and has already passed it on, so nothing
+        // below runs for it.
         if (obecnaJednostka.AIkontrolled && obecnaJednostka.poziomJednostki == 2 && obecnaJednostka.frakcja == 0)
         { //jeśli jednostka jest AI kontrolled to zrób to
             pooooomoc = 0;
@@ -787,26 +795,26 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             { //musi szukać tylko w odpowiedniej tablicy i używać odpowioednich atrybutów względem armiiBroniaca
                 if (i < 5) // z racji tego, że szuka jednym for'em musi szukać liczby <5, zakładając, że atakujący to 5 stworzeń i broniący to ewentualni 5 kolejnych stworzeń (względem tablic jak 5 i 5 max)
                 {
-                    if (armiaAtakujaca[i].zycko >= armiaAtakujaca[i].typ.zycie[armiaAtakujaca[i].frakcja])
+                    if (armiaAtakujaca[i].zycko <= 0 || armiaAtakujaca[i].zycko >= armiaAtakujaca[i].typ.zycie[armiaAtakujaca[i].frakcja])
                     {
                         continue;
                     }
                     else
                     {
                         armiaAtakujaca[i].obecnaKratka.leczonko();
-                        break;
+                        return;
                     }
                 }
                 else
                 { //teraz jeśli i jest >=5 i tutaj jest <10 to chodzi tylko o elementy tablicy 
-                    if (armiaBroniaca[(i - 5)].zycko >= armiaBroniaca[(i - 5)].typ.zycie[armiaBroniaca[(i - 5)].frakcja])
+                    if (armiaBroniaca[(i - 5)].zycko <= 0 || armiaBroniaca[(i - 5)].zycko >= armiaBroniaca[(i - 5)].typ.zycie[armiaBroniaca[(i - 5)].frakcja])
                     {
                         continue;
                     }
                     else
                     {
                         armiaBroniaca[(i - 5)].obecnaKratka.leczonko();
-                        break;
+                        return;
                     }
                 }
             }
@@ -836,7 +844,12 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             {
                 if (obecnaJednostka.probiusz.obliczanieOdleglosci(obecnaJednostka.transform.position, cel.transform.position) < obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja] + 0.5f)
                 {
+                    // The targets were cleared above: the unit scans its reach first, as after a
+                    // move. The strike has already passed the turn on.
+                    obecnaJednostka.zasieg.gameObject.SetActive(true);
+                    obecnaJednostka.zasieg.skanowanieTerenu();
                     atakobrona(obecnaJednostka, cel);
+                    return;
                 }
                 else
                 {
@@ -898,6 +911,8 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             obecnaJednostka.probiusz.odleglosc = (obecnaJednostka.typ.predkosc[obecnaJednostka.frakcja]) - 1;
         }
         else if(obecnaJednostka.AIkontrolled && obecnaJednostka.zwiazanieWalka){
+            obecnaJednostka.zasieg.gameObject.SetActive(true);
+            obecnaJednostka.zasieg.skanowanieTerenu();
             atakobrona(obecnaJednostka,obecnaJednostka.wiazacaJednostka);
         }
     }

@@ -40,9 +40,6 @@ public class OddziałJednostek : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Starting search radius for szukanieJednostek; it only ever shrinks, so targets farther
-        // than 20 units are never picked.
-        poprzedniaOdlegosc = 20;
     }
 
     // Update is called once per frame
@@ -151,11 +148,14 @@ public class OddziałJednostek : MonoBehaviour
         wiazacaJednostka = null;
     }
     /// <summary>
-    /// Returns the nearest living enemy closer than the best so far, or jednostkaZero if none.
+    /// Returns the nearest living enemy within 20, or jednostkaZero if none.
     /// </summary>
     public OddziałJednostek szukanieJednostek(OddziałJednostek[] przeciwnicy)
     {
         OddziałJednostek cel = typy.jednostkaZero;
+        // Each search starts again from 20: the best distance of an earlier search would hide
+        // every enemy no nearer than the one found then.
+        poprzedniaOdlegosc = 20;
         if (manadzertury.walka && AIkontrolled)
         {
             for (int i = 0; i < przeciwnicy.Length; i++)
@@ -167,8 +167,6 @@ public class OddziałJednostek : MonoBehaviour
                 if (dystans < poprzedniaOdlegosc && przeciwnicy[i].poziomJednostki != 0)
                 {
                     cel = przeciwnicy[i];
-                    // The best distance is kept across calls, so later searches only accept closer
-                    // enemies.
                     poprzedniaOdlegosc = dystans;
                     celWZasiegu = true;
                 }

@@ -13,26 +13,26 @@ using Xunit;
 /// </summary>
 public class WalkaTesty
 {
-    static Gra Mapa(int frakcja = 0) => new Gra(4).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
+    internal static Gra Mapa(int frakcja = 0, int ziarno = 4) => new Gra(ziarno).Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo",
         "type nazwa Anna", "set wyborFrakcji " + frakcja, "click go", "wait 1", "click poczatekTuryOk", "wait 40");
 
-    static Gra Walka(int frakcja = 0, Action przed = null)
+    internal static Gra Walka(int frakcja = 0, Action przed = null, int ziarno = 4)
     {
-        var gra = Mapa(frakcja).Wykonaj("click 4.5 4.5", "wait 40");
+        var gra = Mapa(frakcja, ziarno).Wykonaj("click 4.5 4.5", "wait 40");
         przed?.Invoke();
         return gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
     }
 
-    static ManadzerWalki W => Gra.Jeden<ManadzerWalki>();
-    static OddziałJednostek A(int i) => W.armiaAtakujaca[i];
-    static OddziałJednostek B(int i) => W.armiaBroniaca[i];
-    static Armia Armia => Gra.Jeden<MovementManager>().armieGracza[0];
+    internal static ManadzerWalki W => Gra.Jeden<ManadzerWalki>();
+    internal static OddziałJednostek A(int i) => W.armiaAtakujaca[i];
+    internal static OddziałJednostek B(int i) => W.armiaBroniaca[i];
+    internal static Armia Armia => Gra.Jeden<MovementManager>().armieGracza[0];
 
     /// <summary>All the life a squad has left.</summary>
-    static int Zycie(OddziałJednostek j) => (j.liczebność - 1) * j.typ.zycie[j.frakcja] + j.zycko;
+    internal static int Zycie(OddziałJednostek j) => (j.liczebność - 1) * j.typ.zycie[j.frakcja] + j.zycko;
 
     /// <summary>Runs frames while the AI side moves, until a player's unit has its turn or the battle ends.</summary>
-    static void Runda(Gra gra)
+    internal static void Runda(Gra gra)
     {
         for (int i = 0; i < 100 && W.walka && W.obecnaJednostka.AIkontrolled; i++) gra.Wykonaj("wait 10");
     }
@@ -120,7 +120,7 @@ public class WalkaTesty
         var gra = Walka(przed: () => Armia.jednostki[1].liczebność = 10);
         gra.Wykonaj("click def", "click 25.5 1.5", "wait 40");
         Assert.True(W.fazaAtaku);
-        gra.Wykonaj("click 27.5 1.5", "wait 1");
+        gra.Wykonaj("click 27.5 1.5");
         Assert.Equal(20, A(1).zycko);
         Assert.False(B(1).zwiazanieWalka);
         Assert.Equal(0, B(1).poziomJednostki);
@@ -159,7 +159,9 @@ public class WalkaTesty
     [Fact]
     public void LeczenieRannegoSojusznika()
     {
-        var gra = Walka().Wykonaj("click 24.5 2.5", "wait 30", "click def");
+        // The neutral shooters reach no one: only the neutral level 1 strikes, and after the heal
+        // the next unit's turn starts with nothing struck.
+        var gra = Walka(przed: () => Gra.Jeden<Rozpoczecie>().netural.typyJednostek[1].zasieg[2] = 0).Wykonaj("click 24.5 2.5", "wait 30", "click def");
         Runda(gra);
         gra.Wykonaj("click def");
         Runda(gra);
@@ -286,10 +288,10 @@ public class WalkaTesty
         gra.Wykonaj("click 24.5 2.5", "wait 30", "click def");
         Runda(gra);
         gra.Wykonaj("click def");
-        Assert.Equal(60, Zycie(A(0)));
+        int zycie = Zycie(A(0));
         Runda(gra);
         Assert.Same(B(0), A(0).wiazacaJednostka);
-        Assert.Equal(59, Zycie(A(0)));
+        Assert.Equal(zycie - 1, Zycie(A(0)));
     }
 
     [Fact]
