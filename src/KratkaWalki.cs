@@ -317,6 +317,14 @@ public class KratkaWalki : MonoBehaviour
                  obrazenia = obrazenia * 1.5;
                  manadzerWalki.obecnaJednostka.zycko -= (int)obrazenia;
                  manadzerWalki.efektObrazen((int)obrazenia, 0.25f, manadzerWalki.obecnaJednostka.gameObject.transform.position, true);
+                 // Leaving ends the binding for both squads, so it is paid once.
+                 if (manadzerWalki.obecnaJednostka.wiazacaJednostka.wiazacaJednostka == manadzerWalki.obecnaJednostka)
+                 {
+                     manadzerWalki.obecnaJednostka.wiazacaJednostka.zwiazanieWalka = false;
+                     manadzerWalki.obecnaJednostka.wiazacaJednostka.wiazacaJednostka = null;
+                 }
+                 manadzerWalki.obecnaJednostka.zwiazanieWalka = false;
+                 manadzerWalki.obecnaJednostka.wiazacaJednostka = null;
             }
         }
         else if(statusKratki != "Pusta" && manadzerWalki.obecnaJednostka.numerWWalce == jednostkaNaKratce.numerWWalce && manadzerWalki.fazaAtaku == false && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false&&manadzerWalki.leczenie == false)

@@ -990,8 +990,8 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
     /// <summary>
     /// Resolves one exchange. The side with the higher total (attack+bonus vs
     /// defence+defence+bonus2) scales damage by 5% per point of difference. Example: 12 vs 8 gives
-    /// mnoznik 0.2, so attacker damage is x1.2 and the counter is x0.8. Always ends by passing the
-    /// turn.
+    /// mnoznik 0.2, so attacker damage is x1.2 and the counter is x0.8. Ends by passing the turn,
+    /// unless the target was out of reach: then the unit keeps its attack phase.
     /// </summary>
     public void atakobrona(OddziałJednostek atakujacy, OddziałJednostek broniacy)
     {
@@ -1278,7 +1278,10 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
         }
         zasiegowy = false;
         mozna = false;
-        KolejnyWInicjatywie();
+        if (!nieZaatakowano)
+        {
+            KolejnyWInicjatywie();
+        }
 
     }
     //Funckja od efektu DMG

@@ -146,6 +146,7 @@ public class OddziałJednostek : MonoBehaviour
         }
         zwiazanieWalka = false;
         wiazacaJednostka = null;
+        obecnaKratka = null;
     }
     /// <summary>
     /// Returns the nearest living enemy within 20, or jednostkaZero if none.

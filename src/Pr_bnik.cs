@@ -165,9 +165,7 @@ public class Próbnik : MonoBehaviour
                 {
                     if (!walka.PanTuNieStal(pomoc) && pomoc.x > walka.polaWalki[0].min.x && pomoc.x < walka.polaWalki[0].max.x && pomoc.y > walka.polaWalki[0].min.y && pomoc.y < walka.polaWalki[0].max.y)
                     {
-                        // Later tiles are compared to the distance from punktStartowy, not from
-                        // the unit as in the test above.
-                        nowaOdleglosc = obliczanieOdleglosci(punktStartowy, pomoc);
+                        nowaOdleglosc = obliczanieOdleglosci(walka.obecnaJednostka.transform.position, pomoc);
                         zmienna = pomoc;
                     }
                 }

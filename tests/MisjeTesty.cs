@@ -41,7 +41,7 @@ public class MisjeTesty
                 .Where(k => k && k.wZasiegu && k.statusKratki == "Pusta" && (k.transform.position - cel.transform.position).magnitude < 1.5f)
                 .OrderBy(k => (k.transform.position - ja.transform.position).magnitude).FirstOrDefault();
             if (obok != null) gra.Wykonaj("click " + Punkt(obok.transform.position), "wait 40");
-            if (W.walka) gra.Wykonaj(W.fazaAtaku && W.obecnaJednostka == ja ? "click " + Punkt(cel.transform.position) : "click def", "wait 2");
+            if (W.walka) gra.Wykonaj(W.fazaAtaku && W.obecnaJednostka == ja ? "click " + Punkt(cel.transform.position) : "key D", "wait 2");
         }
         return W.walka ? gra : gra.Wykonaj("click przyciskOk", "wait 2");
     }

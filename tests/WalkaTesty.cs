@@ -67,7 +67,7 @@ public class WalkaTesty
     [Fact]
     public void RuchWZasieguAOderwanieOdWiazacegoKosztuje()
     {
-        var gra = Walka().Wykonaj("click 27.5 0.5", "wait 5");
+        var gra = Walka(przed: () => Armia.jednostki[0].liczebność = 10).Wykonaj("click 27.5 0.5", "wait 5");
         Assert.False(W.poruszanie);
         Assert.Equal(new Vector3(20.5f, 0.5f, 0), A(0).transform.position);
 
@@ -84,12 +84,38 @@ public class WalkaTesty
         Runda(gra);
         var wiazaca = A(0).wiazacaJednostka;
         Assert.Same(B(0), wiazaca);
+        // Of the free tiles beside the unit, it took the one nearest itself.
+        Assert.Equal(new Vector3(25.5f, 1.5f, 0), wiazaca.transform.position);
         Assert.True(A(0).zwiazanieWalka);
         int zycie = Zycie(A(0));
         gra.Wykonaj("click 22.5 2.5", "wait 20");
         Assert.Equal(new Vector3(22.5f, 2.5f, 0), A(0).transform.position);
-        // 1.5 times its least damage for each of its ten.
-        Assert.Equal(zycie - (int)(1.5 * wiazaca.typ.obrazeniaMin[wiazaca.frakcja] * 10), Zycie(A(0)));
+        // 1.5 times its least damage for each head.
+        Assert.Equal(zycie - (int)(1.5 * wiazaca.typ.obrazeniaMin[wiazaca.frakcja] * wiazaca.liczebność), Zycie(A(0)));
+    }
+
+    [Fact]
+    public void OderwaniePlaconeRazIKonczyWiazanieObu()
+    {
+        // The level 3, five strong, strikes the neutral level 1 and is struck back: each binds the other.
+        var gra = Walka(przed: () => Armia.jednostki[0].liczebność = 5).Wykonaj("click 26.5 0.5", "wait 40", "click 27.5 0.5", "click def");
+        Runda(gra);
+        gra.Wykonaj("wait 1", "click def");
+        Runda(gra);
+        Assert.Same(B(0), A(0).wiazacaJednostka);
+        Assert.Same(A(0), B(0).wiazacaJednostka);
+
+        // Walking off costs 1.5 times the binder's least damage a head, once, and frees both: the
+        // neutral follows the unit and strikes it.
+        int zycie = Zycie(A(0)) - (int)(1.5 * B(0).typ.obrazeniaMin[B(0).frakcja] * B(0).liczebność);
+        gra.Wykonaj("click 24.5 0.5", "wait 30");
+        Assert.Equal(zycie, Zycie(A(0)));
+        Assert.False(A(0).zwiazanieWalka || B(0).zwiazanieWalka);
+        gra.Wykonaj("click def");
+        Runda(gra);
+        gra.Wykonaj("wait 1", "click def");
+        Runda(gra);
+        Assert.True((B(0).transform.position - A(0).transform.position).magnitude < 1.5f);
     }
 
     [Fact]
@@ -127,6 +153,33 @@ public class WalkaTesty
         Assert.False(W.obrona[1].gameObject.activeSelf);
         Assert.Equal(W.miejsceZaczecia.transform.position, B(1).transform.position);
         Assert.DoesNotContain("jednostkiNeutralne[1]", gra.Pokaz());
+    }
+
+    [Fact]
+    public void KlikPozaZasiegiemZostawiaFazeAtaku()
+    {
+        // From 25.5 1.5 the shooter (reach 3) misses the squad at 27.5 4.5, 3.6 away: nothing is
+        // dealt and it keeps its attack phase; the squad in reach is struck and the turn passes.
+        var gra = Walka().Wykonaj("click def", "click 25.5 1.5", "wait 40", "click 27.5 4.5");
+        Assert.Equal(20, Zycie(B(4)));
+        Assert.Same(A(1), W.obecnaJednostka);
+        Assert.True(W.fazaAtaku);
+        gra.Wykonaj("click 27.5 1.5");
+        Assert.True(Zycie(B(1)) < 20);
+        Assert.NotSame(A(1), W.obecnaJednostka);
+    }
+
+    [Fact]
+    public void PoleglyOddzialZwalniaKratke()
+    {
+        // Ten shooters kill the neutral shooter at 27.5 1.5: its tile stays free from then on.
+        var gra = Walka(przed: () => Armia.jednostki[1].liczebność = 10).Wykonaj("click def", "click 25.5 1.5", "wait 40", "click 27.5 1.5");
+        var kratka = Loop.AllActive().Select(go => go.GetComponent<KratkaWalki>()).Single(k => k && k.transform.position == new Vector3(27.5f, 1.5f, 0));
+        for (int i = 0; i < 5; i++)
+        {
+            gra.Wykonaj("wait 1");
+            Assert.Equal("Pusta", kratka.statusKratki);
+        }
     }
 
     [Fact]
