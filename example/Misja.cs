@@ -23,7 +23,7 @@ public static partial class Sceny
 
         var gracz = Skrypt<MenadzerGracza>("Gracz");
         gracz.numerGracza = 0;
-        gracz.startowe = 20;
+        gracz.startowe = 18;
         gracz.złoto = 2000;
         gracz.drewno = 5;
         gracz.zelazo = 5;

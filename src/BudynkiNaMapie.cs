@@ -175,12 +175,13 @@ public class BudynkiNaMapie : MonoBehaviour
                 }
             }
             
-            // Capture and recolouring run on every valid click, so each click re-applies the
-            // armoury buffs below.
+            // Capture and recolouring run on every valid click; the armoury buffs below come with
+            // the capture only.
+            bool przejety = aktywnyDlaGracza[manadzerTury.gracze.numerGracza];
             manadzerTury.gracze.PrzejecieBudynku(numerUGracza);
             ramka.GetComponent<SpriteRenderer>().color = manadzerTury.gracze.kolorGracza;
 
-            if (nazwa == "ZbrojowniaAtak")
+            if (nazwa == "ZbrojowniaAtak" && !przejety)
             {
                 // The player's armoury buffs are smaller than the neutral ones at load: +1 attack
                 // and +1 minimum damage, or +1 defence and +1 speed.
@@ -194,7 +195,7 @@ public class BudynkiNaMapie : MonoBehaviour
 
                 }
             }
-            else if (nazwa == "ZbrojowniaObrona")
+            else if (nazwa == "ZbrojowniaObrona" && !przejety)
             {
                 for (int i = 0; i < manadzerTury.gracze.stolicaGracza.mojeTypy.typyJednostek.Length; i++)
                 {

@@ -610,12 +610,14 @@ public class DrzewkoMroczni : MonoBehaviour
             wskrzeszanie.gameObject.SetActive(false);
             maxPrzebici = 0;
             maxDusze = 0;
+            raz = false;
         }
         manadzerTury.movMan.ujawnienieInterfejsów();
     }
 
     /// <summary>
-    /// raz blocks reopening the panel after a purchase has been made.
+    /// raz keeps an open panel that has taken a purchase from being refilled; closing the panel
+    /// clears it, so the next won battle opens it again.
     /// </summary>
     public void wskrzeszajsko(int przebici, int dusze)
     {

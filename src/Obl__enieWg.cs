@@ -37,7 +37,9 @@ public class OblężenieWg : MonoBehaviour
             turnManadzer.wygrałes();
             Debug.Log("Win");
         }
-        else if(turnManadzer.aktualnaTura > 25 && turnManadzer.walka == false && głównaArmia.zyje == true)
+        // The loss comes after the turn-25 attack's battle, or at once when no army stands in the
+        // capital zone to be attacked.
+        else if(turnManadzer.aktualnaTura > 25 && (wydarzenie || !turnManadzer.gracze.stolicaGracza.strefa.armiaJest) && turnManadzer.walka == false && głównaArmia.zyje == true)
         {
             turnManadzer.przegrales();
         }

@@ -709,9 +709,7 @@ public class Stolica : MonoBehaviour {
         {
             if (cenaZaJednostki[1] + mojeTypy.typyJednostek[1].koszt[numerek] <= manadzerTury.gracze.złoto && (liczbaJednostki[1] + 1) * mojeTypy.typyJednostek[1].zaopatrzenie[numerek] + manadzerTury.gracze.zaopatrzenie <= manadzerTury.gracze.maksymalneZaopatrzenie && statsy.jednostka[1])
             {
-                // This population test reads liczbaJednostki[0], which was just zeroed above, so
-                // it compares ludnosc with 1.
-                if (manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc > liczbaJednostki[0] + 1 || manadzerTury.gracze.sprawdzanieFrakcji() != 0)
+                if (manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc > liczbaJednostki[1] + 1 || manadzerTury.gracze.sprawdzanieFrakcji() != 0)
                 {
                     if (numerek != 0 || liczbaJednostki[1] < manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc)
                     {
@@ -784,8 +782,7 @@ public class Stolica : MonoBehaviour {
         {
             if (cenaZaJednostki[2] + mojeTypy.typyJednostek[2].koszt[numerek] <= manadzerTury.gracze.złoto && (liczbaJednostki[2] + 1) * mojeTypy.typyJednostek[2].zaopatrzenie[numerek] + manadzerTury.gracze.zaopatrzenie <= manadzerTury.gracze.maksymalneZaopatrzenie && statsy.jednostka[2])
             {
-                // This also reads liczbaJednostki[0], which is already zero at this point.
-                if (manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc > liczbaJednostki[0] + 1 || manadzerTury.gracze.sprawdzanieFrakcji() != 0)
+                if (manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc > liczbaJednostki[2] + 1 || manadzerTury.gracze.sprawdzanieFrakcji() != 0)
                 {
                     if (numerek != 0 || liczbaJednostki[2] < manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc)
                     {

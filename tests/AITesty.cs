@@ -20,7 +20,7 @@ public class AITesty
         // The shot at the third shooter: the first two heal it, 6 each, half of what goes over its
         // 20 kept; the last two, in reach, strike the player's shooters at once; then the player.
         gra.Wykonaj("click 27.5 3.5");
-        Assert.Equal(21, B(3).zycko);
+        Assert.Equal(22, B(3).zycko);
         Assert.True(Zycie(A(1)) < 80);
         Assert.Same(A(2), W.obecnaJednostka);
 

@@ -64,6 +64,9 @@ public class BudynkiTesty
         Assert.Equal(atak + 1, piechota.atak[0]);
         Assert.Equal(obrazenia + 1, piechota.obrazeniaMin[0]);
         Assert.Equal(obrona, piechota.obrona[0]);
+        // The bonus comes with the capture: a click on the armoury already held adds nothing.
+        gra.Wykonaj("click 6.5 2.5");
+        Assert.Equal(atak + 1, piechota.atak[0]);
     }
 
     [Fact]

@@ -178,6 +178,13 @@ public class DrzewkaTesty
         Assert.Equal(3, j[1].liczebność);
         Assert.Equal((zloto - 200, zelazo - 1), (Gracz.złoto, Gracz.zelazo));
         Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
+
+        // The next won battle, on the mine's guard, opens the panel again.
+        var straznik = Gracz.Budynki[0].mojStraznik;
+        straznik.jednostkiNeutralne[0].liczebność = 1;
+        for (int i = 1; i < 5; i++) straznik.jednostkiNeutralne[i].poziomJednostki = 0;
+        gra.Wykonaj("click 5.5 3.5", "wait 40", "click 5.5 2.5", "click walka", "wait 20", "click 26.5 0.5", "wait 40", "click 27.5 0.5", "wait 2", "click przyciskOk", "wait 5");
+        Assert.True(mroczni.wskrzeszanie.activeSelf);
     }
 
     [Fact]

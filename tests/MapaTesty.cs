@@ -52,9 +52,9 @@ public class MapaTesty
         var gra = Mapa(frakcja: 2).Wykonaj("click poczatekTuryOk", "wait 1");
         var gracz = Gra.Jeden<MenadzerGracza>();
         var armia = gracz.armieGracza[0];
-        Assert.Equal(20, armia.jednostki.Sum(j => j.liczebność * j.typ.zaopatrzenie[2]));
+        Assert.Equal(18, armia.jednostki.Sum(j => j.liczebność * j.typ.zaopatrzenie[2]));
         // The starting budget, and the two first-tier units of the second army.
-        Assert.Equal(22, gracz.zaopatrzenie);
+        Assert.Equal(20, gracz.zaopatrzenie);
         Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
         Assert.True(Gra.Jeden<Drzewka>().las.gameObject.activeSelf);
         Assert.Equal(3, Gra.Jeden<MusicManadzer>().utwor);
@@ -74,7 +74,7 @@ public class MapaTesty
             typy[1].zaopatrzenie[0] = 5;
             typy[2].zaopatrzenie[0] = 1;
             gra.Wykonaj("click poczatekTuryOk", "wait 2");
-            Assert.Equal(22, Gra.Jeden<MenadzerGracza>().zaopatrzenie);
+            Assert.Equal(20, Gra.Jeden<MenadzerGracza>().zaopatrzenie);
         }
     }
 
@@ -150,9 +150,9 @@ public class MapaTesty
         Assert.Contains("poczatekTuryGracz: Gracz: Anna", ekran);
         Assert.Contains("poczatekTuryPrzychod: Przychód: 0/0/0/0/500", ekran);
         Assert.Contains("zloto: 2000", ekran);
-        Assert.Contains("zaopatrzenie: 22/20", ekran);
+        Assert.Contains("zaopatrzenie: 20/20", ekran);
         Assert.Contains("movementBar: 10 (0..10)", ekran);
-        Assert.Contains("wielkosc[0]: 20", ekran);
+        Assert.Contains("wielkosc[0]: 18", ekran);
         Assert.Contains("wielkosc[1]: 2", ekran);
         Assert.DoesNotContain("wielkosc[2]", ekran);
         Assert.Contains("Mapa\n  Stolica: 1.5 6.5\n  armieGracza[0]: 2.5 3.5\n  armieGracza[1]: 3.5 3.5\n", ekran);

@@ -166,8 +166,10 @@ public class MisjeTesty
         foreach (var j in o.armieNaMapie.Append(o.głównaArmia).SelectMany(a => a.jednostkiNeutralne).Where(j => j.poziomJednostki > 0))
             wojska[j.poziomJednostki - 1] += j.liczebność;
         gra.Wykonaj(KoniecTury);
-        // The army in the capital zone is attacked by the main army with every level's troops.
+        // The army in the capital zone is attacked by the main army with every level's troops;
+        // the loss waits for that battle.
         Assert.True(W.walka);
+        Assert.False(Gra.Jeden<TurnAndGame>().victoryScreen.activeSelf);
         Assert.Same(Gra.Jeden<MenadzerGracza>().armieGracza[0].gameObject, W.atakuje);
         Assert.Equal(wojska, o.głównaArmia.jednostkiNeutralne.Skip(1).Take(3).Select(j => j.liczebność));
         Bitwa(gra);

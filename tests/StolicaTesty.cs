@@ -144,6 +144,20 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void LudnoscOgraniczaKazdyRzadWedlugJegoZamowienia()
+    {
+        var gra = Mapa();
+        S.statsy.jednostka[1] = S.statsy.jednostka[2] = true;
+        Gracz.maksymalneZaopatrzenie = 40;
+        Gracz.drzewka.ludzieDrzewo.ludnosc = 3;
+        // As in the first row, an order stays below the population.
+        gra.Wykonaj("click 1.5 6.5", "click przyciskJednostki", "click przyciskPlus[1]", "click przyciskPlus[1]", "click przyciskPlus[1]");
+        Assert.Equal("2", S.liczbaJednostek[1].text);
+        gra.Wykonaj("click przyciskPlus[2]", "click przyciskPlus[2]", "click przyciskPlus[2]");
+        Assert.Equal("2", S.liczbaJednostek[2].text);
+    }
+
+    [Fact]
     public void ZamowienieInnegoRodzajuZerujeCeneWidocznaWRzedzie()
     {
         var gra = Mapa();

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The battle, started as the game starts it: from the start screen, a step next to the neutral
 /// army, its encounter and the fight button. With seed 4 the player's side is a level-3 squad of 2,
-/// a level-2 shooter squad of 3 and a level-1 squad of 8; the neutral side (Las) a level-1 squad
+/// a level-2 shooter squad of 3 and a level-1 squad of 6; the neutral side (Las) a level-1 squad
 /// of 10 and four level-2 shooters of 1. Initiative order: the player's first two, the four shooters,
 /// the player's third, the neutral level 1.
 /// </summary>
@@ -239,7 +239,7 @@ public class WalkaTesty
         var gra = Walka();
         var ekran = gra.Pokaz();
         Assert.Contains("    UIwalki\n      liczbaObecna: 2\n      def: [Obrona]\n      skip: [Dalej]\n", ekran);
-        Assert.Contains("    atak[2]: " + new Color(0, 0, 1) + "\n      liczba: 8\n      pasekZycia: 10 (0..10)\n", ekran);
+        Assert.Contains("    atak[2]: " + new Color(0, 0, 1) + "\n      liczba: 6\n      pasekZycia: 10 (0..10)\n", ekran);
         Assert.Contains("    obrona[0]: " + new Color(1, 0, 0) + "\n      liczba: 10\n", ekran);
         Assert.Same(A(0).typ.portret[0], W.current.sprite);
 
@@ -279,7 +279,7 @@ public class WalkaTesty
         Assert.False(W.walka);
         var ekran = gra.Pokaz();
         Assert.Contains("zwyciestwoPorazka: Zwyciestwo!!\n", ekran);
-        Assert.Contains("walczyloAtak: 74\n", ekran);
+        Assert.Contains("walczyloAtak: 72\n", ekran);
         Assert.Contains("stratyObrony: 5\n", ekran);
         Assert.Contains("pozostaloObrona: 0\n", ekran);
         Assert.Contains("doswiadczenieAtak: 50(xp)\n", ekran);
@@ -295,7 +295,7 @@ public class WalkaTesty
         Assert.DoesNotContain("jednostki[0]", ekran);
         Assert.Single(Loop.AllActive(), go => go.GetComponent<KratkaTerenu>() && go.transform.position == new Vector3(5.5f, 5.5f, 0));
         Assert.True(A(0).transform.position == Armia.transform.position);
-        Assert.Equal(new[] { 20, 3, 8 }, Armia.jednostki.Take(3).Select(j => j.liczebność));
+        Assert.Equal(new[] { 20, 3, 6 }, Armia.jednostki.Take(3).Select(j => j.liczebność));
         gra.Wykonaj("click 4.5 3.5", "wait 40");
         Assert.Equal(3.5f, Armia.transform.position.y, 3);
     }
