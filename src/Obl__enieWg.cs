@@ -99,6 +99,8 @@ public class OblężenieWg : MonoBehaviour
 
             głównaArmia.jednostkiNeutralne[3].poziomJednostki = 3;
             głównaArmia.jednostkiNeutralne[3].liczebność = liczby[2];
+            wydarzenie = true;
+            if (!turnManadzer.gracze.stolicaGracza.strefa.armiaJest) return;
 
             głównaArmia.walki.ładowanie.gameObject.SetActive(true);
             if (turnManadzer.gracze.stolicaGracza.strefa.armiaJest)
@@ -114,14 +116,12 @@ public class OblężenieWg : MonoBehaviour
                     głównaArmia.manadzerTury.walka = true;
                 }
             }
-            // Read even when no army is in the zone, in which case it is armiaZero.
             głównaArmia.walki.atakuje = turnManadzer.gracze.stolicaGracza.strefa.armiaWStrefie.gameObject;
             głównaArmia.walki.bruni = głównaArmia.gameObject;
             głównaArmia.muzyka.dzwiek(2);
             głównaArmia.walki.rozpoczecieWalki(głównaArmia.numerPola);
             głównaArmia.walki.miejsceWalki = głównaArmia.gameObject.transform;
             głównaArmia.panelSpotkania.SetActive(false);
-            wydarzenie = true;
         }
     }
 }

@@ -178,6 +178,17 @@ public class MisjeTesty
     }
 
     [Fact]
+    public void OblezeniePoTurze25BezArmiiWStrefieTylkoPrzegrana()
+    {
+        var gra = Rozdzial(3);
+        for (int t = 0; t < 25; t++) gra.Wykonaj(KoniecTury);
+        // Nobody in the capital zone to attack: the loss stands, no battle starts, the game goes on.
+        Assert.Contains("victorytext: Przegrana :(", gra.Wykonaj("wait 5").Pokaz());
+        Assert.False(W.walka);
+        Assert.False(W.ładowanie.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
     public void OdsieczWygranaPoOczyszczeniuStref()
     {
         var gra = Rozdzial(4).Wykonaj("click 4.5 3.5", "wait 40");
