@@ -519,7 +519,7 @@ public class DrzewkoMroczni : MonoBehaviour
     }
     /// <summary>
     /// Revives level-2 faction-1 units into the target army: tops up an existing stack, else fills
-    /// the first empty slot (level 0). Gold and iron are charged even if no slot was found.
+    /// the first empty slot (level 0). With no slot found nothing is charged and the panel stays.
     /// </summary>
     public void zaplacPrzebici()
     {
@@ -548,6 +548,10 @@ public class DrzewkoMroczni : MonoBehaviour
                         break;
                     }
                 }
+            }
+            if(!temp)
+            {
+                return;
             }
             manadzerTury.gracze.złoto -= lPrzebici * 2 * manadzerTury.gracze.typy.typyJednostek[1].koszt[1];
             manadzerTury.gracze.zelazo -= lPrzebici;
@@ -596,6 +600,10 @@ public class DrzewkoMroczni : MonoBehaviour
                         break;
                     }
                 }
+            }
+            if (!temp)
+            {
+                return;
             }
             manadzerTury.gracze.złoto -= kupione * 2 * manadzerTury.gracze.typy.typyJednostek[2].koszt[1];
             manadzerTury.gracze.zelazo -= kupione;

@@ -164,19 +164,25 @@ public class DrzewkaTesty
         neutralna.jednostkiNeutralne[0].liczebność = 5;
         for (int i = 1; i < 5; i++) neutralna.jednostkiNeutralne[i].poziomJednostki = 0;
         gra.Wykonaj("click 5.5 5.5", "click walka", "wait 20");
-        // A lethal hit on the second tier, then the first squad wins.
-        j[1].zycko = 0;
+        // A lethal hit on the second and third tiers, then the first squad wins.
+        j[1].zycko = j[0].zycko = 0;
         gra.Wykonaj("wait 1", "click 26.5 0.5", "wait 40", "click 27.5 0.5", "wait 2", "click przyciskOk", "wait 5");
         Assert.Equal(2, j[1].liczebność);
         Assert.True(mroczni.wskrzeszanie.activeSelf);
         Assert.True(Gra.Jeden<MovementManager>().interfejsOn);
 
+        // With every slot held by a first-tier squad nothing is revived, so nothing is paid.
         int zloto = Gracz.złoto, zelazo = Gracz.zelazo;
+        var stan = Array.ConvertAll(j, o => (o.poziomJednostki, o.liczebność));
+        foreach (var o in j) (o.poziomJednostki, o.liczebność) = (1, o.liczebność + 1);
+        gra.Wykonaj("click plusPrzebici", "click ZaplacPrzebici", "click plusDusze", "click ZaplacDusze");
+        Assert.Equal((zloto, zelazo), (Gracz.złoto, Gracz.zelazo));
+        for (int i = 0; i < j.Length; i++) (j[i].poziomJednostki, j[i].liczebność) = stan[i];
         gra.Wykonaj("click plusPrzebici", "click plusPrzebici");
         Assert.Contains("cenaPrzebici: Koszt: 1 , 200\n", gra.Pokaz());
-        gra.Wykonaj("click ZaplacPrzebici", "click zamknijWskrzeszanie");
-        Assert.Equal(3, j[1].liczebność);
-        Assert.Equal((zloto - 200, zelazo - 1), (Gracz.złoto, Gracz.zelazo));
+        gra.Wykonaj("click ZaplacPrzebici", "click ZaplacDusze", "click zamknijWskrzeszanie");
+        Assert.Equal((20, 3), (j[0].liczebność, j[1].liczebność));
+        Assert.Equal((zloto - 500, zelazo - 2), (Gracz.złoto, Gracz.zelazo));
         Assert.False(Gra.Jeden<MovementManager>().interfejsOn);
 
         // The next won battle, on the mine's guard, opens the panel again.
