@@ -49,6 +49,8 @@ public class DrzewkoLas : MonoBehaviour
     public bool nowePokolenieDriad;
     public bool nowePokolonieDrzewcow;
     public bool nowePokolenieRozcow;
+    // The Nowe Pokolenia level each tier's bonus was given at, so its expiry takes back that much.
+    int[] poziomPokolenia = new int[3];
     //bioróżnorodność
     public bool rozneKoszty;
     public bool skróconeBadania;
@@ -296,6 +298,7 @@ public class DrzewkoLas : MonoBehaviour
                 {
                     manadzerTury.gracze.typy.typyJednostek[0].predkosc[2]++;
                     nowePokolenieDriad = true;
+                    poziomPokolenia[0] = nowePokolenia;
                 }
             }
             else if(nowePokolenia == 2)
@@ -306,6 +309,7 @@ public class DrzewkoLas : MonoBehaviour
                     manadzerTury.gracze.typy.typyJednostek[0].predkosc[2]+=2;
                     manadzerTury.gracze.typy.typyJednostek[0].inicjatywa[2]++;
                     nowePokolenieDriad = true;
+                    poziomPokolenia[0] = nowePokolenia;
                 }
             }
             // Bioinżynieria opens the upgrade panel for the type index of the tier that returned:
@@ -338,6 +342,7 @@ public class DrzewkoLas : MonoBehaviour
                 {
                     manadzerTury.gracze.typy.typyJednostek[1].predkosc[2]++;
                     nowePokolonieDrzewcow = true;
+                    poziomPokolenia[1] = nowePokolenia;
                 }
             }
             else if(nowePokolenia == 2)
@@ -348,6 +353,7 @@ public class DrzewkoLas : MonoBehaviour
                     manadzerTury.gracze.typy.typyJednostek[1].predkosc[2]+=2;
                     manadzerTury.gracze.typy.typyJednostek[1].inicjatywa[2]++;
                     nowePokolonieDrzewcow = true;
+                    poziomPokolenia[1] = nowePokolenia;
                 }
             }
             if(bioinzynieria>0)
@@ -378,6 +384,7 @@ public class DrzewkoLas : MonoBehaviour
                 {
                     manadzerTury.gracze.typy.typyJednostek[2].predkosc[2]++;
                     nowePokolenieRozcow = true;
+                    poziomPokolenia[2] = nowePokolenia;
                 }
             }
             else if(nowePokolenia == 2)
@@ -388,6 +395,7 @@ public class DrzewkoLas : MonoBehaviour
                     manadzerTury.gracze.typy.typyJednostek[2].predkosc[2]+=2;
                     manadzerTury.gracze.typy.typyJednostek[2].inicjatywa[2]++;
                     nowePokolenieRozcow = true;
+                    poziomPokolenia[2] = nowePokolenia;
                 }
             }
             if(bioinzynieria>0)
@@ -407,15 +415,15 @@ public class DrzewkoLas : MonoBehaviour
             dodanie=false;
             uwczesny=0;
         }
-        // The amount removed depends on the current nowePokolenia level. That level is read again
-        // at expiry, not the level in force when the bonus was granted.
+        // The amount removed follows the nowePokolenia level in force when the bonus was granted,
+        // not a level bought since.
         if(czasTrwaniaLvl1==0 && nowePokolenieDriad)
         {
-            if(nowePokolenia == 1)
+            if(poziomPokolenia[0] == 1)
             {
                 manadzerTury.gracze.typy.typyJednostek[0].predkosc[2]--;
             }
-            else if(nowePokolenia == 2)
+            else if(poziomPokolenia[0] == 2)
             {
                 manadzerTury.gracze.typy.typyJednostek[0].predkosc[2]-=2;
                 manadzerTury.gracze.typy.typyJednostek[0].inicjatywa[2]--;
@@ -424,11 +432,11 @@ public class DrzewkoLas : MonoBehaviour
         }
         if(czasTrwaniaLvl2==0 && nowePokolonieDrzewcow)
         {
-            if(nowePokolenia == 1)
+            if(poziomPokolenia[1] == 1)
             {
                 manadzerTury.gracze.typy.typyJednostek[1].predkosc[2]--;
             }
-            else if(nowePokolenia == 2)
+            else if(poziomPokolenia[1] == 2)
             {
                 manadzerTury.gracze.typy.typyJednostek[1].predkosc[2]-=2;
                 manadzerTury.gracze.typy.typyJednostek[1].inicjatywa[2]--;
@@ -437,11 +445,11 @@ public class DrzewkoLas : MonoBehaviour
         }
         if(czasTrwaniaLvl3==0 && nowePokolenieRozcow)
         {
-            if(nowePokolenia == 1)
+            if(poziomPokolenia[2] == 1)
             {
                 manadzerTury.gracze.typy.typyJednostek[2].predkosc[2]--;
             }
-            else if(nowePokolenia == 2)
+            else if(poziomPokolenia[2] == 2)
             {
                 manadzerTury.gracze.typy.typyJednostek[2].predkosc[2]-=2;
                 manadzerTury.gracze.typy.typyJednostek[2].inicjatywa[2]--;

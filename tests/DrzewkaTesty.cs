@@ -228,6 +228,30 @@ public class DrzewkaTesty
     }
 
     [Fact]
+    public void LasNowePokoleniaOddajePredkoscPoDrugimPoziomie()
+    {
+        var gra = Mapa(2).Wykonaj("click poczatekTuryOk", "wait 1");
+        var las = Drzewka.lasDrzewo;
+        var typ = Gracz.typy.typyJednostek[1];
+        var drzewce = Gracz.armieGracza[0].jednostki[1];
+        las.punkty = 2;
+        KoniecTury(Naucz(gra, "las", 22));
+        int predkosc = typ.predkosc[2], inicjatywa = typ.inicjatywa[2];
+
+        // The second tier falls and comes back under the first level: one speed for two turns.
+        drzewce.liczebność = 0;
+        gra.Wykonaj("wait 1");
+        (drzewce.poziomJednostki, drzewce.liczebność) = (2, 3);
+        gra.Wykonaj("wait 1");
+        Assert.Equal(predkosc + 1, typ.predkosc[2]);
+
+        // The second level bought meanwhile takes back only what was given.
+        KoniecTury(KoniecTury(Naucz(gra, "las", 23)));
+        Assert.Equal(2, las.nowePokolenia);
+        Assert.Equal((predkosc, inicjatywa), (typ.predkosc[2], typ.inicjatywa[2]));
+    }
+
+    [Fact]
     public void MroczniDodajaSluchaczaUmiejetnosciRaz()
     {
         Mapa(1).Wykonaj("click poczatekTuryOk", "wait 5");
