@@ -753,8 +753,8 @@ public class DrzewkoLas : MonoBehaviour
     }
     /// <summary>
     /// True when the three counts, once sorted, differ by at most 5 between neighbours. For
-    /// example, 10, 6 and 3 give gaps of 4 and 3, so it passes; 12, 6 and 3 fail. Ties between the
-    /// highest counts fall through to the last branch.
+    /// example, 10, 6 and 3 give gaps of 4 and 3, so it passes; 12, 6 and 3 fail. A tie of the
+    /// first two tiers at the top takes the first branch; other ties fall through to the last.
     /// </summary>
     public bool porownywanieIlosci()
     {
@@ -762,7 +762,7 @@ public class DrzewkoLas : MonoBehaviour
         int dr = drzewce;
         int r = rozce;
         bool roznica = false;
-        if(d>dr && d>r)
+        if(d>=dr && d>r)
         {
             if(dr>r)
             {
