@@ -458,9 +458,7 @@ public class DrzewkoMroczni : MonoBehaviour
     {
         if(lPrzebici > 0)
         {
-            // GetKeyDown is true only on the frame Shift was pressed, so the jump-to-limit branch
-            // fires only if the click lands on that same frame.
-            if(!Input.GetKeyDown(KeyCode.LeftShift))
+            if(!Input.GetKey(KeyCode.LeftShift))
             {
                 lPrzebici--;
                 liczbaPrzebici.text = "" + lPrzebici;
@@ -475,7 +473,7 @@ public class DrzewkoMroczni : MonoBehaviour
     {
         if(lPrzebici < maxPrzebici)
         {
-            if(!Input.GetKeyDown(KeyCode.LeftShift))
+            if(!Input.GetKey(KeyCode.LeftShift))
             {
                 lPrzebici++;
                 liczbaPrzebici.text = "" + lPrzebici;
@@ -490,7 +488,7 @@ public class DrzewkoMroczni : MonoBehaviour
     {
         if (lDusze > 0)
         {
-            if (!Input.GetKeyDown(KeyCode.LeftShift))
+            if (!Input.GetKey(KeyCode.LeftShift))
             {
                 lDusze--;
                 liczbaDusze.text = "" + lDusze;
@@ -505,7 +503,7 @@ public class DrzewkoMroczni : MonoBehaviour
     {
         if (lDusze < maxDusze)
         {
-            if (!Input.GetKeyDown(KeyCode.LeftShift))
+            if (!Input.GetKey(KeyCode.LeftShift))
             {
                 lDusze++;
                 liczbaDusze.text = "" + lDusze;
