@@ -172,7 +172,7 @@ public class DrzewkoLudzi : MonoBehaviour
         }
         else if (morale == 5)
         {
-            moraleColorek.color = new Color(0f, 20, 190);
+            moraleColorek.color = new Color(0f, 20f / 255, 190f / 255);
 
         }
 
