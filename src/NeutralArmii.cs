@@ -108,7 +108,7 @@ public class NeutralArmii : MonoBehaviour
             {
                 // Slot 2 takes half of the total, rounded down, e.g. 7 gives 3.
                 jednostkiNeutralne[2].liczebność = (ogolnaLiczba - (ogolnaLiczba % 2)) / 2;
-                liczbaPodzielona = (ogolnaLiczba - jednostkiNeutralne[2].liczebność - (ogolnaLiczba - jednostkiNeutralne[2].liczebność % (liczbaOddziałow - 1))) % (liczbaOddziałow - 1);
+                liczbaPodzielona = (ogolnaLiczba - jednostkiNeutralne[2].liczebność - ((ogolnaLiczba - jednostkiNeutralne[2].liczebność) % (liczbaOddziałow - 1))) / (liczbaOddziałow - 1);
                 if (liczbaPodzielona == 0)
                 {
                     liczbaPodzielona = 1;

@@ -60,6 +60,17 @@ public class NeutralneTesty
     }
 
     [Fact]
+    public void MalaArmiaDzieliResztePozaSrodkowymOddzialem()
+    {
+        var gra = new Gra().Wykonaj("click graj", "click trening", "click misjeTreningowe[0]", "click przyciskGo");
+        var mala = Neutralna("StrzezonaArmii");
+        mala.liczbaOddziałow = 3;
+        gra.Wykonaj("type nazwa Anna", "click go", "wait 1");
+        // Supply 10 over three squads: five in the middle one, the other five split two and two.
+        Assert.Equal(new[] { 2, 2, 5 }, Liczby(mala).Take(3));
+    }
+
+    [Fact]
     public void KartaPokazujePrzedzialyIZnikaPoZejsciu()
     {
         var gra = Tura().Wykonaj("hover 5.5 5.5");
