@@ -187,6 +187,10 @@ public class MenadzerGracza : MonoBehaviour
             // level 2.
             for (int x = 0; x < ekspansje.Length; x++)
             {
+                if (ekspansje[x].numerPosiadacza != numerGracza)
+                {
+                    continue;
+                }
                 // asymilacja is read for every faction, not only Las, so drzewka.lasDrzewo must
                 // exist.
                 if (ekspansje[x].jedenTag == "Zloto")
@@ -313,8 +317,8 @@ public class MenadzerGracza : MonoBehaviour
                 {
                     drzewka.lasDrzewo.maxEkosystem += 1;
                 }
-                // Called inside the loop, so supply is recounted once per expansion; the result
-                // does not depend on the expansions.
+                // Called inside the loop, so supply is recounted once per owned expansion; the
+                // result does not depend on the expansions.
                 sprawdzanieZaopatrzenia();
             }
 
