@@ -364,9 +364,9 @@ public class MenadzerGracza : MonoBehaviour
         {
             armieGracza[x].numerArmii = x;
             armieGracza[x].pozycjaStartowa = pozycjaArmii;
-            // Inactive armies are parked at the player's start position each frame, and their last
+            // An inactive army away from the player's start position is parked there, and its last
             // position is saved first.
-            if (!armieGracza[x].aktywnosc)
+            if (!armieGracza[x].aktywnosc && armieGracza[x].transform.position != pozycjaArmii)
             {
                 armieGracza[x].pozycjaPoczatkowa = armieGracza[x].gameObject.transform.position;
                 armieGracza[x].transform.position = pozycjaArmii;
