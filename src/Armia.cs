@@ -152,7 +152,7 @@ public class Armia : MonoBehaviour
     }
     /// <summary>
     /// A click on the current army of the current player opens its panel. A click on another army
-    /// within 1.5 units merges the current army into it.
+    /// of the same player within 1.5 units merges the current army into it.
     /// </summary>
     void OnMouseDown()
     {
@@ -164,7 +164,7 @@ public class Armia : MonoBehaviour
             interfejs.muzyka.dzwiek(5);
         }
         else if (gameObject.GetComponent<Armia>().numerArmii != movMan.aktualnaArmia.numerArmii
-            && dystans <= 1.5f)
+            && dystans <= 1.5f && !neutral && numerGracza == movMan.aktualnaArmia.numerGracza)
         {
             // Both loops use this army's jednostki.Length, so the current army must have at least
             // as many slots.
