@@ -201,7 +201,7 @@ public class Armia : MonoBehaviour
                 movMan.aktualnaArmia.jednostki[j].poziomJednostki = 0;
                 movMan.aktualnaArmia.jednostki[j].liczebność = 0;
             }
-            movMan.aktualnaArmia.gameObject.transform.position = pozycjaStartowa;
+            movMan.aktualnaArmia.gameObject.transform.position = movMan.aktualnaArmia.pozycjaStartowa;
             movMan.aktualnaArmia.gameObject.SetActive(false);
             movMan.aktualnaArmia.aktywnosc = false;
             // The merged-into army becomes the current one, and the old one is disabled at its
