@@ -356,6 +356,11 @@ public class NeutralArmii : MonoBehaviour
     }
     public void wyjscieZeSpotkania()
     {
+        // Only the army the panel was opened for closes it.
+        if (walka.GetComponent<PrzyciskDoBoju>().armia != this)
+        {
+            return;
+        }
         panelSpotkania.gameObject.SetActive(false);
         jednostkiNeutralne[0].manadzertury.movMan.ujawnienieInterfejsów();
         walka.GetComponent<PrzyciskDoBoju>().armia = null;
