@@ -457,12 +457,12 @@ public class Ratusz : MonoBehaviour
         }
     }
     /// <summary>
-    /// Unlike the gold variant, the funds and served-hall checks sit in the inner condition, so the
-    /// show and hide branches below run on any hall that has not built yet.
+    /// Unlike the gold variant, the funds check sits in the inner condition, so the show and hide
+    /// branches below run on the served hall whatever its gold.
     /// </summary>
     public void zasobyJeden()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             // The tag check stops paying again for the type the slot already holds.
             if (jedenTag != "Zasoby" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
@@ -497,7 +497,7 @@ public class Ratusz : MonoBehaviour
     /// </summary>
     public void zaopatrzenieJeden()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (jedenTag != "Zaopatrzenie" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany==gameObject.GetComponent<Ratusz>())
             {
@@ -562,11 +562,11 @@ public class Ratusz : MonoBehaviour
         }
     }
     /// <summary>
-    /// Funds and the served-hall check are inner, as in zasobyJeden.
+    /// The funds check is inner, as in zasobyJeden.
     /// </summary>
     public void zasobyDwa()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (dwaTag != "Zasoby" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
@@ -600,7 +600,7 @@ public class Ratusz : MonoBehaviour
     /// </summary>
     public void zaopatrzenieDwa()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (dwaTag != "Zaopatrzenie" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
@@ -666,11 +666,11 @@ public class Ratusz : MonoBehaviour
         }
     }
     /// <summary>
-    /// Funds and the served-hall check are inner, as in zasobyJeden.
+    /// The funds check is inner, as in zasobyJeden.
     /// </summary>
     public void zasobyTrzy()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (trzyTag != "Zasoby" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
@@ -704,7 +704,7 @@ public class Ratusz : MonoBehaviour
     /// </summary>
     public void zaopatrzenieTrzy()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (trzyTag != "Zaopatrzenie" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
@@ -770,11 +770,11 @@ public class Ratusz : MonoBehaviour
         }
     }
     /// <summary>
-    /// Funds and the served-hall check are inner, as in zasobyJeden.
+    /// The funds check is inner, as in zasobyJeden.
     /// </summary>
     public void zasobyCztery()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (czteryTag != "Zasoby" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
@@ -808,7 +808,7 @@ public class Ratusz : MonoBehaviour
     /// </summary>
     public void zaopatrzenieCztery()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == gameObject.GetComponent<Ratusz>())
         {
             if (czteryTag != "Zaopatrzenie" && manadzerTury.gracze.złoto >= manadzerTury.gracze.kosztyUlepszenia && obsługiwany == gameObject.GetComponent<Ratusz>())
             {
