@@ -16,6 +16,7 @@ public class DialogManadz : MonoBehaviour
     public char[] obecnyText;
     public int licznik;
     private int III;
+    private char[] pisanyText;
     public bool wyswietlanie;
     public MovementManager movman;
     // Start is called before the first frame update
@@ -48,6 +49,12 @@ public class DialogManadz : MonoBehaviour
         }
         if (aktualnyDialog)
         {
+            // A dialog started over one still typing brings its own text, typed from its start.
+            if (pisanyText != obecnyText)
+            {
+                III = 0;
+                pisanyText = obecnyText;
+            }
             if (aktualnyDialog.wyswietlanie && wyswietlanie)
             {
                 // Ends the dialog when the line index reaches its length, before any array lookup

@@ -49,4 +49,16 @@ public class DialogTesty
         Assert.Equal(0, Gra.Jeden<LicznikDlaCelów>().licznik);
         Assert.Equal(20, Gra.Jeden<MenadzerGracza>().mojBohater.doswiadczenie);
     }
+
+    [Fact]
+    public void DialogWszedlWPiszacySieIOstatniaMalaLiniaPiszaSieDoKonca()
+    {
+        // Into the plain dialog while the goal dialog's first line is still typing past its length.
+        var gra = Tura().Wykonaj("click 2.5 1.5", "wait 70", "click 0.5 1.5", "wait 100");
+        Assert.Contains("PmalyImie: Zwiadowca\n      PmalyText: Droga wolna.", gra.Pokaz());
+        gra.Wykonaj("key Space", "wait 100");
+        Assert.Contains("LmalyImie: Wodz\n      LmalyText: Ruszamy dalej.", gra.Pokaz());
+        gra.Wykonaj("key Space", "wait 2");
+        Assert.DoesNotContain("Dymek", gra.Pokaz());
+    }
 }
