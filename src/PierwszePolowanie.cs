@@ -43,13 +43,15 @@ public class PierwszePolowanie : MonoBehaviour
         }
         else
         {
-            // Past 6 kills no more deer count; new counter values start the matching dialog.
+            // Once past 6 kills, no more deer count and the new counter value starts the matching
+            // dialog; the later values take the branch below.
             if (obj.licznik > 6 && brakJelonków == false)
             {
                 for(int i = 0; i < jelonki.Length; i++)
                 {
                     jelonki[i].nieAktywny = true;
                 }
+                brakJelonków = true;
                 if (poprzedniLicznik != obj.licznik)
                 {
                     poprzedniLicznik = obj.licznik;
@@ -74,9 +76,9 @@ public class PierwszePolowanie : MonoBehaviour
             else
             {
                 Jeziorko.gameObject.SetActive(true);
-                // At 8 the final battle starts once: ally units are reassigned and the fight
-                // begins at the final army's field.
-                if(obj.licznik == 8 && raz == false)
+                // At 8 the final battle starts once an army stands in the capital zone: ally units
+                // are reassigned and the fight begins at the final army's field.
+                if(obj.licznik == 8 && raz == false && turnManadzer.gracze.stolicaGracza.strefa.armiaJest)
                 {
                     raz = true;
                     Sabrina.jednostki[1].poziomJednostki = 3;

@@ -127,6 +127,28 @@ public class MisjeTesty
     }
 
     [Fact]
+    public void PolowaniePoJeleniachOstatniaWalkaWStrefieStolicy()
+    {
+        var gra = Trening(2).Wykonaj("click 2.5 1.5", "wait 40", "key Space", "key Space", "wait 120", "key Space", "wait 2",
+            "click 4.5 3.5", "wait 40", "click 4.5 2.5", "click 5.5 3.5", "click 4.5 4.5",
+            "click 7.5 3.5", "wait 60", "click 6.5 3.5", "click 8.5 3.5", "click 7.5 4.5", "wait 200");
+        // The hunt's last line types out to its end in the right large bubble; Space closes it.
+        Assert.Contains("PduzyText: Dosc zwierzyny. Wracajmy do stolicy.", gra.Pokaz());
+        gra.Wykonaj("key Space", "wait 2");
+        Assert.DoesNotContain("Dymek", gra.Pokaz());
+        // The way back raises the counter to 8 (the example map holds no goal for it): the last
+        // army waits for an army in the capital zone, then attacks it.
+        Gra.Jeden<LicznikDlaCelów>().licznik++;
+        gra.Wykonaj("wait 2");
+        Assert.False(W.walka);
+        var sabrina = Gra.Jeden<PierwszePolowanie>().Sabrina;
+        gra.Wykonaj("key Alpha2", "click 2.5 5.5", "wait 40");
+        Assert.True(W.walka);
+        Assert.Same(sabrina.gameObject, W.atakuje);
+        Assert.Equal((1, 0), (sabrina.jednostki[1].liczebność, sabrina.jednostki[2].liczebność));
+    }
+
+    [Fact]
     public void PolowanieSmiercEskortyPrzegrana()
     {
         // Seed 4: the neutral army's shooters are not healers. Sabrina's own army attacks it and loses.
