@@ -234,8 +234,8 @@ public class KratkaWalki : MonoBehaviour
     {
       
 
-        // Shift-click shows stats with faction bonuses; units of level 0 show none.
-        if(Input.GetKey(KeyCode.LeftShift) && jednostkaNaKratce.poziomJednostki != 0)
+        // Shift-click shows stats with faction bonuses; empty tiles and units of level 0 show none.
+        if(Input.GetKey(KeyCode.LeftShift) && statusKratki != "Pusta" && jednostkaNaKratce.poziomJednostki != 0)
         {
             int atak = jednostkaNaKratce.typ.atak[jednostkaNaKratce.frakcja];
             int obrona = jednostkaNaKratce.typ.obrona[jednostkaNaKratce.frakcja];
@@ -343,12 +343,12 @@ public class KratkaWalki : MonoBehaviour
                 manadzerWalki.obecnaJednostka.zasieg.koniecTury();
             }
         }
-        else if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce < 5 && jednostkaNaKratce.numerWWalce < 5 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
+        else if(manadzerWalki.leczenie == true && statusKratki != "Pusta" && manadzerWalki.obecnaJednostka.numerWWalce < 5 && jednostkaNaKratce.numerWWalce < 5 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
         {
             
             leczonko();
         }
-        else if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce > 4 && jednostkaNaKratce.numerWWalce > 4 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
+        else if(manadzerWalki.leczenie == true && statusKratki != "Pusta" && manadzerWalki.obecnaJednostka.numerWWalce > 4 && jednostkaNaKratce.numerWWalce > 4 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
         {
             leczonko();
         }

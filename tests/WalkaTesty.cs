@@ -183,6 +183,16 @@ public class WalkaTesty
     }
 
     [Fact]
+    public void KlikNaPustaKratkePozaZasiegiemZShiftemIWLeczeniu()
+    {
+        // Out of either unit's reach: a shift-click shows no panel, a click in heal mode heals no one.
+        var gra = Walka().Wykonaj("hold LeftShift", "click 26.5 5.5", "release LeftShift", "click def", "click umiejetnosc", "click 26.5 5.5");
+        Assert.False(Gra.Jeden<Stolica>().infoOJednostkach.activeSelf);
+        Assert.True(W.leczenie);
+        Assert.Same(A(1), W.obecnaJednostka);
+    }
+
+    [Fact]
     public void ObronaPrzyciskiemKlawiszemIPoCzasieOrazPominiecie()
     {
         // Neutrals whose probes cannot move use up their 5 s and defend.
