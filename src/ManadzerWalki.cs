@@ -1229,27 +1229,27 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
         }
         //Bonus przeciwko danej klasie (lekkim,ciężkim i strzelcom):
 
-        if (atakujacy.typ.lekka[atakujacy.frakcja])
+        if (mozna && atakujacy.typ.lekka[atakujacy.frakcja])
         { //Wprowadzenie bonusów
             obrazeniaObrona += (broniacy.typ.bonusPrzeciwkoLekkim[broniacy.frakcja] * broniacy.liczebność);
         }
-        if (atakujacy.typ.ciezka[atakujacy.frakcja])
+        if (mozna && atakujacy.typ.ciezka[atakujacy.frakcja])
         {
             obrazeniaObrona += (broniacy.typ.bonusPrzeciwkoCiezkim[broniacy.frakcja] * broniacy.liczebność);
         }
-        if (atakujacy.typ.strzelec[atakujacy.frakcja])
+        if (mozna && atakujacy.typ.strzelec[atakujacy.frakcja])
         {
             obrazeniaObrona += (broniacy.typ.bonusPrzeciwkoStrzelcom[broniacy.frakcja] * broniacy.liczebność);
         }
-        if (broniacy.typ.lekka[broniacy.frakcja])
+        if (mozna && broniacy.typ.lekka[broniacy.frakcja])
         {
             obrazeniaAtak += (atakujacy.typ.bonusPrzeciwkoLekkim[atakujacy.frakcja] * atakujacy.liczebność);
         }
-        if (broniacy.typ.ciezka[broniacy.frakcja])
+        if (mozna && broniacy.typ.ciezka[broniacy.frakcja])
         {
             obrazeniaAtak += (atakujacy.typ.bonusPrzeciwkoCiezkim[atakujacy.frakcja] * atakujacy.liczebność);
         }
-        if (broniacy.typ.strzelec[broniacy.frakcja])
+        if (mozna && broniacy.typ.strzelec[broniacy.frakcja])
         {
             obrazeniaAtak += (atakujacy.typ.bonusPrzeciwkoStrzelcom[atakujacy.frakcja] * atakujacy.liczebność);
         }

@@ -159,9 +159,14 @@ public class WalkaTesty
     public void KlikPozaZasiegiemZostawiaFazeAtaku()
     {
         // From 25.5 1.5 the shooter (reach 3) misses the squad at 27.5 4.5, 3.6 away: nothing is
-        // dealt and it keeps its attack phase; the squad in reach is struck and the turn passes.
-        var gra = Walka().Wykonaj("click def", "click 25.5 1.5", "wait 40", "click 27.5 4.5");
-        Assert.Equal(20, Zycie(B(4)));
+        // dealt, not even either side's bonus against shooters, and it keeps its attack phase; the
+        // squad in reach is struck and the turn passes.
+        var gra = Walka(przed: () =>
+        {
+            Gra.Jeden<TurnAndGame>().tpy.typyJednostek[1].bonusPrzeciwkoStrzelcom[0] = 5;
+            Gra.Jeden<Rozpoczecie>().netural.typyJednostek[1].bonusPrzeciwkoStrzelcom[2] = 5;
+        }).Wykonaj("click def", "click 25.5 1.5", "wait 40", "click 27.5 4.5");
+        Assert.Equal((20, 60), (Zycie(B(4)), Zycie(A(1))));
         Assert.Same(A(1), W.obecnaJednostka);
         Assert.True(W.fazaAtaku);
         gra.Wykonaj("click 27.5 1.5");
