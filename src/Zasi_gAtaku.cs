@@ -30,7 +30,7 @@ public class ZasięgAtaku : MonoBehaviour
         mojaPozycja = transform.position;
     }
     /// <summary>
-    /// Resets target slots to 10, a number no unit uses, clears the flag and hides the range object
+    /// Resets target slots to 10, a number no unit uses, clears the flags and hides the range object
     /// until the next scan.
     /// </summary>
     public void koniecTury()
@@ -39,6 +39,7 @@ public class ZasięgAtaku : MonoBehaviour
         for (int i = 0; i < numeryCeli.Length; i++)
         {
             numeryCeli[i] = 10;
+            atakZasiegowy[i] = false;
         }
         przeciwnikWZasiegu = false;
         gameObject.SetActive(false);

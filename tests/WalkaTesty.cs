@@ -198,6 +198,23 @@ public class WalkaTesty
     }
 
     [Fact]
+    public void StrzelecZwiazanyWreczniePonosiOdpowiedz()
+    {
+        // The neutral shooter at 27.5 1.5 shoots the level 3 from 3 away. Next round the level 3
+        // strikes it from beside it; bound, the shooter strikes back from beside it and is struck
+        // back, at least 1: its earlier shot from afar counts no more.
+        var gra = Walka().Wykonaj("click 24.5 1.5", "wait 30", "click def");
+        Runda(gra);
+        gra.Wykonaj("click def");
+        Runda(gra);
+        gra.Wykonaj("click 26.5 1.5", "wait 30", "click 27.5 1.5");
+        int zycie = Zycie(B(1));
+        gra.Wykonaj("click def");
+        Assert.Same(A(0), B(1).wiazacaJednostka);
+        Assert.Equal(zycie - 1, Zycie(B(1)));
+    }
+
+    [Fact]
     public void ObronaPrzyciskiemKlawiszemIPoCzasieOrazPominiecie()
     {
         // Neutrals whose probes cannot move use up their 5 s and defend.
