@@ -146,7 +146,7 @@ public class Próbnik : MonoBehaviour
     /// <summary>
     /// Scans a square of side 2*zasieg+1 around skad. Against enemies it takes free tiles nearer
     /// the unit than the best so far, against allies farther ones, and only strictly inside the
-    /// first battle area. Returns skad if none fits.
+    /// battle's field. Returns skad if none fits.
     /// </summary>
     public Vector3 szukanieNajblizszej(Vector3 skad)
     {
@@ -163,7 +163,7 @@ public class Próbnik : MonoBehaviour
                 pomoc = new Vector3(skad.x + i, skad.y + j, 0);
                 if((obliczanieOdleglosci(walka.obecnaJednostka.transform.position, pomoc) < nowaOdleglosc && enemy) || (obliczanieOdleglosci(walka.obecnaJednostka.transform.position, pomoc) > nowaOdleglosc && !enemy))
                 {
-                    if (!walka.PanTuNieStal(pomoc) && pomoc.x > walka.polaWalki[0].min.x && pomoc.x < walka.polaWalki[0].max.x && pomoc.y > walka.polaWalki[0].min.y && pomoc.y < walka.polaWalki[0].max.y)
+                    if (!walka.PanTuNieStal(pomoc) && pomoc.x > walka.polaWalki[walka.numerPolaWalki].min.x && pomoc.x < walka.polaWalki[walka.numerPolaWalki].max.x && pomoc.y > walka.polaWalki[walka.numerPolaWalki].min.y && pomoc.y < walka.polaWalki[walka.numerPolaWalki].max.y)
                     {
                         nowaOdleglosc = obliczanieOdleglosci(walka.obecnaJednostka.transform.position, pomoc);
                         zmienna = pomoc;

@@ -362,6 +362,10 @@ public class WalkaTesty
         Assert.Equal(1, W.numerPolaWalki);
         gra.Wykonaj("click 24.5 0.5", "wait 30");
         Assert.Same(A(1), W.obecnaJednostka);
+        // The neutrals' probes look for free tiles on this field too.
+        gra.Wykonaj("click def");
+        Runda(gra);
+        Assert.Same(A(2), W.obecnaJednostka);
     }
 
     [Fact]
