@@ -1356,8 +1356,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
     }//Koniec akcjiObrony
     /// <summary>
     /// Chooses the cell within range of odKogo that is nearest to the current unit and closer than
-    /// its speed. Returns (0,0,0) if none qualifies. Once defensywny is set it stays true for all
-    /// later cells in this call.
+    /// its speed, and on which no unit of the other side stands. Returns (0,0,0) if none qualifies.
     /// </summary>
     public Vector3 szukanieKratek(OddziałJednostek odKogo)
     {
@@ -1377,13 +1376,12 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                     wektor.y = obecnaJednostka.gameObject.transform.position.y - (odKogo.gameObject.transform.position.y + j);
                     wektor.z = 0;
                     zmienna1 = wektor.magnitude;
+                    defensywny = false;
                     if (obecnaJednostka.numerWWalce < 5)
                     {
                         for (int k = 0; k < armiaBroniaca.Length; k++)
                         {
-                            // Compares unit positions with the raw offset (i,j), not the candidate
-                            // cell.
-                            if (armiaBroniaca[k].gameObject.transform.position == new Vector3(i, j, 0))
+                            if (armiaBroniaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                                 defensywny = true;
                         }
                     }
@@ -1391,7 +1389,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                     {
                         for (int k = 0; k < armiaAtakujaca.Length; k++)
                         {
-                            if (armiaAtakujaca[k].gameObject.transform.position == new Vector3(i, j, 0))
+                            if (armiaAtakujaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                                 defensywny = true;
                         }
                     }
