@@ -431,7 +431,7 @@ public class KratkaWalki : MonoBehaviour
                 pomocy = 6 * manadzerWalki.obecnaJednostka.liczebność;
             }
             jednostkaNaKratce.zycko -= pomocy;
-            pomocy /= 2;
+            pomocy = manadzerWalki.zaokrąglanie(pomocy / 2f);
             jednostkaNaKratce.zycko += manadzerWalki.zaokrąglanie(pomocy);
         }
         Instantiate(manadzerWalki.leczenieEfekt, jednostkaNaKratce.transform.position, Quaternion.Euler(Vector3.zero));

@@ -18,9 +18,10 @@ public class AITesty
     {
         var gra = Ludzie("24.5 3.5");
         // The shot at the third shooter: the first two heal it, 6 each, half of what goes over its
-        // 20 kept; the last two, in reach, strike the player's shooters at once; then the player.
+        // 20 kept, rounded (5 over keeps 3); the last two, in reach, strike the player's shooters
+        // at once; then the player.
         gra.Wykonaj("click 27.5 3.5");
-        Assert.Equal(22, B(3).zycko);
+        Assert.Equal(23, B(3).zycko);
         Assert.True(Zycie(A(1)) < 80);
         Assert.Same(A(2), W.obecnaJednostka);
 
