@@ -47,10 +47,10 @@ public class KratkaWalki : MonoBehaviour
         {
             wZasiegu = false;
             zwiazane = false;
-            // Speed starts from the unit type's value for its faction and is then adjusted by the
-            // player's faction tree.
+            // Speed starts from the unit type's value for its faction and is then adjusted, for the
+            // player's units, by the player's faction tree.
             faktycznaPredkosc = manadzerWalki.obecnaJednostka.typ.predkosc[manadzerWalki.obecnaJednostka.frakcja];
-            if (manadzerWalki.manadzerTury.gracze.frakcja == "Ludzie")
+            if (manadzerWalki.manadzerTury.gracze.frakcja == "Ludzie" && manadzerWalki.obecnaJednostka.AIkontrolled == false)
             {
                 // Morale 5 is neutral: morale 8 adds 3 to speed, morale 2 takes 3 away.
                 if (manadzerWalki.manadzerTury.gracze.drzewka.ludzieDrzewo.morale > 5)
@@ -63,7 +63,7 @@ public class KratkaWalki : MonoBehaviour
                 }
 
             }
-            if(manadzerWalki.manadzerTury.gracze.frakcja == "Mroczni")
+            if(manadzerWalki.manadzerTury.gracze.frakcja == "Mroczni" && manadzerWalki.obecnaJednostka.AIkontrolled == false)
             {
                 if(manadzerWalki.manadzerTury.gracze.drzewka.mroczniDrzewo.bezwladnoscDuszy > 0)
                 {
@@ -247,8 +247,8 @@ public class KratkaWalki : MonoBehaviour
             int zycie = jednostkaNaKratce.typ.zycie[jednostkaNaKratce.frakcja];
             int costo = jednostkaNaKratce.typ.koszt[jednostkaNaKratce.frakcja];
 
-            // This bonus uses the distance from morale 5, so morale 3 and morale 7 both add 2 to
-            // speed, initiative and life, and 20 to crit.
+            // Morale 7 adds 2 to speed, initiative and life, and 20 to crit; morale 3 takes as much
+            // away, as in the battle.
             if (manadzerWalki.manadzerTury.gracze.frakcja == "Ludzie" && jednostkaNaKratce.AIkontrolled == false)
             {
                 int modyfikator;
@@ -258,7 +258,7 @@ public class KratkaWalki : MonoBehaviour
                 }
                 else
                 {
-                    modyfikator = 5 - manadzerWalki.manadzerTury.gracze.drzewka.ludzieDrzewo.morale;
+                    modyfikator = manadzerWalki.manadzerTury.gracze.drzewka.ludzieDrzewo.morale - 5;
                 }
                 predkosc += modyfikator;
                 inicjatywa += modyfikator;
@@ -272,9 +272,12 @@ public class KratkaWalki : MonoBehaviour
                 obrona += manadzerWalki.manadzerTury.gracze.drzewka.mroczniDrzewo.bonus;
                 predkosc += manadzerWalki.manadzerTury.gracze.drzewka.mroczniDrzewo.wartoscBezwladnosci();
             }
-            // The army bonus is added for every unit, whatever its faction or controller.
-            atak += manadzerWalki.atakuje.GetComponent<Armia>().bonusTutaj;
-            obrona += manadzerWalki.atakuje.GetComponent<Armia>().bonusTutaj;
+            // The player's army bonus is added for the player's units, whatever their faction.
+            if (jednostkaNaKratce.AIkontrolled == false)
+            {
+                atak += manadzerWalki.atakuje.GetComponent<Armia>().bonusTutaj;
+                obrona += manadzerWalki.atakuje.GetComponent<Armia>().bonusTutaj;
+            }
 
             if(manadzerWalki.manadzerTury.gracze.frakcja == "Las" && jednostkaNaKratce.AIkontrolled == false)
             {

@@ -621,11 +621,11 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                 }
                 if(manadzerTury.gracze.drzewka.lasDrzewo.selekcjaNaturalna > 0 && supplyObrona > supplyAtak){
                     drugaPomoc = 0;
-                    // Finds the smallest living attacker stack. Slot 0 is the default even if
-                    // empty, so the check below guards against removing from an empty slot 0.
+                    // Finds the smallest living attacker stack. Slot 0 is the default, passed over
+                    // when empty, so the check below guards against removing from an empty slot 0.
                     for (int i = 1; i < armiaAtakujaca.Length; i++)
                     {
-                        if(armiaAtakujaca[i].liczebność < armiaAtakujaca[drugaPomoc].liczebność && armiaAtakujaca[i].liczebność > 0){
+                        if((armiaAtakujaca[i].liczebność < armiaAtakujaca[drugaPomoc].liczebność || armiaAtakujaca[drugaPomoc].liczebność == 0) && armiaAtakujaca[i].liczebność > 0){
                             drugaPomoc = i;
                         }
                     }
@@ -997,6 +997,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
     {
         int bonus = 0; //nie wiem czemu tu jest i się czuje tylko na podstawie działania kodu więc nie wiem jakby się popsuło co naprawić--
         int bonus2 = 0;
+        kryt = false;
         if (manadzerTury.gracze.frakcja == "Mroczni")
         {
             if (!atakujacy.AIkontrolled)
@@ -1025,9 +1026,12 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                 }
             }
         }
-        // bonusTutaj is read from the overall attacking army (atakuje) and added even when the AI
-        // unit is the one striking.
-        bonus += atakuje.GetComponent<Armia>().bonusTutaj;
+        // bonusTutaj is read from the overall attacking army (atakuje), the player's, and added
+        // only when the player's unit strikes.
+        if (!atakujacy.AIkontrolled)
+        {
+            bonus += atakuje.GetComponent<Armia>().bonusTutaj;
+        }
 
         float mnozenie;
 
@@ -1088,8 +1092,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
             }
             obrazeniaAtak = obrazeniaAtak * (1f + mnozenie);
             // Crit roll is 0-100 inclusive against crit + (morale-5)*10 + temporary luck; a crit
-            // doubles damage. The kryt field is never reset here, so once set it stays true for
-            // later efekt calls.
+            // doubles damage. kryt is cleared at the start of each exchange.
             losowosc = UnityEngine.Random.Range(0, 101);//Sprawdzenie czy jest kryt
             if (manadzerTury.gracze.frakcja == "Ludzie")
             {
