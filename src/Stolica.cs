@@ -563,14 +563,28 @@ public class Stolica : MonoBehaviour {
     }
 
     /// <summary>
+    /// Gives back the vouchers spent on the pending order of kind y, before that order is
+    /// discarded: each unit the price does not cover took one.
+    /// </summary>
+    public void zwrotKuponow(int y)
+    {
+        int zwrot = liczbaJednostki[y] - cenaZaJednostki[y] / mojeTypy.typyJednostek[y].koszt[numerek];
+        if (y == 0) freeJeden += zwrot;
+        else if (y == 1) freeDwa += zwrot;
+        else freeTsy += zwrot;
+    }
+
+    /// <summary>
     /// Adds one unit of kind 0, or with Left Shift fills the order to the supply/gold maximum. The
     /// other two pending orders are discarded first.
     /// </summary>
     public void PrzyciskNaPlusJednostki0()
     {
+        zwrotKuponow(1);
         liczbaJednostki[1] = 0;
         cenaZaJednostki[1] = 0;
         sprawdzanieDoJednostek(1);
+        zwrotKuponow(2);
         liczbaJednostki[2] = 0;
         cenaZaJednostki[2] = 0;
         sprawdzanieDoJednostek(2);
@@ -660,9 +674,11 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void PrzyciskNaPlusJednostki1()
     {
+        zwrotKuponow(0);
         liczbaJednostki[0] = 0;
         cenaZaJednostki[0] = 0;
         sprawdzanieDoJednostek(0);
+        zwrotKuponow(2);
         liczbaJednostki[2] = 0;
         cenaZaJednostki[2] = 0;
         sprawdzanieDoJednostek(2);
@@ -733,9 +749,11 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void PrzyciskNaPlusJednostki2()
     {
+        zwrotKuponow(1);
         liczbaJednostki[1] = 0;
         cenaZaJednostki[1] = 0;
         sprawdzanieDoJednostek(1);
+        zwrotKuponow(0);
         liczbaJednostki[0] = 0;
         cenaZaJednostki[0] = 0;
         sprawdzanieDoJednostek(0);
@@ -808,9 +826,11 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void PrzyciskNaMinusJednostki0()
     {
+        zwrotKuponow(1);
         liczbaJednostki[1] = 0;
         cenaZaJednostki[1] = 0;
         sprawdzanieDoJednostek(1);
+        zwrotKuponow(2);
         liczbaJednostki[2] = 0;
         cenaZaJednostki[2] = 0;
         sprawdzanieDoJednostek(2);
@@ -856,9 +876,11 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void PrzyciskNaMinusJednostki1()
     {
+        zwrotKuponow(0);
         liczbaJednostki[0] = 0;
         cenaZaJednostki[0] = 0;
         sprawdzanieDoJednostek(0);
+        zwrotKuponow(2);
         liczbaJednostki[2] = 0;
         cenaZaJednostki[2] = 0;
         sprawdzanieDoJednostek(2);
@@ -898,9 +920,11 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void PrzyciskNaMinusJednostki2()
     {
+        zwrotKuponow(1);
         liczbaJednostki[1] = 0;
         cenaZaJednostki[1] = 0;
         sprawdzanieDoJednostek(1);
+        zwrotKuponow(0);
         liczbaJednostki[0] = 0;
         cenaZaJednostki[0] = 0;
         sprawdzanieDoJednostek(0);
@@ -1197,14 +1221,16 @@ public class Stolica : MonoBehaviour {
         } else {
             
             PanelJednostek.SetActive(false);
-            // Pending counts are zeroed without refunding vouchers, so vouchers already applied to
-            // an order are lost when the panel is closed.
+            // The vouchers already applied to an order are given back before it is zeroed.
+            zwrotKuponow(2);
             liczbaJednostki[2] = 0;
             cenaZaJednostki[2] = 0;
             sprawdzanieDoJednostek(2);
+            zwrotKuponow(1);
             liczbaJednostki[1] = 0;
             cenaZaJednostki[1] = 0;
             sprawdzanieDoJednostek(1);
+            zwrotKuponow(0);
             liczbaJednostki[0] = 0;
             cenaZaJednostki[0] = 0;
             sprawdzanieDoJednostek(0);
@@ -1758,6 +1784,10 @@ public class Stolica : MonoBehaviour {
                 }
             }
         }
+        // An order that found no army gives its vouchers back.
+        zwrotKuponow(0);
+        zwrotKuponow(1);
+        zwrotKuponow(2);
         liczbaJednostki[0] = 0;
         cenaZaJednostki[0] = 0;
         liczbaJednostki[1] = 0;

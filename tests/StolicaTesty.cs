@@ -192,6 +192,21 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void ZarzuconeZamowienieOddajeKupony()
+    {
+        var gra = Mapa();
+        var s = S;
+        s.statsy.jednostka[0] = s.statsy.jednostka[1] = true;
+        Gracz.maksymalneZaopatrzenie = 40;
+        s.freeJeden = 1;
+        // Another kind's plus, or closing the panel, discards the order and gives its voucher back.
+        gra.Wykonaj("click 1.5 6.5", "click przyciskJednostki", "click przyciskPlus[0]", "click przyciskPlus[0]", "click przyciskPlus[1]");
+        Assert.Equal(1, s.freeJeden);
+        gra.Wykonaj("click przyciskPlus[0]", "click wyjscieZJednostek");
+        Assert.Equal(1, s.freeJeden);
+    }
+
+    [Fact]
     public void KuponyNowychRekrutowZRatuszaSaWydawanePrzedZlotem()
     {
         var gra = Buduj(Mapa(frakcja: 1), "budynekJednostkaDwa");
