@@ -589,8 +589,8 @@ public class Stolica : MonoBehaviour {
         cenaZaJednostki[2] = 0;
         sprawdzanieDoJednostek(2);
 
-        // Shift: recompute the order from scratch, the largest count that fits both free supply
-        // and gold.
+        // Shift: recompute the order from scratch, the largest count that fits free supply, gold
+        // and, for Ludzie, the population.
         if (Input.GetKey(KeyCode.LeftShift) && statsy.jednostka[0])
         {
             // A price below count*koszt means vouchers covered the difference. That part is
@@ -611,6 +611,11 @@ public class Stolica : MonoBehaviour {
             // example, with 20 free supply and a unit upkeep of 3, 6 units fit. A zero upkeep here
             // would throw DivideByZeroException.
             maksimum /= mojeTypy.typyJednostek[0].zaopatrzenie[numerek];
+            // Ludzie: as with a click, the order stays below the population.
+            if (numerek == 0 && maksimum >= manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc)
+            {
+                maksimum = manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc - 1;
+            }
             if (maksimum * mojeTypy.typyJednostek[0].koszt[numerek] <= manadzerTury.gracze.złoto)
             {
                 liczbaJednostki[0] = maksimum;
@@ -696,6 +701,10 @@ public class Stolica : MonoBehaviour {
             cenaZaJednostki[1] = 0;
             int maksimum = manadzerTury.gracze.maksymalneZaopatrzenie - manadzerTury.gracze.zaopatrzenie;
             maksimum /= mojeTypy.typyJednostek[1].zaopatrzenie[numerek];
+            if (numerek == 0 && maksimum >= manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc)
+            {
+                maksimum = manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc - 1;
+            }
             if (maksimum * mojeTypy.typyJednostek[1].koszt[numerek] <= manadzerTury.gracze.złoto)
             {
                 liczbaJednostki[1] = maksimum;
@@ -771,6 +780,10 @@ public class Stolica : MonoBehaviour {
             cenaZaJednostki[2] = 0;
             int maksimum = manadzerTury.gracze.maksymalneZaopatrzenie - manadzerTury.gracze.zaopatrzenie;
             maksimum /= mojeTypy.typyJednostek[2].zaopatrzenie[numerek];
+            if (numerek == 0 && maksimum >= manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc)
+            {
+                maksimum = manadzerTury.gracze.drzewka.ludzieDrzewo.ludnosc - 1;
+            }
             if (maksimum * mojeTypy.typyJednostek[2].koszt[numerek] <= manadzerTury.gracze.złoto)
             {
                 liczbaJednostki[2] = maksimum;

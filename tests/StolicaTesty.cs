@@ -155,6 +155,8 @@ public class StolicaTesty
         Assert.Equal("2", S.liczbaJednostek[1].text);
         gra.Wykonaj("click przyciskPlus[2]", "click przyciskPlus[2]", "click przyciskPlus[2]");
         Assert.Equal("2", S.liczbaJednostek[2].text);
+        gra.Wykonaj("hold LeftShift", "click przyciskPlus[1]", "release LeftShift");
+        Assert.Equal("2", S.liczbaJednostek[1].text);
     }
 
     [Fact]
