@@ -1840,6 +1840,7 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void przyciskZacznijBadanie(int numer)
     {
+        bool trwalo = badanie[numer];
         if(numer == 0)
         {
             if (manadzerTury.gracze.złoto >= 1000 * (statsy.ulepszenie[0] + 1) && manadzerTury.gracze.drewno >= 3 * (statsy.ulepszenie[0] + 1) && manadzerTury.gracze.zelazo >= 3 * (statsy.ulepszenie[0] + 1) && manadzerTury.gracze.krysztaly >= 3 * (statsy.ulepszenie[0] + 1) && manadzerTury.gracze.jasnostal >= 3 * (statsy.ulepszenie[0] + 1) && statsy.ulepszenie[0] < 3 && badanie[numer] == false)
@@ -1876,9 +1877,8 @@ public class Stolica : MonoBehaviour {
                 manadzerTury.gracze.jasnostal -= 3 * (statsy.ulepszenie[2] + 1);
             }
         }
-        // Las short-research shift: the day is set to 1 even when the start above failed, and so
-        // also on a slot that is idle.
-        if(manadzerTury.gracze.frakcja == "Las" && manadzerTury.gracze.drzewka.lasDrzewo.skróconeBadania)
+        // Las short-research shift: a research this click started begins on day 1.
+        if(!trwalo && badanie[numer] && manadzerTury.gracze.frakcja == "Las" && manadzerTury.gracze.drzewka.lasDrzewo.skróconeBadania)
         {
             dzienBadania[numer] = 1;
         }

@@ -255,6 +255,20 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void SkroconeBadaniaLasuPrzesuwajaTylkoRozpoczeteBadanie()
+    {
+        var gra = Buduj(Mapa(frakcja: 2), "budynekUlepszen");
+        var g = Gracz;
+        var s = S;
+        g.drzewka.lasDrzewo.skróconeBadania = true;
+        (g.złoto, g.drewno, g.zelazo, g.krysztaly, g.jasnostal) = (1500, 5, 5, 5, 5);
+        gra.Wykonaj("click 1.5 6.5", "click przyciskWUlepszenia", "click atakButton", "click wyjscieUlepszenia", "click przyciskWrocMain");
+        Tura(gra).Wykonaj("click 1.5 6.5", "click przyciskWUlepszenia", "click atakButton", "click obronaButton");
+        // The running research keeps its day; the one that could not be paid for shows none.
+        Assert.Equal((2, 0), (s.czasBadan[0].value, s.czasBadan[1].value));
+    }
+
+    [Fact]
     public void WymianaWGranicachZapasuPoKursie()
     {
         var gra = Buduj(Mapa(), "budynekWymian").Wykonaj("click 1.5 6.5", "click przyciskSurowce", "click zlotoPrzed", "click DrewnoPo", "click plusDuzy", "click plusDuzy");
