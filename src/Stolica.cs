@@ -1634,29 +1634,35 @@ public class Stolica : MonoBehaviour {
 
     /// <summary>
     /// Applies the pending trade: deducts from the source and adds to the target, then clears both
-    /// amounts. With no plus clicks both amounts are 0, so nothing changes.
+    /// amounts. With no plus clicks both amounts are 0, so nothing changes; a source that no longer
+    /// covers its amount trades nothing.
     /// </summary>
     public void przyciskNaZatwierdzenieWymiany()
     {
-        if (zasóbPrzed == "Drewno")
+        if (zasóbPrzed == "Drewno" && liczbaPrzed <= manadzerTury.gracze.drewno)
         {
             manadzerTury.gracze.drewno -= liczbaPrzed;
         }
-        else if (zasóbPrzed == "Żelazo")
+        else if (zasóbPrzed == "Żelazo" && liczbaPrzed <= manadzerTury.gracze.zelazo)
         {
             manadzerTury.gracze.zelazo -= liczbaPrzed;
         }
-        else if (zasóbPrzed == "Kryształy")
+        else if (zasóbPrzed == "Kryształy" && liczbaPrzed <= manadzerTury.gracze.krysztaly)
         {
             manadzerTury.gracze.krysztaly -= liczbaPrzed;
         }
-        else if (zasóbPrzed == "Jasnostal")
+        else if (zasóbPrzed == "Jasnostal" && liczbaPrzed <= manadzerTury.gracze.jasnostal)
         {
             manadzerTury.gracze.jasnostal -= liczbaPrzed;
         }
-        else if (zasóbPrzed == "Złoto")
+        else if (zasóbPrzed == "Złoto" && liczbaPrzed <= manadzerTury.gracze.złoto)
         {
             manadzerTury.gracze.złoto -= liczbaPrzed;
+        }
+        else
+        {
+            // The source no longer covers the amount (spent since it was set): nothing is traded.
+            liczbaPo = 0;
         }
 
         if (zasóbPo == "Drewno")

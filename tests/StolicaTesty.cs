@@ -282,6 +282,17 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void WymianaPoWydaniuZrodlaNaBudynekNieSchodziPonizejZera()
+    {
+        var gra = Tura(Buduj(Mapa(), "budynekWymian"));
+        var g = Gracz;
+        g.złoto = 800;
+        gra.Wykonaj("click 1.5 6.5", "click przyciskSurowce", "click zlotoPrzed", "click DrewnoPo", "click plusDuzy", "click plusDuzy", "click przyciskSurowce",
+            "click przyciskBudynki", "click budynekNaZaopatrzenie", "click kupno", "click przyciskBudynki", "click przyciskSurowce", "click potwierdzenieWymiany");
+        Assert.Equal((300, 3), (g.złoto, g.drewno));
+    }
+
+    [Fact]
     public void KartaJednostkiZBonusamiFrakcji()
     {
         var gra = Mapa();
