@@ -1326,68 +1326,68 @@ public class Stolica : MonoBehaviour {
     }
 
     /// <summary>
-    /// The slot handlers show the description only for a building that is not yet built. Each one
-    /// also records which slot the buy button will build.
+    /// The slot handlers show the description only for a building that is not yet built, and only
+    /// then record which slot the buy button will build.
     /// </summary>
     public void przyciskTrade()
     {
-        numerZaznaczonegoBudynku = 0;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[0].zbudowane)
         {
+            numerZaznaczonegoBudynku = 0;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskUpgrade()
     {
-        numerZaznaczonegoBudynku = 1;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[1].zbudowane)
         {
+            numerZaznaczonegoBudynku = 1;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskJednostkaJeden()
     {
-        numerZaznaczonegoBudynku = 2;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[2].zbudowane)
         {
+            numerZaznaczonegoBudynku = 2;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskJednostkaDwa()
     {
-        numerZaznaczonegoBudynku = 3;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[3].zbudowane)
         {
+            numerZaznaczonegoBudynku = 3;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskJednostkaTrzy()
     {
-        numerZaznaczonegoBudynku = 4;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[4].zbudowane)
         {
+            numerZaznaczonegoBudynku = 4;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskZasoby()
     {
-        numerZaznaczonegoBudynku = 5;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[5].zbudowane)
         {
+            numerZaznaczonegoBudynku = 5;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
     }
     public void przyciskZaopatrzenie()
     {
-        numerZaznaczonegoBudynku = 6;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[6].zbudowane)
         {
+            numerZaznaczonegoBudynku = 6;
             informacjeOBudynku(doZbudowania[numerZaznaczonegoBudynku]);
             opisBudynku.gameObject.SetActive(true);
         }
@@ -1398,9 +1398,9 @@ public class Stolica : MonoBehaviour {
     /// </summary>
     public void przyciskDochod()
     {
-        numerZaznaczonegoBudynku = 7;
-        if (!doZbudowania[numerZaznaczonegoBudynku].zbudowane)
+        if (!doZbudowania[7].zbudowane)
         {
+            numerZaznaczonegoBudynku = 7;
             nazwa.text = doZbudowania[numerZaznaczonegoBudynku].nazwa[numerek] + "";
             kosztZloto.text = doZbudowania[numerZaznaczonegoBudynku].kosztZloto[doZbudowania[numerZaznaczonegoBudynku].licznikRazy] + "";
             kosztDrewno.text = doZbudowania[numerZaznaczonegoBudynku].kosztDrewno[numerek] + "";

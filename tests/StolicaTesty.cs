@@ -76,6 +76,16 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void KlikZbudowanegoBudynkuNieZmieniaBudowyZOpisu()
+    {
+        var gra = Tura(Buduj(Mapa(), "budynekNaZloto"));
+        var g = Gracz;
+        int zloto = g.złoto;
+        gra.Wykonaj("click 1.5 6.5", "click przyciskBudynki", "click budynekNaZaopatrzenie", "click budynekNaZloto", "click kupno");
+        Assert.Equal((zloto - 500, 1, 1), (g.złoto, S.doZbudowania[5].licznikRazy, S.doZbudowania[6].licznikRazy));
+    }
+
+    [Fact]
     public void PowtarzalneBudynkiZaopatrzenieIPrzychodZaKazdymRazemDrozsze()
     {
         var gra = Mapa();
