@@ -1752,9 +1752,9 @@ public class Stolica : MonoBehaviour {
                     check = true;
                 }
             }
-            // If the army has no free or matching slot, nothing is bought, and the order is still
-            // cleared below.
-            if (check)
+            // If the army has no free or matching slot, or nothing is ordered, nothing is bought,
+            // and the order is still cleared below.
+            if (check && liczbaJednostki[numerPrzycisku] > 0)
             {
                 int pomoc = strefa.armiaWStrefie.jednostki[nr].liczebność;
                 strefa.armiaWStrefie.jednostki[nr].poziomJednostki = numerPrzycisku + 1;
@@ -1777,10 +1777,11 @@ public class Stolica : MonoBehaviour {
         }
         else
         {
-            // If every army is active, no purchase happens and the order is still discarded.
+            // If every army is active, or nothing is ordered, no purchase happens and the order is
+            // still discarded.
             for (int i = 0; i < manadzerTury.gracze.armieGracza.Length; i++)
             {
-                if (!manadzerTury.gracze.armieGracza[i].aktywnosc)
+                if (!manadzerTury.gracze.armieGracza[i].aktywnosc && liczbaJednostki[numerPrzycisku] > 0)
                 {
                     manadzerTury.gracze.armieGracza[i].aktywnosc = true;
                     manadzerTury.gracze.armieGracza[i].gameObject.SetActive(true);

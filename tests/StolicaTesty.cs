@@ -154,6 +154,15 @@ public class StolicaTesty
     }
 
     [Fact]
+    public void ZatwierdzenieBezZamowieniaNieTworzyPustejArmii()
+    {
+        var gra = Mapa();
+        int aktywne = Gracz.armieGracza.Count(a => a.aktywnosc);
+        gra.Wykonaj("click 1.5 6.5", "click przyciskJednostki", "click przyciskZatwierdz[0]", "wait 1");
+        Assert.Equal(aktywne, Gracz.armieGracza.Count(a => a.aktywnosc));
+    }
+
+    [Fact]
     public void LudnoscOgraniczaKazdyRzadWedlugJegoZamowienia()
     {
         var gra = Mapa();
