@@ -1742,11 +1742,10 @@ public class Stolica : MonoBehaviour {
                 }
             }
 
-            // The last matching slot wins: either an empty one (level 0) or one already holding
-            // this kind.
+            // A slot already holding this kind wins; otherwise the last empty one (level 0).
             for (int i = 0; i < strefa.armiaWStrefie.jednostki.Length; i++)
             {
-                if (strefa.armiaWStrefie.jednostki[i].poziomJednostki == 0 || strefa.armiaWStrefie.jednostki[i].poziomJednostki == numerPrzycisku + 1)
+                if ((strefa.armiaWStrefie.jednostki[i].poziomJednostki == 0 && (!check || strefa.armiaWStrefie.jednostki[nr].poziomJednostki == 0)) || strefa.armiaWStrefie.jednostki[i].poziomJednostki == numerPrzycisku + 1)
                 {
                     nr = i;
                     check = true;
