@@ -29,8 +29,7 @@ public class Znacznik : MonoBehaviour
         if (movMan.zniszczenie)
         {
             movMan.zniszczenie = false;
-            // The tiny X shift makes the model redraw above others on the same spot, as the
-            // existing note says.
+            // The tiny X shift makes the model redraw above others on the same spot.
             movMan.aktualnaArmia.transform.position = new Vector3(movMan.aktualnaArmia.transform.position.x + 0.0001f, movMan.aktualnaArmia.transform.position.y, movMan.aktualnaArmia.transform.position.z);
             movMan.aktualnaArmia.isMoving = false; // malutki ruch modelu żeby go ustawiło nad wszystkimi modelami w danym miejscu
             Destroy(this.gameObject);
