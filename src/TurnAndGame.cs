@@ -234,11 +234,11 @@ public class TurnAndGame : MonoBehaviour
                     movMan.aktualnaArmia.isMoving = false;
                     movMan.zniszczenie = true;
                 }
-                GameObject dc = Instantiate(przypominajka, Koniec.transform.position, Quaternion.Euler(Vector3.zero));
-                dc.GetComponent<Przypominajka>().wyswietlenie.text = "Nie zbudowałeś budynku!!";
-                dc.GetComponent<Przypominajka>().speed = 30f;
-                dc.GetComponent<Przypominajka>().gdzie = Koniec.transform.position;
-                dc.GetComponent<Przypominajka>().czasZycia = 3f;
+                GameObject nowaPrzypominajka = Instantiate(przypominajka, Koniec.transform.position, Quaternion.Euler(Vector3.zero));
+                nowaPrzypominajka.GetComponent<Przypominajka>().wyswietlenie.text = "Nie zbudowałeś budynku!!";
+                nowaPrzypominajka.GetComponent<Przypominajka>().speed = 30f;
+                nowaPrzypominajka.GetComponent<Przypominajka>().gdzie = Koniec.transform.position;
+                nowaPrzypominajka.GetComponent<Przypominajka>().czasZycia = 3f;
                 przypomnienie = true;
             }
         }
