@@ -159,7 +159,7 @@ public class Armia : MonoBehaviour
         if (numerGracza == GetComponentInParent<MenadzerGracza>().manadzerTury.aktualnyGracz
             && gameObject.GetComponent<Armia>().numerArmii == movMan.aktualnaArmia.numerArmii)
         {
-            interfejs.zaznaczonaArmia = gameObject.GetComponent<Armia>() as Armia;
+            interfejs.zaznaczonaArmia = gameObject.GetComponent<Armia>();
             interfejs.odpalone = true;
             interfejs.muzyka.dzwiek(5);
         }
