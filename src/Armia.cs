@@ -35,7 +35,7 @@ public class Armia : MonoBehaviour
     public Vector3 odleglosc;
     public float dystans;
     public Vector3 pozycjaStartowa;
-    bool nieskonczone = false;
+    bool dopasowano = false;
     public Typy typy;
     public Vector3 pozycjaPoczatkowa;
     public bool zwyciestwoPrzebici;
@@ -180,11 +180,11 @@ public class Armia : MonoBehaviour
                         jednostki[i].liczebność += movMan.aktualnaArmia.jednostki[j].liczebność;
                         // This flag marks a match for this j only and is reset after each source
                         // slot.
-                        nieskonczone = true;
+                        dopasowano = true;
                         break;
                     }
                 }
-                if (!nieskonczone)
+                if (!dopasowano)
                 {
                     for (int i = 0; i < jednostki.Length; i++)
                     {
@@ -196,7 +196,7 @@ public class Armia : MonoBehaviour
                         }
                     }
                 }
-                nieskonczone = false;
+                dopasowano = false;
                 // The source slot is cleared in every case, even when nothing could take it.
                 movMan.aktualnaArmia.jednostki[j].poziomJednostki = 0;
                 movMan.aktualnaArmia.jednostki[j].liczebność = 0;
