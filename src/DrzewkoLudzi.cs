@@ -420,9 +420,9 @@ public class DrzewkoLudzi : MonoBehaviour
     public void ruszeniePrzycisk()
     {
         int liczba = 0;
-        int liczba2 = 0;
-        int liczba3 = 0;
-        int liczba4 = 0;
+        int rekruciJeden = 0;
+        int rekruciDwa = 0;
+        int rekruciTrzy = 0;
         if (pospoliteRuszenie > 0)
         {
             if(callToArms.uzyto == false)
@@ -434,7 +434,7 @@ public class DrzewkoLudzi : MonoBehaviour
                     liczba = ludnosc % 3;
                     liczba = ludnosc - liczba;
                     liczba /= 2;
-                    liczba2 = liczba;
+                    rekruciJeden = liczba;
                     tendencja -= 2;
 
                 }
@@ -443,13 +443,13 @@ public class DrzewkoLudzi : MonoBehaviour
                     liczba = ludnosc % 3;
                     liczba = ludnosc - liczba;
                     liczba /= 2;
-                    liczba2 = liczba;
+                    rekruciJeden = liczba;
                     // Rounds population down to a multiple of 5, then divides by 5 for second-tier
                     // troops. For example, 23 people gives 20 / 5 = 4 troops.
                     liczba = ludnosc % 5;
                     liczba = ludnosc - liczba;
                     liczba /= 5;
-                    liczba3 = liczba;
+                    rekruciDwa = liczba;
                     tendencja -= 2;
                 }
                 else if (pospoliteRuszenie == 3)
@@ -457,17 +457,17 @@ public class DrzewkoLudzi : MonoBehaviour
                     liczba = ludnosc % 3;
                     liczba = ludnosc - liczba;
                     liczba /= 2;
-                    liczba2 = liczba;
+                    rekruciJeden = liczba;
                     liczba = ludnosc % 5;
                     liczba = ludnosc - liczba;
                     liczba /= 5;
-                    liczba3 = liczba;
+                    rekruciDwa = liczba;
                     // Rounds population down to a multiple of 8 but divides by 7 for third-tier
                     // troops. For example, 20 people gives 20 - 4 = 16, and 16 / 7 = 2 troops.
                     liczba = ludnosc % 8;
                     liczba = ludnosc - liczba;
                     liczba /= 7;
-                    liczba4 = liczba;
+                    rekruciTrzy = liczba;
                     tendencja -= 2;
                 }
                 else if (pospoliteRuszenie == 4)
@@ -475,21 +475,21 @@ public class DrzewkoLudzi : MonoBehaviour
                     liczba = ludnosc % 3;
                     liczba = ludnosc - liczba;
                     liczba /= 2;
-                    liczba2 = liczba;
+                    rekruciJeden = liczba;
                     liczba = ludnosc % 5;
                     liczba = ludnosc - liczba;
                     liczba /= 5;
-                    liczba3 = liczba;
+                    rekruciDwa = liczba;
                     liczba = ludnosc % 8;
                     liczba = ludnosc - liczba;
                     liczba /= 7;
-                    liczba4 = liczba;
+                    rekruciTrzy = liczba;
                     tendencja -= 1;
                 }
                 // Recruited troops go to the capital's three unit pools.
-                manadzerTury.gracze.stolicaGracza.freeJeden += liczba2;
-                manadzerTury.gracze.stolicaGracza.freeDwa += liczba3;
-                manadzerTury.gracze.stolicaGracza.freeTsy += liczba4;
+                manadzerTury.gracze.stolicaGracza.freeJeden += rekruciJeden;
+                manadzerTury.gracze.stolicaGracza.freeDwa += rekruciDwa;
+                manadzerTury.gracze.stolicaGracza.freeTsy += rekruciTrzy;
                 callToArms.uzycie();
             }
             
