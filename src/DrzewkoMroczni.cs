@@ -428,7 +428,7 @@ public class DrzewkoMroczni : MonoBehaviour
     public void przymus()
     {
         int liczba = liczenieKopalni();
-        int temp = 0;
+        int zuzycie = 0;
         if (pracePrzymusowe > 0)
         {
             for (int i = 0; i < manadzerTury.gracze.Budynki.Length; i++)
@@ -439,17 +439,17 @@ public class DrzewkoMroczni : MonoBehaviour
                     {
                         manadzerTury.gracze.Budynki[i].output = 2;
                         manadzerTury.gracze.Budynki[i].czasTrwania = 1;
-                        temp += 5;
+                        zuzycie += 5;
                     }else
                     {
                         manadzerTury.gracze.Budynki[i].output = 3;
                         manadzerTury.gracze.Budynki[i].czasTrwania = 1;
-                        temp += 4;
+                        zuzycie += 4;
                     }
                 }
             }
-            wartoscDuszy -= temp;
-            zuzytaDusza = temp;
+            wartoscDuszy -= zuzycie;
+            zuzytaDusza = zuzycie;
             czasTrwaniaZuzycia = 2;
         }
     }
@@ -521,7 +521,7 @@ public class DrzewkoMroczni : MonoBehaviour
     /// </summary>
     public void zaplacPrzebici()
     {
-        bool temp = false;
+        bool dodano = false;
         if(manadzerTury.gracze.złoto >= lPrzebici * 2 * manadzerTury.gracze.typy.typyJednostek[1].koszt[1] && manadzerTury.gracze.zelazo >= lPrzebici)
         {
             for(int i = 0; i < cel.jednostki.Length; i++)
@@ -529,11 +529,11 @@ public class DrzewkoMroczni : MonoBehaviour
                 if(cel.jednostki[i].poziomJednostki == 2 && cel.jednostki[i].frakcja == 1)
                 {
                     cel.jednostki[i].liczebność += lPrzebici;
-                    temp = true;
+                    dodano = true;
                     break;
                 }
             }
-            if(!temp)
+            if(!dodano)
             {
                 for (int i = 0; i < cel.jednostki.Length; i++)
                 {
@@ -542,12 +542,12 @@ public class DrzewkoMroczni : MonoBehaviour
                         cel.jednostki[i].poziomJednostki = 2;
                         cel.jednostki[i].frakcja = 1;
                         cel.jednostki[i].liczebność += lPrzebici;
-                        temp = true;
+                        dodano = true;
                         break;
                     }
                 }
             }
-            if(!temp)
+            if(!dodano)
             {
                 return;
             }
@@ -564,7 +564,7 @@ public class DrzewkoMroczni : MonoBehaviour
     }
     public void zaplacDusze()
     {
-        bool temp = false;
+        bool dodano = false;
         if (manadzerTury.gracze.złoto >= lDusze * 2 * manadzerTury.gracze.typy.typyJednostek[2].koszt[1] && manadzerTury.gracze.zelazo >= lDusze)
         {
             // lDusze is zeroed inside the loops, so the bought amount is kept here for the charge
@@ -578,11 +578,11 @@ public class DrzewkoMroczni : MonoBehaviour
                     lDusze = 0;
                     maxDusze = 0;
                     liczbaDusze.text = "0";
-                    temp = true;
+                    dodano = true;
                     break;
                 }
             }
-            if (!temp)
+            if (!dodano)
             {
                 for (int i = 0; i < cel.jednostki.Length; i++)
                 {
@@ -594,12 +594,12 @@ public class DrzewkoMroczni : MonoBehaviour
                         lDusze = 0;
                         maxDusze = 0;
                         liczbaDusze.text = "0";
-                        temp = true;
+                        dodano = true;
                         break;
                     }
                 }
             }
-            if (!temp)
+            if (!dodano)
             {
                 return;
             }
