@@ -1363,10 +1363,10 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
     /// </summary>
     public Vector3 szukanieKratek(OddziałJednostek odKogo)
     {
-        float zmienna1;
-        float zmienna2 = 20;
+        float odleglosc;
+        float najmniejszaOdleglosc = 20;
         Vector3 wektor;
-        Vector3 do_ko = new Vector3(0, 0, 0);
+        Vector3 dokąd = new Vector3(0, 0, 0);
         bool defensywny = false;
         int zasiegJednostki = obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja];
         for (int i = -zasiegJednostki; i <= zasiegJednostki; i++)
@@ -1378,7 +1378,7 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                     wektor.x = obecnaJednostka.gameObject.transform.position.x - (odKogo.gameObject.transform.position.x + i);
                     wektor.y = obecnaJednostka.gameObject.transform.position.y - (odKogo.gameObject.transform.position.y + j);
                     wektor.z = 0;
-                    zmienna1 = wektor.magnitude;
+                    odleglosc = wektor.magnitude;
                     defensywny = false;
                     if (obecnaJednostka.numerWWalce < 5)
                     {
@@ -1396,16 +1396,16 @@ for (int i = 0; i < armiaAtakujaca.Length; i++)
                                 defensywny = true;
                         }
                     }
-                    if (zmienna1 < zmienna2 && zmienna1 < obecnaJednostka.typ.predkosc[obecnaJednostka.frakcja] && !defensywny)
+                    if (odleglosc < najmniejszaOdleglosc && odleglosc < obecnaJednostka.typ.predkosc[obecnaJednostka.frakcja] && !defensywny)
                     {
-                        do_ko.x = odKogo.gameObject.transform.position.x + i;
-                        do_ko.y = odKogo.gameObject.transform.position.y + j;
-                        zmienna2 = zmienna1;
+                        dokąd.x = odKogo.gameObject.transform.position.x + i;
+                        dokąd.y = odKogo.gameObject.transform.position.y + j;
+                        najmniejszaOdleglosc = odleglosc;
                     }
                 }
             }
         }
-        return do_ko;
+        return dokąd;
     }//Koniec szukaniaKratek
 
     //Funkcja sprawdza czy klocek na danej pozycji jest zajety lub nie
