@@ -154,8 +154,8 @@ public class Próbnik : MonoBehaviour
         // range is accepted first.
         float nowaOdleglosc = odleglosc + 2;
         Vector3 pomoc;
-        Vector3 zmienna;
-        zmienna = skad;
+        Vector3 wybranaPozycja;
+        wybranaPozycja = skad;
         for (int i = -zasieg; i < zasieg+1; i++)
         {
             for (int j = -zasieg; j < zasieg + 1; j++)
@@ -166,12 +166,12 @@ public class Próbnik : MonoBehaviour
                     if (!walka.PanTuNieStal(pomoc) && pomoc.x > walka.polaWalki[walka.numerPolaWalki].min.x && pomoc.x < walka.polaWalki[walka.numerPolaWalki].max.x && pomoc.y > walka.polaWalki[walka.numerPolaWalki].min.y && pomoc.y < walka.polaWalki[walka.numerPolaWalki].max.y)
                     {
                         nowaOdleglosc = obliczanieOdleglosci(walka.obecnaJednostka.transform.position, pomoc);
-                        zmienna = pomoc;
+                        wybranaPozycja = pomoc;
                     }
                 }
             }
         }
-        return zmienna;
+        return wybranaPozycja;
     }
 
     /// <summary>
