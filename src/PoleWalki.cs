@@ -56,7 +56,7 @@ public class PoleWalki : MonoBehaviour
             for (int i = 0; i < (max.x - min.x); i++) // kolumny
             {
                 AktualnaKratka = new Vector3(min.x + i, min.y + j, 0);
-                GameObject placeholder = Instantiate(kratkaWalki, AktualnaKratka, Quaternion.Euler(Vector3.zero));
+                Instantiate(kratkaWalki, AktualnaKratka, Quaternion.Euler(Vector3.zero));
             }
         }
     }
