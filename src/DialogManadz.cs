@@ -15,7 +15,7 @@ public class DialogManadz : MonoBehaviour
     public Dialog aktualnyDialog;
     public char[] obecnyText;
     public int licznik;
-    private int III;
+    private int indeksZnaku;
     private char[] pisanyText;
     public bool wyswietlanie;
     public MovementManager movman;
@@ -25,7 +25,7 @@ public class DialogManadz : MonoBehaviour
         // One character is added on frames divisible by licznik: at 5 and 60 fps, about 12
         // characters per second.
         licznik = 5;
-        III = 0;
+        indeksZnaku = 0;
         LmalyText.text = "";
         LduzyText.text = "";
         LduzyImie.text = "";
@@ -52,7 +52,7 @@ public class DialogManadz : MonoBehaviour
             // A dialog started over one still typing brings its own text, typed from its start.
             if (pisanyText != obecnyText)
             {
-                III = 0;
+                indeksZnaku = 0;
                 pisanyText = obecnyText;
             }
             if (aktualnyDialog.wyswietlanie && wyswietlanie)
@@ -74,20 +74,20 @@ public class DialogManadz : MonoBehaviour
                         LduzyDymek.gameObject.SetActive(true);
                         if (Time.frameCount % licznik == 0)
                         {
-                            if (III != obecnyText.Length)
+                            if (indeksZnaku != obecnyText.Length)
                             {
-                                if (III == 0)
+                                if (indeksZnaku == 0)
                                 {
                                     LduzyText.text = "";
                                 }
-                                LduzyText.text = LduzyText.text + obecnyText[III].ToString();
-                                III++;
+                                LduzyText.text = LduzyText.text + obecnyText[indeksZnaku].ToString();
+                                indeksZnaku++;
                             }
-                            else if (III == obecnyText.Length)
+                            else if (indeksZnaku == obecnyText.Length)
                             {
                                 // After the last character, the next line is loaded and typing
                                 // pauses until Space is pressed.
-                                III = 0;
+                                indeksZnaku = 0;
                                 aktualnyDialog.obecnaLinia += 1;
                                 if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
                                 {
@@ -105,18 +105,18 @@ public class DialogManadz : MonoBehaviour
                         LmalyDymek.gameObject.SetActive(true);
                         if (Time.frameCount % licznik == 0)
                         {
-                            if (III != obecnyText.Length)
+                            if (indeksZnaku != obecnyText.Length)
                             {
-                                if (III == 0)
+                                if (indeksZnaku == 0)
                                 {
                                     LmalyText.text = "";
                                 }
-                                LmalyText.text = LmalyText.text + obecnyText[III].ToString();
-                                III++;
+                                LmalyText.text = LmalyText.text + obecnyText[indeksZnaku].ToString();
+                                indeksZnaku++;
                             }
-                            else if (III == obecnyText.Length)
+                            else if (indeksZnaku == obecnyText.Length)
                             {
-                                III = 0;
+                                indeksZnaku = 0;
                                 aktualnyDialog.obecnaLinia += 1;
                                 if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
                                 {
@@ -133,18 +133,18 @@ public class DialogManadz : MonoBehaviour
                         PmalyDymek.gameObject.SetActive(true);
                         if (Time.frameCount % licznik == 0)
                         {
-                            if (III != obecnyText.Length)
+                            if (indeksZnaku != obecnyText.Length)
                             {
-                                if (III == 0)
+                                if (indeksZnaku == 0)
                                 {
                                     PmalyText.text = "";
                                 }
-                                PmalyText.text = PmalyText.text + obecnyText[III].ToString();
-                                III++;
+                                PmalyText.text = PmalyText.text + obecnyText[indeksZnaku].ToString();
+                                indeksZnaku++;
                             }
-                            else if (III == obecnyText.Length)
+                            else if (indeksZnaku == obecnyText.Length)
                             {
-                                III = 0;
+                                indeksZnaku = 0;
                                 aktualnyDialog.obecnaLinia += 1;
                                 if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
                                 {
@@ -161,18 +161,18 @@ public class DialogManadz : MonoBehaviour
                         PduzyDymek.gameObject.SetActive(true);
                         if (Time.frameCount % licznik == 0)
                         {
-                            if (III != obecnyText.Length)
+                            if (indeksZnaku != obecnyText.Length)
                             {
-                                if (III == 0)
+                                if (indeksZnaku == 0)
                                 {
                                     PduzyText.text = "";
                                 }
-                                PduzyText.text = PduzyText.text + obecnyText[III].ToString();
-                                III++;
+                                PduzyText.text = PduzyText.text + obecnyText[indeksZnaku].ToString();
+                                indeksZnaku++;
                             }
-                            else if (III == obecnyText.Length)
+                            else if (indeksZnaku == obecnyText.Length)
                             {
-                                III = 0;
+                                indeksZnaku = 0;
                                 aktualnyDialog.obecnaLinia += 1;
                                 if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
                                 {
@@ -211,7 +211,7 @@ public class DialogManadz : MonoBehaviour
                         {
                             PmalyText.text = aktualnyDialog.calyDialog[aktualnyDialog.obecnaLinia];
                         }
-                        III = 0;
+                        indeksZnaku = 0;
                         aktualnyDialog.obecnaLinia++;
                         wyswietlanie = false;
                         if (aktualnyDialog.obecnaLinia < aktualnyDialog.dlugosc)
