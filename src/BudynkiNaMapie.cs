@@ -232,7 +232,7 @@ public class BudynkiNaMapie : MonoBehaviour
     }
 
     /// <summary>
-    /// Only sets the flag; nothing shown here reads zniszczenieDrzew.
+    /// Only sets the flag; each Sadzonka of this place reads it and removes itself.
     /// </summary>
     public void ocieplenie()
     {
